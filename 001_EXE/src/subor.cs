@@ -1,0 +1,10 @@
+using XSharp.VO;
+using Vulcan;
+using VO;
+
+public class RODCIS_HLADAJ : VO.FieldSpec
+{
+    public RODCIS_HLADAJ(params XSharp.__Usual[] h) : base(h)
+    {
+    }
+}

@@ -1,0 +1,485 @@
+using XSharp;
+using System;
+using VO = XSharp.VO;
+using RT = XSharp.RT.Functions;
+using Core = XSharp.Core.Functions;
+
+#pragma warning disable 1591
+public partial class W_CisVeduci : DataWindow_Extended
+{
+    private const int TextBoxButtonYesNo = 4;
+    private const int TextBoxIconQuestion = 32;
+    private const int TextBoxResultYes = 6;
+
+    protected string NazovTabulky;
+    protected object oAktBrowser;
+    protected bool BolaZmena;
+
+    public override __Usual PostInit(params __Usual[] args)
+    {
+        __Usual uExtra = (args != null && args.Length >= 4) ? args[3] : __Usual._NIL;
+
+        NazovTabulky = "CisVeduci";
+
+        if (__Usual.__InexactEquals(uExtra, __Usual._NIL))    //kladie otazku a predvela Browse
+        {
+            ((VO.Window)this).Menu = new Z_UPDATEMENU();
+            RT.Send(this.Browser, "SetStandardStyle", 0);
+        }
+        else                  //prikaze Edit
+        {
+            oAktBrowser = __Usual.ToObject(uExtra);
+            this.ViewAs(new __Symbol("FORMVIEW"));
+            ((VO.Window)this).Menu = new UHRMENU();
+            ((VO.Window)this).Caption = "[[Číselník-Vedúci-oprava]";
+            NaplnOkno();
+        }
+
+        return __Usual._NIL;
+    }
+
+    public override __Usual PreValidate(params __Usual[] args)
+    {
+        base.PreValidate();
+        if (__Usual.__InexactEquals(((VO.Window)this).Caption, "[[Číselník-Vedúci-oprava]"))
+        {
+            BolaZmena = true;
+        }
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual _Dopredu(params __Usual[] args)
+    {
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
+        if (BolaZmena)
+        {
+            TableUpdate();
+            RT.Send(((VO.Window)this).Menu, "DisableItem", 191);
+            RT.Send(((VO.Window)this).Owner, "commit");
+        }
+        RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip");
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "EOF"))
+        {
+            RT.Tone(100, 3);
+        }
+        else
+        {
+            NaplnOkno();
+            this.StavRiadok(oAktBrowser);
+        }
+        return __Usual._NIL;
+    }
+
+    public override __Usual _Návrat(params __Usual[] args)
+    {
+        BELMELIXGlobal.Functions.SQL_BYORDER = "";
+        BELMELIXGlobal.Functions.UnicavoFilter = "";
+        ((VO.AppWindow)this).EndWindow();
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual _Späť(params __Usual[] args)
+    {
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
+        if (BolaZmena)
+        {
+            TableUpdate();
+            RT.Send(((VO.Window)this).Menu, "DisableItem", 192);
+            RT.Send(((VO.Window)this).Owner, "commit");
+        }
+        RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip", -1);
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "BOF"))
+        {
+            RT.Tone(100, 3);
+        }
+        else
+        {
+            NaplnOkno();
+            this.StavRiadok(oAktBrowser);
+        }
+        return __Usual._NIL;
+    }
+
+    public override __Usual OK(params __Usual[] args)
+    {
+        __Usual cRecNum;
+
+        cRecNum = RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "tmst");
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "OK", RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "Name"));
+        TableUpdate();
+        RT.Send(((VO.Window)this).Owner, "Commit");
+        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        ((VO.AppWindow)this).EndWindow(true);
+        RT.Send(oAktBrowser, "ReOpen", __Usual._NIL, cRecNum);
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual Opustiť(params __Usual[] args)
+    {
+        if (BolaZmena)
+        {
+            VO.TextBox oYesNo;
+            oYesNo = new VO.TextBox(((VO.Window)this).Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
+            oYesNo.Type = TextBoxButtonYesNo + TextBoxIconQuestion;
+            if (oYesNo.Show() == TextBoxResultYes)
+            {
+                RT.Send(((VO.Window)this).Owner, "Rollback");
+            }
+            else
+            {
+                return __Usual._NIL;
+            }
+        }
+        ((VO.AppWindow)this).EndWindow();
+        RT.Send(oAktBrowser, "show");
+        return this;
+    }
+
+    public virtual __Usual Rôzne_Nová_veta(params __Usual[] args)
+    {
+        string cMaxTmst;
+
+        cMaxTmst = (string)TableInsert();
+
+        if (RT.Len(cMaxTmst) == 0)  //vlozenie nepovedenek
+        {
+            RT.Send(((VO.Window)this).Owner, "Rollback");
+            return __Usual._NIL;
+        }
+        else
+        {
+            RT.Send(((VO.Window)this).Owner, "Commit");
+            this.ReOpen(__Usual._NIL, cMaxTmst);
+            Rôzne_Oprava();
+        }
+        return this;
+    }
+
+    public virtual __Usual Rôzne_Oprava(params __Usual[] args)
+    {
+        if ((bool)RT.IVarGet(__Usual.ToObject(this.Server), "BOF") && (bool)RT.IVarGet(__Usual.ToObject(this.Server), "EOF"))
+        {
+            TELNEREL.Functions.OZT("Oznam", "Prázdny výber");
+            return __Usual._NIL;
+        }
+
+        W_CisVeduci ooWin;
+
+        ooWin = new W_CisVeduci(((VO.Window)this).Owner, __Usual._NIL, __Usual._NIL, this);
+        BELMELIXGlobal.Functions.oAktualneOkno = ooWin;
+
+        //for windows 2000,XP rendering font depence on setting windows (normal font - 8 pt)
+        RT.IVarPut(ooWin, "Size", BELMELIXGlobal.Functions.G_POPL_SIZE);
+        RT.IVarPut(ooWin, "Origin", BELMELIXGlobal.Functions.G_POPL_POINT);
+
+        ooWin.EnableControls();
+        ooWin.Show();
+
+        return this;
+    }
+
+    public virtual __Usual Rôzne_Vymaž_vetu(params __Usual[] args)
+    {
+        TableDelete();
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual NaplnOkno(params __Usual[] args)
+    {
+        object oServer = __Usual.ToObject(RT.IVarGet(oAktBrowser, "server"));
+
+        oDCID.Value = RT.IVarGet(oServer, "ID");
+        oDCKS.Value = !__Usual.__InexactEquals(RT.IVarGet(oServer, "KS"), (__Usual)(object)null) ? Core.AllTrim((string)RT.IVarGet(oServer, "KS")) : "";
+        oDCRozdel.Value = !__Usual.__InexactEquals(RT.IVarGet(oServer, "Rozdel"), (__Usual)(object)null) ? Core.AllTrim((string)RT.IVarGet(oServer, "Rozdel")) : "";
+        oDCKod.Value = !__Usual.__InexactEquals(RT.IVarGet(oServer, "Kod"), (__Usual)(object)null) ? Core.AllTrim((string)RT.IVarGet(oServer, "Kod")) : "";
+        oDCOsobaPrav.Value = !__Usual.__InexactEquals(RT.IVarGet(oServer, "OsobaPrav"), (__Usual)(object)null) ? Core.AllTrim((string)RT.IVarGet(oServer, "OsobaPrav")) : "";
+        oDCDruhDokladu.Value = !__Usual.__InexactEquals(RT.IVarGet(oServer, "DruhDokladu"), (__Usual)(object)null) ? Core.AllTrim((string)RT.IVarGet(oServer, "DruhDokladu")) : "";
+        oDCMeno.Value = Core.AllTrim((string)RT.IVarGet(oServer, "Meno"));
+        oDCFunkcia.Value = Core.AllTrim((string)RT.IVarGet(oServer, "Funkcia"));
+        oDCDatPlatOd.Value = Core.AllTrim((string)RT.IVarGet(oServer, "DatPlatOd"));
+        oDCDatPlatDo.Value = Core.AllTrim((string)RT.IVarGet(oServer, "DatPlatDo"));
+        oDCObrPodp.Value = Core.AllTrim((string)RT.IVarGet(oServer, "ObrPodp"));
+        oDCObrPecat.Value = Core.AllTrim((string)RT.IVarGet(oServer, "ObrPecat"));
+
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual TableInsert(params __Usual[] args)
+    {
+        string cQuery = "";
+        string cTmpTmst = "";
+        bool lResult;
+        string cKS;
+        string cRozdel;
+        string cKod;
+        string cOsobaPrav;
+        string cDruhDokladu;
+        string cMeno;
+        string cFunkcia;
+        string cDatPlatOd;
+        string cDatPlatDo;
+        string cObrPodp;
+        string cObrPecat;
+        object oServer = __Usual.ToObject(this.Server);
+
+        cKS = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "KS")));
+        cRozdel = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "Rozdel")));
+        cKod = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "Kod")));
+        cOsobaPrav = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "OsobaPrav")));
+        cDruhDokladu = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "DruhDokladu")));
+        cMeno = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "Meno")));
+        cFunkcia = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "Funkcia")));
+        cDatPlatOd = RT.Date().ToString("dd.MM.yyyy");
+        cDatPlatDo = "";
+        cObrPodp = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "ObrPodp")));
+        cObrPecat = EscapeSql(Core.AllTrim((string)RT.IVarGet(oServer, "ObrPecat")));
+
+        if (RT.Len(cKS) == 0)
+        {
+            cKS = "NULL";
+        }
+        else
+        {
+            cKS = "'" + cKS + "'";
+        }
+
+        if (RT.Len(cRozdel) == 0)
+        {
+            cRozdel = "NULL";
+        }
+        else
+        {
+            cRozdel = "'" + cRozdel + "'";
+        }
+
+        if (RT.Len(cKod) == 0)
+        {
+            cKod = "NULL";
+        }
+        else
+        {
+            cKod = "'" + cKod + "'";
+        }
+
+        if (RT.Len(cOsobaPrav) == 0)
+        {
+            cOsobaPrav = "NULL";
+        }
+        else
+        {
+            cOsobaPrav = "'" + cOsobaPrav + "'";
+        }
+
+        if (RT.Len(cDruhDokladu) == 0)
+        {
+            cDruhDokladu = "NULL";
+        }
+        else
+        {
+            cDruhDokladu = "'" + cDruhDokladu + "'";
+        }
+
+        cTmpTmst = (string)RT.Send(((VO.Window)this).Owner, "ZistiTimeStamp");
+
+        cQuery = "INSERT into " + NazovTabulky + " Values (";
+        if (RT.Len(cTmpTmst) != 0)
+        {
+            cQuery = cQuery + "'" + cTmpTmst + "',";
+        }
+        else
+        {
+            cQuery = cQuery + "Convert(Char(24),current_timestamp,113),";    //nahodi aj msec ak treba
+        }
+
+        cQuery = cQuery + cKS + "," + cRozdel + "," + cKod + "," + cOsobaPrav + "," + cDruhDokladu + ",'" + cMeno + "','" + cFunkcia + "','" + cDatPlatOd + "','" +
+            cDatPlatDo + "','" + cObrPodp + "','" + cObrPecat + "'" + ")";
+
+        lResult = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        if (!lResult)
+        {
+            RT.Send(((VO.Window)this).Owner, "Rollback");
+            return "";
+        }
+        return cTmpTmst;
+    }
+
+    public virtual __Usual TableUpdate(params __Usual[] args)
+    {
+        string cQuery = "";
+        bool lResult;
+
+        string cKS = EscapeSql(Core.AllTrim((string)oDCKS.CurrentText));
+        string cRozdel = EscapeSql(Core.AllTrim((string)oDCRozdel.CurrentText));
+        string cKod = EscapeSql(Core.AllTrim((string)oDCKod.CurrentText));
+        string cOsobaPrav = EscapeSql(Core.AllTrim((string)oDCOsobaPrav.CurrentText));
+        string cDruhDokladu = EscapeSql(Core.AllTrim((string)oDCDruhDokladu.CurrentText));
+        string cMeno = EscapeSql(Core.AllTrim((string)oDCMeno.CurrentText));
+        string cFunkcia = EscapeSql(Core.AllTrim((string)oDCFunkcia.CurrentText));
+        string cDatPlatOd = EscapeSql((string)oDCDatPlatOd.CurrentText);
+        string cDatPlatDo = EscapeSql((string)oDCDatPlatDo.CurrentText);
+        string cObrPodp = EscapeSql(Core.AllTrim((string)oDCObrPodp.CurrentText));
+        string cObrPecat = EscapeSql(Core.AllTrim((string)oDCObrPecat.CurrentText));
+
+        if (RT.Len(cKS) == 0)
+        {
+            cKS = "NULL";
+        }
+        else
+        {
+            cKS = "'" + cKS + "'";
+        }
+
+        if (RT.Len(cRozdel) == 0)
+        {
+            cRozdel = "NULL";
+        }
+        else
+        {
+            cRozdel = "'" + cRozdel + "'";
+        }
+
+        if (RT.Len(cKod) == 0)
+        {
+            cKod = "NULL";
+        }
+        else
+        {
+            cKod = "'" + cKod + "'";
+        }
+
+        if (RT.Len(cOsobaPrav) == 0)
+        {
+            cOsobaPrav = "NULL";
+        }
+        else
+        {
+            cOsobaPrav = "'" + cOsobaPrav + "'";
+        }
+
+        if (RT.Len(cDruhDokladu) == 0)
+        {
+            cDruhDokladu = "NULL";
+        }
+        else
+        {
+            cDruhDokladu = "'" + cDruhDokladu + "'";
+        }
+
+        //zariadujem TojeDatum
+        if (__Usual.__InexactEquals(cDatPlatOd, "  .  .    "))
+        {
+            cDatPlatOd = "";
+        }
+
+        if (__Usual.__InexactEquals(cDatPlatDo, "  .  .    "))
+        {
+            cDatPlatDo = "";
+        }
+
+        cQuery = "UPDATE " + NazovTabulky + " SET";
+        cQuery = cQuery + " KS=" + cKS;
+        cQuery = cQuery + ",Rozdel=" + cRozdel;
+        cQuery = cQuery + ",Kod=" + cKod;
+        cQuery = cQuery + ",OsobaPrav=" + cOsobaPrav;
+        cQuery = cQuery + ",DruhDokladu=" + cDruhDokladu;
+        cQuery = cQuery + ",Meno='" + cMeno + "'";
+        cQuery = cQuery + ",Funkcia='" + cFunkcia + "'";
+        cQuery = cQuery + ",DatPlatOd='" + cDatPlatOd + "'";
+        cQuery = cQuery + ",DatPlatDo='" + cDatPlatDo + "'";
+        cQuery = cQuery + ",ObrPodp='" + cObrPodp + "'";
+        cQuery = cQuery + ",ObrPecat='" + cObrPecat + "'";
+
+        cQuery = cQuery + " WHERE tmst='" + EscapeSql((string)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "Server")), "tmst")) + "'";
+        lResult = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        if (!lResult)
+        {
+            RT.Send(((VO.Window)this).Owner, "Rollback");
+            return __Usual._NIL;
+        }
+        else
+        {
+            RT.Send(((VO.Window)this).Owner, "Commit");
+            BolaZmena = false;
+        }
+        return __Usual._NIL;
+    }
+
+    public virtual __Usual TableDelete(params __Usual[] args)
+    {
+        string cQuery = "";
+        string cPovodnyTmst = "";
+        string cNovyTmst = "";
+        bool lOK;
+
+        VO.TextBox oYesNo;
+
+        oYesNo = new VO.TextBox(((VO.Window)this).Owner, "Vymazanie", "Skutocne chceš vymazať ?");
+        oYesNo.Type = TextBoxButtonYesNo + TextBoxIconQuestion;
+
+        if (oYesNo.Show() != TextBoxResultYes)
+        {
+            return __Usual._NIL;
+        }
+
+        cPovodnyTmst = (string)RT.IVarGet(__Usual.ToObject(this.Server), "tmst");
+        //posunieme sa o riadok dole, lebo ten pod nim daco chce ))
+        RT.Send(this.Server, "skip");
+        if (!(bool)RT.IVarGet(__Usual.ToObject(this.Server), "EOF"))
+        {
+            cNovyTmst = (string)RT.IVarGet(__Usual.ToObject(this.Server), "tmst");
+            RT.Send(this.Server, "skip", -1);
+        }
+        else
+        {
+            cNovyTmst = "EOF";
+        }
+
+        cQuery = "DELETE from " + NazovTabulky + " where tmst='" + EscapeSql(cPovodnyTmst) + "'";
+        lOK = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        if (!lOK)
+        {
+            RT.Send(((VO.Window)this).Owner, "Rollback");
+            return __Usual._NIL;
+        }
+        else
+        {
+            RT.Send(((VO.Window)this).Owner, "Commit");
+        }
+
+        if (RT.IVarGet(__Usual.ToObject(this.Server), "RecCount") == 0)
+        {
+            _Návrat();
+            return __Usual._NIL;
+        }
+        else
+        {
+            //budem robit refresh okna
+            this.ReOpen(__Usual._NIL, cNovyTmst); //nastavim NovyTmst - nebude v buquery nikdy, pouzije ako aktualny
+        }
+        return (__Usual)(object)null;
+    }
+
+    public virtual __Usual EnableControls(params __Usual[] args)
+    {
+        oDCKS.ReadOnly                 = false;
+        oDCRozdel.ReadOnly             = false;
+        oDCKod.ReadOnly                = false;
+        oDCOsobaPrav.ReadOnly          = false;
+        oDCDruhDokladu.ReadOnly        = false;
+        oDCMeno.ReadOnly               = false;
+        oDCFunkcia.ReadOnly            = false;
+        oDCDatPlatOd.ReadOnly          = false;
+        oDCDatPlatDo.ReadOnly          = false;
+        oDCObrPodp.ReadOnly            = false;
+        oDCObrPecat.ReadOnly           = false;
+        return __Usual._NIL;
+    }
+
+    private static string EscapeSql(string cValue)
+    {
+        return cValue == null ? cValue : cValue.Replace("'", "''");
+    }
+}
+#pragma warning restore 1591

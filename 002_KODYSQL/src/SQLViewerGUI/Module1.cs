@@ -1,0 +1,7 @@
+internal static class Module1
+{
+    public static void RunInitProcs()
+    {
+        KODYSQL.Functions.InitSQLStrings();
+    }
+}

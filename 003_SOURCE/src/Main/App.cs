@@ -1,0 +1,82 @@
+using XSharp;
+using XSharp.Internal;
+using VO;
+
+public class SQLSelect_Extended : SQLSelect
+{
+    private const int MB_ICONQUESTION = 0x20;
+    private const int MB_YESNO = 0x04;
+    private const int IDABORT = 3;
+
+    [ClipperCallingConvention(new string[] { "zobraz", "PrazdnyVyber" })]
+    public virtual __Usual ShowSelError(params __Usual[] h)
+    {
+        int nParams = h == null ? 0 : h.Length;
+        __Usual lZobraz = nParams >= 1 ? h[0] : __Usual._NIL;
+        __Usual lPrazdnyVyber = nParams >= 2 ? h[1] : __Usual._NIL;
+        __Usual result;
+
+        try
+        {
+            if (__Usual.__InexactEquals(lZobraz, __Usual._NIL))
+            {
+                lZobraz = (__Usual)true;
+            }
+            if (__Usual.__InexactEquals(lPrazdnyVyber, __Usual._NIL))
+            {
+                lPrazdnyVyber = (__Usual)true;
+            }
+
+            if (BELMELIXGlobal.Functions.G_MONITOR)
+            {
+                TextBox oDlg = new TextBox(__Usual._NIL, (__Usual)"ShowSelError", SQLString);
+                oDlg.Type = (__Usual)(MB_ICONQUESTION | MB_YESNO);
+                if (oDlg.Show() == (__Usual)IDABORT)
+                {
+                    BELMELIXGlobal.Functions.G_MONITOR = false;
+                    BELMELIXGlobal.Functions.G_MONITOR1 = false;
+                }
+            }
+
+            if (__Usual.__InexactNotEquals(Status, (__Usual)(object)null))
+            {
+                TELNEREL.Functions.OZT((__Usual)"SQLSelect", XSharp.RT.Functions.IVarGet((object)Status, "description"));
+                return (__Usual)false;
+            }
+
+            GoTop();
+
+            if ((bool)BoF && (bool)EoF)
+            {
+                if ((bool)lZobraz)
+                {
+                    TELNEREL.Functions.OZT(Name + (__Usual)":Prázdny výber", SQLString);
+                }
+                if ((bool)lPrazdnyVyber)
+                {
+                    return (__Usual)false;
+                }
+            }
+
+            result = (__Usual)true;
+        }
+        finally
+        {
+            if (nParams >= 1)
+            {
+                h[0] = lZobraz;
+                if (nParams >= 2)
+                {
+                    h[1] = lPrazdnyVyber;
+                }
+            }
+        }
+
+        return result;
+    }
+
+    [ClipperCallingConvention(new string[] { "cSQLSelect", "oSQLConnection" })]
+    public SQLSelect_Extended(params __Usual[] h) : base(h)
+    {
+    }
+}

@@ -1,0 +1,45 @@
+using XSharp;
+using XSharp.Internal;
+using VO;
+
+public class IndexOkno : DialogWindow
+{
+    protected PushButton oCCbtnPridajIndex;
+    protected SingleLineEdit oDCtheSingleLineEdit1;
+    protected PushButton oCCbtnZrusIndex;
+    protected PushButton oCCbtnIndex;
+    protected FixedText oDCtheFixedText1;
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual btnIndex(params __Usual[] h)
+    {
+        KODYGlobal.Functions.G_BUTTON = "";
+        EndDialog();
+        return new __Usual(this);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual btnPridajIndex(params __Usual[] h)
+    {
+        KODYGlobal.Functions.G_BUTTON = "_Pridaj_index";
+        EndDialog();
+        return new __Usual(this);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual btnZrusIndex(params __Usual[] h)
+    {
+        KODYGlobal.Functions.PodmTried = "_Zrus_index";
+        KODYGlobal.Functions.G_BUTTON = "";
+        EndDialog();
+        return new __Usual(this);
+    }
+
+    [ClipperCallingConvention(new string[] { })]
+    public virtual __Usual SetText(params __Usual[] h)
+    {
+        oDCtheSingleLineEdit1.TextValue = KODYGlobal.Functions.PodmTried;
+        oCCbtnIndex.SetFocus(); // focus priamo na index
+        return new __Usual(this);
+    }
+}

@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+
+internal static class Module1
+{
+    public static void RunInitProcs() => TELNEREL.Functions.f();
+}
