@@ -1,5 +1,4 @@
 using XSharp.VO;
-using Vulcan;
 using VO;
 
 public class RODCIS_HLADAJ : VO.FieldSpec

@@ -1,5 +1,6 @@
 using System;
 using XSharp;
+using TELNEREL;
 using static KODYGlobal.Functions;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;

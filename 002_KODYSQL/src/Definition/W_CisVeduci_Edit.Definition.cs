@@ -1,5 +1,4 @@
 using XSharp;
-using VO = XSharp.VO;
 
 #pragma warning disable 1591
 

@@ -1,6 +1,5 @@
 using XSharp;
 using System;
-using VO = XSharp.VO;
 using RT = XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
 
@@ -50,7 +49,7 @@ public partial class W_CisVeduci : DataWindow_Extended
 
     public virtual __Usual _Dopredu(params __Usual[] args)
     {
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
         if (BolaZmena)
         {
             TableUpdate();
@@ -58,7 +57,7 @@ public partial class W_CisVeduci : DataWindow_Extended
             RT.Send(((VO.Window)this).Owner, "commit");
         }
         RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip");
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "EOF"))
         {
             RT.Tone(100, 3);
@@ -73,15 +72,15 @@ public partial class W_CisVeduci : DataWindow_Extended
 
     public override __Usual _Návrat(params __Usual[] args)
     {
-        BELMELIXGlobal.Functions.SQL_BYORDER = "";
-        BELMELIXGlobal.Functions.UnicavoFilter = "";
+        KODYGlobal.Functions.SQL_BYORDER = "";
+        KODYGlobal.Functions.UnicavoFilter = "";
         ((VO.AppWindow)this).EndWindow();
         return __Usual._NIL;
     }
 
     public virtual __Usual _Späť(params __Usual[] args)
     {
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
         if (BolaZmena)
         {
             TableUpdate();
@@ -89,7 +88,7 @@ public partial class W_CisVeduci : DataWindow_Extended
             RT.Send(((VO.Window)this).Owner, "commit");
         }
         RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip", -1);
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "BOF"))
         {
             RT.Tone(100, 3);
@@ -107,10 +106,10 @@ public partial class W_CisVeduci : DataWindow_Extended
         __Usual cRecNum;
 
         cRecNum = RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "tmst");
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "OK", RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "Name"));
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Info", "OK", RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "Name"));
         TableUpdate();
         RT.Send(((VO.Window)this).Owner, "Commit");
-        RT.Send(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+        RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         ((VO.AppWindow)this).EndWindow(true);
         RT.Send(oAktBrowser, "ReOpen", __Usual._NIL, cRecNum);
         return __Usual._NIL;
@@ -168,11 +167,11 @@ public partial class W_CisVeduci : DataWindow_Extended
         W_CisVeduci ooWin;
 
         ooWin = new W_CisVeduci(((VO.Window)this).Owner, __Usual._NIL, __Usual._NIL, this);
-        BELMELIXGlobal.Functions.oAktualneOkno = ooWin;
+        KODYGlobal.Functions.oAktualneOkno = ooWin;
 
         //for windows 2000,XP rendering font depence on setting windows (normal font - 8 pt)
-        RT.IVarPut(ooWin, "Size", BELMELIXGlobal.Functions.G_POPL_SIZE);
-        RT.IVarPut(ooWin, "Origin", BELMELIXGlobal.Functions.G_POPL_POINT);
+        RT.IVarPut(ooWin, "Size", KODYGlobal.Functions.G_POPL_SIZE);
+        RT.IVarPut(ooWin, "Origin", KODYGlobal.Functions.G_POPL_POINT);
 
         ooWin.EnableControls();
         ooWin.Show();

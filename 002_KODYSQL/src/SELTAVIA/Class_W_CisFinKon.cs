@@ -128,7 +128,7 @@ public partial class W_CisFinKon : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public virtual __Usual _Dopredu(params __Usual[] args)
 	{
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Info", "     >>", " ");
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Info", "     >>", " ");
 
 		if (BolaZmena)
 		{
@@ -139,7 +139,7 @@ public partial class W_CisFinKon : DataWindow_Extended
 
 		__Usual oServer = XSharp.RT.Functions.IVarGet(oAktBrowser, "server");
 		XSharp.RT.Functions.__InternalSend(oServer, "skip");
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
 		if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(oServer), "EOF"))
 		{
 			XSharp.RT.Functions.Tone(100u, 3u);
@@ -156,8 +156,8 @@ public partial class W_CisFinKon : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public override __Usual _Návrat(params __Usual[] args)
 	{
-		BELMELIXGlobal.Functions.SQL_BYORDER = "";
-		BELMELIXGlobal.Functions.UnicavoFilter = "";
+		KODYGlobal.Functions.SQL_BYORDER = "";
+		KODYGlobal.Functions.UnicavoFilter = "";
 		this.EndWindow();
 		return __Usual._NIL;
 	}
@@ -165,7 +165,7 @@ public partial class W_CisFinKon : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public virtual __Usual _Späť(params __Usual[] args)
 	{
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Info", "     <<", " ");
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Info", "     <<", " ");
 
 		if (BolaZmena)
 		{
@@ -176,7 +176,7 @@ public partial class W_CisFinKon : DataWindow_Extended
 
 		__Usual oServer = XSharp.RT.Functions.IVarGet(oAktBrowser, "server");
 		XSharp.RT.Functions.__InternalSend(oServer, "skip", -1);
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
 		if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(oServer), "BOF"))
 		{
 			XSharp.RT.Functions.Tone(100u, 3u);
@@ -196,11 +196,11 @@ public partial class W_CisFinKon : DataWindow_Extended
 		object oServer = __Usual.ToObject(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"));
 		__Usual oldStamp = XSharp.RT.Functions.IVarGet(oServer, "tmst");
 
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Info", "OK", XSharp.RT.Functions.IVarGet(oServer, "Name"));
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Info", "OK", XSharp.RT.Functions.IVarGet(oServer, "Name"));
 
 		this.TableUpdate();
 		XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
-		XSharp.RT.Functions.__InternalSend(new __Usual((object)BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
 		this.EndWindow(true);
 		XSharp.RT.Functions.__InternalSend(new __Usual((object)oAktBrowser), "ReOpen", __Usual._NIL, oldStamp);
 		return __Usual._NIL;
@@ -262,11 +262,11 @@ public partial class W_CisFinKon : DataWindow_Extended
 			return __Usual._NIL;
 		}
 		__Usual oOkno = new __Usual((object)new W_CisFinKon(this.Owner, __Usual._NIL, __Usual._NIL, new __Usual((object)this)));
-		BELMELIXGlobal.Functions.oAktualneOkno = __Usual.ToObject(oOkno);
+		KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(oOkno);
 
-		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Size", new __Usual((object)BELMELIXGlobal.Functions.G_POPL_SIZE));
+		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Size", new __Usual((object)KODYGlobal.Functions.G_POPL_SIZE));
 
-		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Origin", new __Usual((object)BELMELIXGlobal.Functions.G_POPL_POINT));
+		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Origin", new __Usual((object)KODYGlobal.Functions.G_POPL_POINT));
 
 		XSharp.RT.Functions.__InternalSend(oOkno, "EnableControls");
 		XSharp.RT.Functions.__InternalSend(oOkno, "show");

@@ -2,7 +2,7 @@ using System;
 using XSharp;
 using VO;
 using static XSharp.RT.Functions;
-using static BELMELIXGlobal.Functions;
+using static KODYGlobal.Functions;
 using static TELNEREL.Functions;
 
 public partial class W_CisPenale : DataWindow_Extended

@@ -3,7 +3,7 @@ using XSharp.Internal;
 using VO;
 using static XSharp.RT.Functions;
 using Core = XSharp.Core.Functions;
-using Globals = BELMELIXGlobal.Functions;
+using Globals = KODYGlobal.Functions;
 using Util = TELNEREL.Functions;
 using Gui = VOGUIClasses.Functions;
 using Win32 = VOWin32APILibrary.Functions;

@@ -27,14 +27,14 @@ public class SQLSelect_Extended : SQLSelect
                 lPrazdnyVyber = (__Usual)true;
             }
 
-            if (BELMELIXGlobal.Functions.G_MONITOR)
+            if (KODYGlobal.Functions.G_MONITOR)
             {
                 TextBox oDlg = new TextBox(__Usual._NIL, (__Usual)"ShowSelError", SQLString);
                 oDlg.Type = (__Usual)(MB_ICONQUESTION | MB_YESNO);
                 if (oDlg.Show() == (__Usual)IDABORT)
                 {
-                    BELMELIXGlobal.Functions.G_MONITOR = false;
-                    BELMELIXGlobal.Functions.G_MONITOR1 = false;
+                    KODYGlobal.Functions.G_MONITOR = false;
+                    KODYGlobal.Functions.G_MONITOR1 = false;
                 }
             }
 

@@ -63,4 +63,13 @@ public class HodinyOkno : DialogWindow
         this.SetFocus();
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public HodinyOkno(params __Usual[] args) : base(args.Length >= 1 ? args[0] : __Usual._NIL, __Usual._NIL, false)
+    {
+        oDCFixedText1 = new FixedText(this, "FixedText1", "");
+        oDCFixedText2 = new FixedText(this, "FixedText2", "");
+        Caption = "Čakaj";
+        PostInit(args);
+    }
 }

@@ -76,4 +76,14 @@ public class InfOznam : DialogWindow
 
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public InfOznam(params __Usual[] args) : base(args.Length >= 1 ? args[0] : __Usual._NIL, __Usual._NIL, false)
+    {
+        oDCtheFixedText1 = new FixedText(this, "theFixedText1", "");
+        oDCtheFixedText2 = new FixedText(this, "theFixedText2", "");
+        oCCbtnExit = new PushButton(this, "btnExit", "Prerušenie");
+        Caption = "Informácia";
+        PostInit(args);
+    }
 }

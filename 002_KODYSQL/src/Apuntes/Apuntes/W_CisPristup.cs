@@ -5,7 +5,7 @@ using XSharp.Internal;
 using VO;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
-using static BELMELIXGlobal.Functions;
+using static KODYGlobal.Functions;
 using static TELNEREL.Functions;
 
 public partial class W_CisPristup : DataWindow_Extended

@@ -211,7 +211,7 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
     }
     public virtual __Usual _Dopredu(params __Usual[] w)
     {
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Info", "     >>", " ");
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Info", "     >>", " ");
         if (this.BolaZmena)
         {
             this.TableUpdate();
@@ -219,7 +219,7 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
             XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
         }
         XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server"), "skip");
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "EOF"))
         {
             XSharp.RT.Functions.Tone(100u, 3u);
@@ -234,14 +234,14 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
     }
     public override __Usual _Návrat(params __Usual[] w)
     {
-        BELMELIXGlobal.Functions.SQL_BYORDER = "";
-        BELMELIXGlobal.Functions.UnicavoFilter = "";
+        KODYGlobal.Functions.SQL_BYORDER = "";
+        KODYGlobal.Functions.UnicavoFilter = "";
         this.EndWindow();
         return __Usual._NIL;
     }
     public virtual __Usual _Späť(params __Usual[] w)
     {
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Info", "     <<", " ");
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Info", "     <<", " ");
         if (this.BolaZmena)
         {
             this.TableUpdate();
@@ -249,7 +249,7 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
             XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
         }
         XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server"), "skip", -1);
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "BOF"))
         {
             XSharp.RT.Functions.Tone(100u, 3u);
@@ -265,10 +265,10 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
     public override __Usual OK(params __Usual[] w)
     {
         __Usual uTmst = XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "tmst");
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Info", "OK", XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "Name"));
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Info", "OK", XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "Name"));
         this.TableUpdate();
         XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
-        XSharp.RT.Functions.__InternalSend(new __Usual(BELMELIXGlobal.Functions.oHodinyOkno), "Hide");
+        XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         this.EndWindow(true);
         XSharp.RT.Functions.__InternalSend(new __Usual(this.oAktBrowser), "ReOpen", __Usual._NIL, uTmst);
         return __Usual._NIL;
@@ -319,9 +319,9 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
         else
         {
             __Usual oOkno = new __Usual(new W_CisVeduciZastupenie(this.Owner, __Usual._NIL, __Usual._NIL, new __Usual(this)));
-            BELMELIXGlobal.Functions.oAktualneOkno = __Usual.ToObject(oOkno);
-            XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Size", new __Usual(BELMELIXGlobal.Functions.G_POPL_SIZE));
-            XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Origin", new __Usual(BELMELIXGlobal.Functions.G_POPL_POINT));
+            KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(oOkno);
+            XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Size", new __Usual(KODYGlobal.Functions.G_POPL_SIZE));
+            XSharp.RT.Functions.IVarPut(__Usual.ToObject(oOkno), "Origin", new __Usual(KODYGlobal.Functions.G_POPL_POINT));
             XSharp.RT.Functions.__InternalSend(oOkno, "EnableControls");
             XSharp.RT.Functions.__InternalSend(oOkno, "show");
             return new __Usual(this);

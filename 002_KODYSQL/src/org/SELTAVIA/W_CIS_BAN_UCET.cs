@@ -81,7 +81,7 @@ public partial class W_CisBanUcet : DataWindow_Extended
 
     private static __Usual Hodiny
     {
-        get { return new __Usual(BELMELIXGlobal.Functions.oHodinyOkno); }
+        get { return new __Usual(KODYGlobal.Functions.oHodinyOkno); }
     }
 
     private __Usual BrowserServer
@@ -171,8 +171,8 @@ public partial class W_CisBanUcet : DataWindow_Extended
     [ClipperCallingConvention(new string[] { })]
     public override __Usual _Návrat(params __Usual[] args)
     {
-        BELMELIXGlobal.Functions.SQL_BYORDER = "";
-        BELMELIXGlobal.Functions.UnicavoFilter = "";
+        KODYGlobal.Functions.SQL_BYORDER = "";
+        KODYGlobal.Functions.UnicavoFilter = "";
 
         this.EndWindow();
         return __Usual._NIL;
@@ -270,9 +270,9 @@ public partial class W_CisBanUcet : DataWindow_Extended
         }
 
         oTmp = new __Usual(new W_CisBanUcet(this.Owner, __Usual._NIL, __Usual._NIL, new __Usual(this)));
-        BELMELIXGlobal.Functions.oAktualneOkno = __Usual.ToObject(oTmp);
-        XSharp.RT.Functions.IVarPut(__Usual.ToObject(oTmp), "Size", new __Usual(BELMELIXGlobal.Functions.G_POPL_SIZE));
-        XSharp.RT.Functions.IVarPut(__Usual.ToObject(oTmp), "Origin", new __Usual(BELMELIXGlobal.Functions.G_POPL_POINT));
+        KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(oTmp);
+        XSharp.RT.Functions.IVarPut(__Usual.ToObject(oTmp), "Size", new __Usual(KODYGlobal.Functions.G_POPL_SIZE));
+        XSharp.RT.Functions.IVarPut(__Usual.ToObject(oTmp), "Origin", new __Usual(KODYGlobal.Functions.G_POPL_POINT));
         LateSend(oTmp, "EnableControls");
         LateSend(oTmp, "show");
         return new __Usual(this);

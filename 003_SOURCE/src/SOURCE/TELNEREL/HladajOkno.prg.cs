@@ -99,4 +99,16 @@ public class HladajOkno : DialogWindow
         }
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public HladajOkno(params __Usual[] h) : base(h)
+    {
+        oDCtheFixedText1 = new FixedText(this, "theFixedText1", "");
+        oDCtheComboBox1 = new ComboBox(this, "theComboBox1", 80);
+        oDCtheFixedText2 = new FixedText(this, "theFixedText2", "Hľadaný výraz:");
+        oDCtheSingleLineEdit1 = new SingleLineEdit(this, "theSingleLineEdit1");
+        oCCbtnHladaj = new PushButton(this, "btnHladaj", "Hľadaj");
+        Caption = "Hľadaj";
+        PostInit(h);
+    }
 }

@@ -42,4 +42,16 @@ public class IndexOkno : DialogWindow
         oCCbtnIndex.SetFocus(); // focus priamo na index
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public IndexOkno(params __Usual[] h) : base(h)
+    {
+        oDCtheFixedText1 = new FixedText(this, "theFixedText1", "Index:");
+        oDCtheSingleLineEdit1 = new SingleLineEdit(this, "theSingleLineEdit1");
+        oCCbtnIndex = new PushButton(this, "btnIndex", "Index");
+        oCCbtnPridajIndex = new PushButton(this, "btnPridajIndex", "Pridaj index");
+        oCCbtnZrusIndex = new PushButton(this, "btnZrusIndex", "Zruš index");
+        Caption = "Index";
+        PostInit(h);
+    }
 }

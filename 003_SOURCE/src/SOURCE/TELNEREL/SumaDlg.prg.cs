@@ -24,4 +24,13 @@ public class SumaDlg : DialogWindow
         oDCSuma.Value = suma;
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public SumaDlg(params __Usual[] h) : base(h)
+    {
+        oDCSuma = new SingleLineEdit(this, "Suma");
+        oCCbtnSuma = new PushButton(this, "btnSuma", "OK");
+        Caption = "Suma";
+        PostInit(h);
+    }
 }

@@ -33,4 +33,17 @@ public class VyplnOkno : DialogWindow
         oDCtheFixedText1.TextValue = MenoPola;
         return new __Usual(this);
     }
+
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public VyplnOkno(params __Usual[] h) : base(h)
+    {
+        oDCtheFixedText2 = new FixedText(this, "theFixedText2", "Pole:");
+        oDCtheFixedText1 = new FixedText(this, "theFixedText1", "");
+        oDCtheFixedText4 = new FixedText(this, "theFixedText4", "Výraz:");
+        oDCvyraz = new SingleLineEdit(this, "vyraz");
+        oDCtheFixedText5 = new FixedText(this, "theFixedText5", "hodnota, (SQL výraz) alebo &výraz");
+        oCCbtnVypln = new PushButton(this, "btnVypln", "Vyplň");
+        Caption = "Vyplň";
+        PostInit(h);
+    }
 }

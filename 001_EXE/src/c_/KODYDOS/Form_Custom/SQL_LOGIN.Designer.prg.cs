@@ -3,7 +3,7 @@ using XSharp.VO;
 using XSharp;
 using static XSharp.Core.Functions;
 using static XSharp.RT.Functions;
-using static BELMELIXGlobal.Functions;
+using static KODYGlobal.Functions;
 
 public class SQL_LOGIN : VO.DialogWindow
 {

@@ -7,36 +7,9 @@ using XSharp.Internal;
 using Functions = XSharp.RT.Functions;
 using VOBCL_WINDOW = VO.Window;
 using VOBCL_TEXTBOX = VO.TextBox;
-using VOBCL_DATAWINDOWVIEW = VO.DataWindowView;
 using VOBCL_FIXEDTEXT = VO.FixedText;
 using VOBCL_SINGLELINEEDIT = VO.SingleLineEdit;
-using VOBCL_MULTILINEEDIT = VO.MultiLineEdit;
-using VOBCL_COMBOBOX = VO.ComboBox;
-using VOBCL_LISTBOX = VO.ListBox;
-using VOBCL_PUSHBUTTON = VO.PushButton;
-using VOBCL_CHECKBOX = VO.CheckBox;
-using VOBCL_RADIOBUTTON = VO.RadioButton;
-using VOBCL_RADIOBUTTONGROUP = VO.RadioButtonGroup;
-using VOBCL_SPINNER = VO.Spinner;
-using VOBCL_IMAGE = VO.Image;
-using VOBCL_LINE = VO.Line;
-using VOBCL_RECTANGLE = VO.Rectangle;
-using VOBCL_ROUNDRECTANGLE = VO.RoundRectangle;
-using VOBCL_ELLIPSE = VO.Circle;
-using VOBCL_GROUPBOX = VO.GroupBox;
-using VOBCL_FIXEDIMAGE = VO.FixedImage;
 using VOBCL_DATACOLUMN = VO.DataColumn;
-using VOBCL_SUBFORM = VO.SubForm;
-using VOBCL_TABCONTROL = VO.TabControl;
-using VOBCL_TABPAGE = VO.TabPage;
-using VOBCL_LISTVIEW = VO.ListView;
-using VOBCL_LISTVIEWGRID = VO.ListViewGrid;
-using VOBCL_LISTVIEWICONS = VO.ListViewIcons;
-using VOBCL_TREEVIEW = VO.TreeView;
-using VOBCL_TREENODE = VO.TreeNode;
-using VOBCL_OLECONTAINER = VO.OleCustomControlContainer;
-using VOBCL_RTE = VO.RichTextEditControl;
-using VOBCL_GRAPH = VO.Graph; 
 
 public partial class CisVerej : DataWindow_Extended
 {
@@ -66,14 +39,14 @@ private static string SqlText(string cText) {
 }
 
 [ClipperCallingConvention(new string[] { })] public virtual XSharp.__Usual _Dopredu([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
     if ((bool)BolaZmena) {
         UpdateOkno();
         Functions.__InternalSend(base.Menu, "DisableItem", 191);
         Functions.__InternalSend(base.Owner, "commit");
     }
     Functions.__InternalSend(Functions.IVarGet(oAktBrowser, "server"), "skip");
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
     if ((bool)Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "EOF")) {
         Functions.Tone(100, 3);
     }
@@ -85,21 +58,21 @@ private static string SqlText(string cText) {
 }
 
 [ClipperCallingConvention(new string[] { })] public override XSharp.__Usual _Návrat([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
-    BELMELIXGlobal.Functions.SQL_BYORDER = "";
-    BELMELIXGlobal.Functions.UnicavoFilter = "";
+    KODYGlobal.Functions.SQL_BYORDER = "";
+    KODYGlobal.Functions.UnicavoFilter = "";
     base.EndWindow();
     return XSharp.__Usual._NIL;
 }
 
 [ClipperCallingConvention(new string[] { })] public virtual XSharp.__Usual _Späť([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
     if ((bool)BolaZmena) {
         UpdateOkno();
         Functions.__InternalSend(base.Menu, "DisableItem", 192);
         Functions.__InternalSend(base.Owner, "commit");
     }
     Functions.__InternalSend(Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
     if ((bool)Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "BOF")) {
         Functions.Tone(100, 3);
     }
@@ -144,10 +117,10 @@ private static string SqlText(string cText) {
 [ClipperCallingConvention(new string[] { })] public override XSharp.__Usual OK([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
     XSharp.__Usual tmst;
     tmst = Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "tmst");
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "OK", Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "Name"));
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "OK", Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "Name"));
     UpdateOkno();
     Functions.__InternalSend(base.Owner, "Commit");
-    Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+    Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
     base.EndWindow(true);
     Functions.__InternalSend(oAktBrowser, "ReOpen", XSharp.__Usual._NIL, tmst);
     return XSharp.__Usual._NIL;
@@ -229,8 +202,8 @@ private static string SqlText(string cText) {
         return XSharp.__Usual._NIL;
     }
     oCC_CisVerej = new CisVerej(base.Owner, XSharp.__Usual._NIL, XSharp.__Usual._NIL, this);
-    Functions.IVarPut(oCC_CisVerej, "Size", BELMELIXGlobal.Functions.G_POPL_SIZE);
-    Functions.IVarPut(oCC_CisVerej, "Origin", BELMELIXGlobal.Functions.G_POPL_POINT);
+    Functions.IVarPut(oCC_CisVerej, "Size", KODYGlobal.Functions.G_POPL_SIZE);
+    Functions.IVarPut(oCC_CisVerej, "Origin", KODYGlobal.Functions.G_POPL_POINT);
     Functions.__InternalSend(oCC_CisVerej, "EnableCisVerej");
     Functions.__InternalSend(oCC_CisVerej, "show");
     return this;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using XSharp;
 
-using BELMELIXGlobal;
+using KODYGlobal;
 using SELTAVIA;
 using TELNEREL;
 
@@ -130,7 +130,7 @@ public partial class W_CisVZN : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public virtual __Usual _Dopredu(params __Usual[] args)
 	{
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "     >>", " ");
 		if (BolaZmena)
 		{
 			TableUpdate();
@@ -138,7 +138,7 @@ public partial class W_CisVZN : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
 		}
 		XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"), "skip");
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
 		if ((bool)AktServerVar("EOF"))
 		{
 			XSharp.RT.Functions.Tone(100, 3);
@@ -154,8 +154,8 @@ public partial class W_CisVZN : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public override __Usual _Návrat(params __Usual[] args)
 	{
-		BELMELIXGlobal.Functions.SQL_BYORDER = "";
-		BELMELIXGlobal.Functions.UnicavoFilter = "";
+		KODYGlobal.Functions.SQL_BYORDER = "";
+		KODYGlobal.Functions.UnicavoFilter = "";
 		this.EndWindow();
 		return __Usual._NIL;
 	}
@@ -163,7 +163,7 @@ public partial class W_CisVZN : DataWindow_Extended
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
 	public virtual __Usual _Späť(params __Usual[] args)
 	{
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "     <<", " ");
 		if (BolaZmena)
 		{
 			TableUpdate();
@@ -171,7 +171,7 @@ public partial class W_CisVZN : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
 		}
 		XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
 		if ((bool)AktServerVar("BOF"))
 		{
 			XSharp.RT.Functions.Tone(100, 3);
@@ -188,10 +188,10 @@ public partial class W_CisVZN : DataWindow_Extended
 	public override __Usual OK(params __Usual[] args)
 	{
 		__Usual cTmpStamp = AktServerVar("tmst");
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Info", "OK", AktServerVar("Name"));
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Info", "OK", AktServerVar("Name"));
 		TableUpdate();
 		XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
-		XSharp.RT.Functions.__InternalSend(BELMELIXGlobal.Functions.oHodinyOkno, "Hide");
+		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
 		this.EndWindow(true);
 		XSharp.RT.Functions.__InternalSend(oAktBrowser, "ReOpen", __Usual._NIL, cTmpStamp);
 		return __Usual._NIL;
@@ -245,9 +245,9 @@ public partial class W_CisVZN : DataWindow_Extended
 			return __Usual._NIL;
 		}
 		oWin = new W_CisVZN(this.Owner, __Usual._NIL, __Usual._NIL, this);
-		BELMELIXGlobal.Functions.oAktualneOkno = __Usual.ToObject(oWin);
-		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oWin), "Size", BELMELIXGlobal.Functions.G_POPL_SIZE);
-		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oWin), "Origin", BELMELIXGlobal.Functions.G_POPL_POINT);
+		KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(oWin);
+		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oWin), "Size", KODYGlobal.Functions.G_POPL_SIZE);
+		XSharp.RT.Functions.IVarPut(__Usual.ToObject(oWin), "Origin", KODYGlobal.Functions.G_POPL_POINT);
 		XSharp.RT.Functions.__InternalSend(oWin, "EnableControls");
 		XSharp.RT.Functions.__InternalSend(oWin, "show");
 		return this;
