@@ -1082,6 +1082,8 @@ public class DataWindow_Extended : VO.DataWindow
 		return NIL;
 	}
 
+	public __Usual StavRiadok(object ppointer) => StavRiadok(Obj(ppointer));
+
 	/*
 		Znovu vykona SQL vyber okna a nastavi sa na vetu:
 		GoToRecno - cislo vety

@@ -38,7 +38,7 @@ namespace VO
     public class Brush : VObject
     {
         public readonly Color Color;
-        public Brush(Color c) { Color = c; }
+        public Brush(__Usual c) { Color = (Color)__Usual.ToObject(c); }
     }
 
     public class FieldSpec : VObject
@@ -140,7 +140,7 @@ namespace VOWin32APILibrary
 {
     public static class Functions
     {
-        public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDYES = 6, IDNO = 7;
+        public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDYES = 6, IDNO = 7, MB_YESNO = 4, MB_ICONQUESTION = 32;
         public static void __n9f7b49565799606c48825301() { }
         public static void __n8d3551ed425ab232d0c4330b() { }
     }

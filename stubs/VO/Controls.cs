@@ -49,6 +49,7 @@ namespace VO
         public virtual __Usual Hide(params __Usual[] args) { ctl.Visible = false; return __Usual._NIL; }
         public virtual __Usual Show(params __Usual[] args) { ctl.Visible = true; return __Usual._NIL; }
         public virtual __Usual SetFocus(params __Usual[] args) { ctl.Focus(); return __Usual._NIL; }
+        public virtual __Usual IsVisible(params __Usual[] args) => ctl.Visible;
         public virtual __Usual Disable(params __Usual[] args) { ctl.Enabled = false; return __Usual._NIL; }
         public virtual __Usual Enable(params __Usual[] args) { ctl.Enabled = true; return __Usual._NIL; }
 

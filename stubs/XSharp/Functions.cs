@@ -87,6 +87,7 @@ namespace XSharp.RT
         }
 
         public static __Usual Send(__Usual target, string method, params __Usual[] args) => __InternalSend(target, method, args);
+        public static __Usual __InternalSend(object target, string method, params __Usual[] args) => __InternalSend(new __Usual(target), method, args);
         public static __Usual Send(object target, string method, params __Usual[] args) => __InternalSend(new __Usual(target), method, args);
 
         // '=' on strings, SetExact off

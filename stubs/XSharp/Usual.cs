@@ -153,6 +153,8 @@ namespace XSharp
             return a == b;
         }
         public static bool __InexactNotEquals(__Usual a, __Usual b) => !__InexactEquals(a, b);
+        public static bool __InexactEquals(__Usual a, object b) => __InexactEquals(a, new __Usual(b));
+        public static bool __InexactNotEquals(__Usual a, object b) => !__InexactEquals(a, new __Usual(b));
 
         public override bool Equals(object obj) => this == (obj as __Usual ?? new __Usual(obj));
         public override int GetHashCode() => Value?.GetHashCode() ?? 0;
@@ -177,6 +179,7 @@ namespace XSharp
         public __Date(DateTime? d) { Value = d?.Date; }
         public static __Date NullDate() => default;
         public bool IsEmpty => Value == null;
+        public string ToString(string format) => Value?.ToString(format, CultureInfo.InvariantCulture) ?? "";
         public override bool Equals(object obj) => obj is __Date d && d.Value == Value;
         public override int GetHashCode() => Value.GetHashCode();
         public override string ToString() => RT.Functions.DToC(this);

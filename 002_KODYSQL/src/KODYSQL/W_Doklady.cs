@@ -331,4 +331,17 @@ public partial class W_Doklady : DataWindow_Extended
         BolaZmena = false;
         return XSharp.__Usual._NIL;
     }
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_Doklady(params __Usual[] args) : base(args)
+	{
+		oDBKS = new VO.DataColumn(this, "KS", "KS");
+		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCks = new VO.SingleLineEdit(this, "ks");
+		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
+		oDCpopis = new VO.SingleLineEdit(this, "popis");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
+		Caption = "[[CisDoklady]";
+		PostInit(args);
+	}
 }

@@ -355,4 +355,17 @@ public partial class W_Nazku : DataWindow_Extended
         BolaZmena = false;
         return __Usual._NIL;
     }
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_Nazku(params __Usual[] args) : base(args)
+	{
+		oDBNAZKU = new VO.DataColumn(this, "NAZKU", "NAZKU");
+		oDBCISLO = new VO.DataColumn(this, "CISLO", "CISLO");
+		oDCnazku = new VO.SingleLineEdit(this, "nazku");
+		oDCcislo = new VO.SingleLineEdit(this, "cislo");
+		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
+		Caption = "[[CisKataster]";
+		PostInit(args);
+	}
 }

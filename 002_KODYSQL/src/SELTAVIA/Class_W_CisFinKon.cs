@@ -467,4 +467,29 @@ public partial class W_CisFinKon : DataWindow_Extended
 
 		return __Usual._NIL;
 	}
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_CisFinKon(params __Usual[] args) : base(args)
+	{
+		oDBKS = new VO.DataColumn(this, "KS", "KS");
+		oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
+		oDBMeno = new VO.DataColumn(this, "Meno", "Meno");
+		oDBFunkcia = new VO.DataColumn(this, "Funkcia", "Funkcia");
+		oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
+		oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
+		oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
+		oDCKS = new VO.SingleLineEdit(this, "KS");
+		oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
+		oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
+		oDCTXT_Meno = new VO.FixedText(this, "TXT_Meno", "Meno:");
+		oDCMeno = new VO.SingleLineEdit(this, "Meno");
+		oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
+		oDCFunkcia = new VO.SingleLineEdit(this, "Funkcia");
+		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
+		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
+		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+		Caption = "[[Číselník-VZN]";
+		PostInit(args);
+	}
 }

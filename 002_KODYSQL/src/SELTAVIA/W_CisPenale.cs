@@ -296,4 +296,17 @@ public partial class W_CisPenale : DataWindow_Extended
             return __Usual._NIL;
         }
     }
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_CisPenale(params __Usual[] args) : base(args)
+	{
+		oDBKS = new VO.DataColumn(this, "KS", "KS");
+		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCks = new VO.SingleLineEdit(this, "ks");
+		oDCpopis = new VO.SingleLineEdit(this, "popis");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
+		oDCFixedText2 = new VO.FixedText(this, "FixedText2", "2:");
+		Caption = "[[CisPenale]";
+		PostInit(args);
+	}
 }

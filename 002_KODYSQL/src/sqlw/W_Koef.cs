@@ -475,4 +475,44 @@ public partial class W_Koef : DataWindow_Extended
 
 		return __Usual._NIL;
 	}
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_Koef(params __Usual[] args) : base(args)
+	{
+		oDBSKRATKA = new VO.DataColumn(this, "SKRATKA", "SKRATKA");
+		oDBDRUH = new VO.DataColumn(this, "DRUH", "DRUH");
+		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDBP75 = new VO.DataColumn(this, "P75", "P75");
+		oDBPZAKL = new VO.DataColumn(this, "PZAKL", "PZAKL");
+		oDBPPODN = new VO.DataColumn(this, "PPODN", "PPODN");
+		oDBPOBYV = new VO.DataColumn(this, "POBYV", "POBYV");
+		oDBPPERC = new VO.DataColumn(this, "PPERC", "PPERC");
+		oDBPARAM1 = new VO.DataColumn(this, "PARAM1", "PARAM1");
+		oDBPARAM2 = new VO.DataColumn(this, "PARAM2", "PARAM2");
+		oDBKATASTER = new VO.DataColumn(this, "KATASTER", "KATASTER");
+		oDCSC_skratka = new VO.FixedText(this, "SC_skratka", "Skratka:");
+		oDCskratka = new VO.SingleLineEdit(this, "skratka");
+		oDCSC_druh = new VO.FixedText(this, "SC_druh", "Druh:");
+		oDCdruh = new VO.SingleLineEdit(this, "druh");
+		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
+		oDCpopis = new VO.SingleLineEdit(this, "popis");
+		oDCSC_p75 = new VO.FixedText(this, "SC_p75", "P75:");
+		oDCp75 = new VO.SingleLineEdit(this, "p75");
+		oDCSC_pZakl = new VO.FixedText(this, "SC_pZakl", "PZakl:");
+		oDCpZakl = new VO.SingleLineEdit(this, "pZakl");
+		oDCSC_pPodn = new VO.FixedText(this, "SC_pPodn", "PPodn:");
+		oDCpPodn = new VO.SingleLineEdit(this, "pPodn");
+		oDCSC_pObyv = new VO.FixedText(this, "SC_pObyv", "PObyv:");
+		oDCpObyv = new VO.SingleLineEdit(this, "pObyv");
+		oDCSC_pPerc = new VO.FixedText(this, "SC_pPerc", "PPerc:");
+		oDCpPerc = new VO.SingleLineEdit(this, "pPerc");
+		oDCparam1 = new VO.SingleLineEdit(this, "param1");
+		oDCparam2 = new VO.SingleLineEdit(this, "param2");
+		oDCSC_kataster = new VO.FixedText(this, "SC_kataster", "Kataster:");
+		oDCkataster = new VO.SingleLineEdit(this, "kataster");
+		oDCFixedText8 = new VO.FixedText(this, "FixedText8", "8:");
+		oDCFixedText9 = new VO.FixedText(this, "FixedText9", "9:");
+		Caption = "[[Koef]";
+		PostInit(args);
+	}
 }

@@ -633,4 +633,69 @@ public partial class W_Kody : DataWindow_Extended
         }
         return __Usual._NIL;
     }
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_Kody(params __Usual[] args) : base(args)
+	{
+		oDBKOD = new VO.DataColumn(this, "KOD", "KOD");
+		oDBKOMENTAR = new VO.DataColumn(this, "KOMENTAR", "KOMENTAR");
+		oDBPodmienka = new VO.DataColumn(this, "Podmienka", "Podmienka");
+		oDBFyz = new VO.DataColumn(this, "Fyz", "Fyz");
+		oDBPrav = new VO.DataColumn(this, "Prav", "Prav");
+		oDBIbaCitanie = new VO.DataColumn(this, "IbaCitanie", "IbaCitanie");
+		oDBchkDZN = new VO.DataColumn(this, "chkDZN", "chkDZN");
+		oDBsqlmeno = new VO.DataColumn(this, "sqlmeno", "sqlmeno");
+		oDBKOD_POSTA = new VO.DataColumn(this, "KOD_POSTA", "KOD_POSTA");
+		oDBpriezvisko = new VO.DataColumn(this, "priezvisko", "priezvisko");
+		oDBtelefon = new VO.DataColumn(this, "telefon", "telefon");
+		oDBemail = new VO.DataColumn(this, "email", "email");
+		oDCSC_KOD = new VO.FixedText(this, "SC_KOD", "KOD:");
+		oDCKOD = new VO.SingleLineEdit(this, "KOD");
+		oDCKOD_POSTA = new VO.SingleLineEdit(this, "KOD_POSTA");
+		oDCSC_KOMENTAR = new VO.FixedText(this, "SC_KOMENTAR", "KOMENTAR:");
+		oDCKOMENTAR = new VO.SingleLineEdit(this, "KOMENTAR");
+		oDCtelefon = new VO.SingleLineEdit(this, "telefon");
+		oDCpriezvisko = new VO.SingleLineEdit(this, "priezvisko");
+		oDCemail = new VO.SingleLineEdit(this, "email");
+		oDCSC_PODMIENKA = new VO.FixedText(this, "SC_PODMIENKA", "PODMIENKA:");
+		oDCPodmienka = new VO.MultiLineEdit(this, "Podmienka");
+		oDCFyz = new VO.CheckBox(this, "Fyz", "Fyz");
+		oDCPrav = new VO.CheckBox(this, "Prav", "Prav");
+		oDCIbaCitanie = new VO.CheckBox(this, "IbaCitanie", "IbaCitanie");
+		oDCsystem = new VO.CheckBox(this, "system", "System");
+		oDCallpopl = new VO.CheckBox(this, "allpopl", "Allpopl");
+		oDCchkDZN = new VO.CheckBox(this, "chkDZN", "ChkDZN");
+		oDCrozdel = new VO.SingleLineEdit(this, "rozdel");
+		oDCsqlmeno = new VO.SingleLineEdit(this, "sqlmeno");
+		oDCtxtHesloOld = new VO.FixedText(this, "txtHesloOld", "HesloOld:");
+		oDChesloold = new VO.SingleLineEdit(this, "hesloold");
+		oDCtxtHeslo = new VO.FixedText(this, "txtHeslo", "Heslo:");
+		oDCheslo = new VO.SingleLineEdit(this, "heslo");
+		oCCbtnHeslo = new VO.PushButton(this, "btnHeslo", "Heslo");
+		oDCGroupBox1 = new VO.GroupBox(this, "GroupBox1", "GroupBox1");
+		oDCGroupBox2 = new VO.GroupBox(this, "GroupBox2", "GroupBox2");
+		oCCbtnaddLogin = new VO.PushButton(this, "btnaddLogin", "addLogin");
+		oCCbtnaddUser = new VO.PushButton(this, "btnaddUser", "addUser");
+		oCCbtnZobrazHeslo = new VO.PushButton(this, "btnZobrazHeslo", "ZobrazHeslo");
+		oDCtxtRozne = new VO.FixedText(this, "txtRozne", "Rozne:");
+		oDCROZNE = new VO.SingleLineEdit(this, "ROZNE");
+		oDCchkKomplex = new VO.CheckBox(this, "chkKomplex", "ChkKomplex");
+		oCCNastavSpis = new VO.PushButton(this, "NastavSpis", "NastavSpis");
+		oDCTxtSpisRok = new VO.FixedText(this, "TxtSpisRok", "SpisRok:");
+		oDCSpisRok = new VO.SingleLineEdit(this, "SpisRok");
+		oDCTxtSpisKS = new VO.FixedText(this, "TxtSpisKS", "SpisKS:");
+		oDCSpisKS = new VO.SingleLineEdit(this, "SpisKS");
+		oDCTxtSpisRozdel = new VO.FixedText(this, "TxtSpisRozdel", "SpisRozdel:");
+		oDCSpisRozdel = new VO.SingleLineEdit(this, "SpisRozdel");
+		oDCChkSpisSpravca = new VO.CheckBox(this, "ChkSpisSpravca", "ChkSpisSpravca");
+		oDCFixedText4 = new VO.FixedText(this, "FixedText4", "4:");
+		oDCFixedText5 = new VO.FixedText(this, "FixedText5", "5:");
+		oDCSC_KOD1 = new VO.FixedText(this, "SC_KOD1", "KOD1:");
+		oDCtxtZobrazHeslo = new VO.FixedText(this, "txtZobrazHeslo", "ZobrazHeslo:");
+		oDCSC_KOMENTAR1 = new VO.FixedText(this, "SC_KOMENTAR1", "KOMENTAR1:");
+		oDCSC_KOMENTAR2 = new VO.FixedText(this, "SC_KOMENTAR2", "KOMENTAR2:");
+		oDCSC_KOMENTAR3 = new VO.FixedText(this, "SC_KOMENTAR3", "KOMENTAR3:");
+		Caption = "[[Kódy]";
+		PostInit(args);
+	}
 }

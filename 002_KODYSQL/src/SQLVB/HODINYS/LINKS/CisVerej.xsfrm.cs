@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
+using XSharp;
 using XSharp.Internal;
  
 using Functions = XSharp.RT.Functions;
@@ -260,4 +261,14 @@ private static string SqlText(string cText) {
     BolaZmena = false;
     return XSharp.__Usual._NIL;
 }
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public CisVerej(params __Usual[] args) : base(args)
+	{
+		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCpopis = new VO.SingleLineEdit(this, "popis");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
+		Caption = "[[CisVerej]";
+		PostInit(args);
+	}
 }

@@ -510,7 +510,7 @@ public partial class W_CisVZN : DataWindow_Extended
 			return __Usual._NIL;
 		}
 		this.ReOpen(__Usual._NIL, cTimeStampDalsiZaznam);
-		return (object)null;
+		return __Usual._NIL;
 	}
 
 	[XSharp.Internal.ClipperCallingConvention(new string[] { })]
@@ -550,5 +550,36 @@ public partial class W_CisVZN : DataWindow_Extended
 	private static string SqlText(string cValue)
 	{
 		return cValue == null ? "" : cValue.Replace("'", "''");
+	}
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+	public W_CisVZN(params __Usual[] args) : base(args)
+	{
+		oDBKS = new VO.DataColumn(this, "KS", "KS");
+		oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
+		oDBCislo = new VO.DataColumn(this, "Cislo", "Cislo");
+		oDBText = new VO.DataColumn(this, "Text", "Text");
+		oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
+		oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
+		oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
+		oDCKS = new VO.SingleLineEdit(this, "KS");
+		oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
+		oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
+		oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
+		oDCKod = new VO.SingleLineEdit(this, "Kod");
+		oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
+		oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
+		oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
+		oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
+		oDCTXT_Cislo = new VO.FixedText(this, "TXT_Cislo", "Cislo:");
+		oDCCislo = new VO.SingleLineEdit(this, "Cislo");
+		oDCTXT_Text = new VO.FixedText(this, "TXT_Text", "Text:");
+		oDCText = new VO.SingleLineEdit(this, "Text");
+		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
+		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
+		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+		Caption = "[[Číselník-VZN]";
+		PostInit(args);
 	}
 }
