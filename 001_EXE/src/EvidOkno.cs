@@ -318,4 +318,12 @@ public partial class EvidOkno : DataWindow
     {
         return cText == null ? cText : cText.Replace("'", "''");
     }
+
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public EvidOkno(params __Usual[] args) : base(args)
+    {
+        oSFEvidOknoBr = new EvidOknoBr(this);
+        Caption = "[Zoznam tabuliek]";
+        PostInit(args);
+    }
 }

@@ -114,4 +114,19 @@ public class EvidOknoBr : DataWindow
     {
         return cText == null ? cText : cText.Replace("'", "''");
     }
+
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public EvidOknoBr(params __Usual[] args) : base(args)
+    {
+        oDBTABULKA = new DataColumn(this, "TABULKA", "Tabuľka", 20);
+        oDBPODMIENKA = new DataColumn(this, "PODMIENKA", "Podmienka", 50);
+        oDCSC_TABULKA = new FixedText(this, "SC_TABULKA", "Tabuľka:");
+        oDCTABULKA = new SingleLineEdit(this, "TABULKA");
+        oDCSC_PODMIENKA = new FixedText(this, "SC_PODMIENKA", "Podmienka:");
+        ConditionEdit = new SingleLineEdit(this, "PODMIENKA", 400);
+        oCCbtnExportEvidpoplAdresar = new PushButton(this, "btnExportEvidpoplAdresar", "Export evidpopl -> adresár", 200);
+        oDCTABULKA.ReadOnly = true;
+        ConditionEdit.ReadOnly = true;
+        PostInit(args);
+    }
 }

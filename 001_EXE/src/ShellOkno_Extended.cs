@@ -617,5 +617,6 @@ public class ShellOkno_Extended : ShellOkno
     [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
     public ShellOkno_Extended(params __Usual[] args) : base(args)
     {
+        PostInit(args);
     }
 }

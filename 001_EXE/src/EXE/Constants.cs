@@ -140,6 +140,10 @@ namespace KODY.Exe
 			return par1;
 		}
 
+		public static void InitialHookStub() { }
+
+		public static void FinalHookStub() { }
+
 		//------------------
 		[ClipperCallingConvention(new string[] { })]
 		public static __Usual Hookvs2012lib(params __Usual[] args)

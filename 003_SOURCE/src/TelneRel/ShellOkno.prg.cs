@@ -500,4 +500,9 @@ public class ShellOkno : ShellWindow
         string text = (string)value;
         return text == null ? value : (__Usual)text.Replace("'", "''");
     }
+
+    [ClipperCallingConvention(new string[] { "oOwner" })]
+    public ShellOkno(params __Usual[] args) : base(args)
+    {
+    }
 }

@@ -99,4 +99,22 @@ public class SQL_LOGIN : VO.DialogWindow
 		}
 		return __Usual._NIL;
 	}
+
+	[XSharp.Internal.ClipperCallingConvention(new string[] {"oParent","uExtra"})]
+	public SQL_LOGIN(params __Usual[] args) : base(args)
+	{
+		TitleText = new VO.FixedText(this, "nazov", "Prihlásenie na SQL server", 400);
+		oDCGroupBox1 = new VO.GroupBox(this, "GroupBox1", "");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Kód:");
+		oDCkod = new VO.SingleLineEdit(this, "kod", 160);
+		oDCFixedText2 = new VO.FixedText(this, "FixedText2", "Heslo:");
+		oDCheslo = new VO.SingleLineEdit(this, "heslo", 160);
+		DataSourceLabel = new VO.FixedText(this, "txtZdroj", "ODBC zdroj:");
+		DataSourceCombo = new VO.ComboBox(this, "zdroj", 160);
+		oDCtxtDatabaza = new VO.FixedText(this, "txtDatabaza", "Databáza:");
+		oDCdatabaza = new VO.ComboBox(this, "databaza", 160);
+		OkButton = new VO.PushButton(this, "btnOK", "OK");
+		Caption = "SQL login";
+		PostInit(args);
+	}
 }
