@@ -52,17 +52,21 @@ namespace VO
     {
         public App(params __Usual[] args) { System.Windows.Forms.Application.EnableVisualStyles(); }
 
+        private bool ran;
+
+        // runs the message loop until the shell window closes
         public virtual __Usual Exec(params __Usual[] args)
         {
+            ran = true;
             var shell = System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
             if (shell != null && !shell.IsDisposed) System.Windows.Forms.Application.Run(shell);
             return __Usual._NIL;
         }
 
+        // ends the program: after Exec its loop has ended; before it, the process ends here
         public virtual __Usual Quit(params __Usual[] args)
         {
-            System.Windows.Forms.Application.Exit();
-            Environment.Exit(0);
+            if (!ran) Environment.Exit(0);
             return __Usual._NIL;
         }
     }

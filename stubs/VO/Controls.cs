@@ -36,10 +36,17 @@ namespace VO
             return (string)v;
         }
 
+        private bool numeric;       // holds a number: Value answers it as one
+
         public virtual __Usual Value
         {
-            get => ctl.Text;
-            set { setting = true; try { ctl.Text = Display(value); } finally { setting = false; } }
+            get => numeric ? RT.Val(ctl.Text) : (__Usual)ctl.Text;
+            set
+            {
+                object o = __Usual.ToObject(value);
+                numeric = o is double || o is long || o is int;
+                setting = true; try { ctl.Text = Display(value); } finally { setting = false; }
+            }
         }
 
         public virtual __Usual TextValue { get => ctl.Text; set => Value = value; }

@@ -63,6 +63,11 @@ namespace VO
             }
         }
 
+        internal string CurrentDatabase()
+        {
+            using (var cmd = new OdbcCommand("SELECT DATABASE()", conn)) return Convert.ToString(cmd.ExecuteScalar());
+        }
+
         internal void Run(string sql)
         {
             using (var cmd = new OdbcCommand(sql, conn)) cmd.ExecuteNonQuery();
@@ -90,13 +95,13 @@ namespace VO
         public virtual __Usual Disconnect(params __Usual[] args) { conn?.Dispose(); conn = null; return true; }
 
         // T-SQL → MariaDB, in one place
-        internal static string Translate(string sql)
+        internal static string Translate(string sql, Func<string> db = null)
         {
             string s = sql.Trim();
             var m = Regex.Match(s, @"^sp_addlogin\s+'([^']*)'\s*,\s*'([^']*)'", RegexOptions.IgnoreCase);
             if (m.Success) return $"CREATE USER '{m.Groups[1].Value}'@'%' IDENTIFIED BY '{m.Groups[2].Value}'";
             m = Regex.Match(s, @"^sp_adduser\s+'([^']*)'(\s*,\s*'([^']*)')?", RegexOptions.IgnoreCase);
-            if (m.Success) return $"GRANT ALL PRIVILEGES ON {Regex.Replace(CurrentDatabase ?? "", "[^A-Za-z0-9_]", "")}.* TO '{m.Groups[1].Value}'@'%'";
+            if (m.Success) return $"GRANT ALL PRIVILEGES ON `{Regex.Replace(db?.Invoke() ?? "", "[^A-Za-z0-9_]", "")}`.* TO '{m.Groups[1].Value}'@'%'";
             s = Regex.Replace(s, @"^select\s+(\w+)\s*=\s*(.*?)(\s+from\s+.*)?$", "select $2 AS $1$3", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             s = Regex.Replace(s, @"convert\s*\(\s*char\s*\(\s*24\s*\)\s*,\s*current_timestamp\s*,\s*113\s*\)",
                 "CONCAT(DATE_FORMAT(NOW(3),'%d %b %Y %H:%i:%s:'),LPAD(FLOOR(MICROSECOND(NOW(3))/1000),3,'0'))", RegexOptions.IgnoreCase);
@@ -114,7 +119,22 @@ namespace VO
             return s;
         }
 
-        internal static string CurrentDatabase;
+        // SQL Server skips an identity column in INSERT ... VALUES without a column list; MariaDB wants it named away
+        internal string SkipIdentity(string sql)
+        {
+            var m = Regex.Match(sql, @"^\s*insert\s+into\s+(\w+)\s+values\s*\(", RegexOptions.IgnoreCase);
+            if (!m.Success) return sql;
+            var cols = new List<string>();
+            bool identity = false;
+            using (var cmd = new OdbcCommand("SELECT column_name, extra FROM information_schema.columns WHERE table_schema=DATABASE() AND table_name=? ORDER BY ordinal_position", conn))
+            {
+                cmd.Parameters.AddWithValue("t", m.Groups[1].Value.ToLowerInvariant());
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                        if (r.GetString(1).Contains("auto_increment")) identity = true; else cols.Add(r.GetString(0));
+            }
+            return identity ? sql.Substring(0, m.Index) + "insert into " + m.Groups[1].Value + " (" + string.Join(",", cols) + ") values (" + sql.Substring(m.Index + m.Length) : sql;
+        }
 
         // replaces name(args) by make(args) where make gives non-null, minding nested parentheses and strings
         private static string WrapCall(string s, string name, Func<string, string> make)
@@ -173,16 +193,14 @@ namespace VO
             Connection = args.Length > 1 ? args[1] ?? __Usual._NIL : __Usual._NIL;
         }
 
-        internal SQLConnection Conn => __Usual.ToObject(Connection) as SQLConnection;
+        internal SQLConnection Conn => __Usual.ToObject(Connection) as SQLConnection ?? new SQLConnection();
 
         public virtual __Usual Execute(params __Usual[] args)
         {
             try
             {
-                string sql = SQLConnection.Translate((string)SQLString);
+                string sql = Conn.SkipIdentity(SQLConnection.Translate((string)SQLString, Conn.CurrentDatabase));
                 using (var cmd = new OdbcCommand(sql, Conn?.conn)) cmd.ExecuteNonQuery();
-                var use = System.Text.RegularExpressions.Regex.Match(sql, @"^use\s+(\w+)", RegexOptions.IgnoreCase);
-                if (use.Success) SQLConnection.CurrentDatabase = use.Groups[1].Value;
                 Status = __Usual._NIL;
                 return true;
             }
