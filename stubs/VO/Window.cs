@@ -32,11 +32,13 @@ namespace VO
             }
             else
             {
-                form = new WF.Form { Width = 640, Height = 480, StartPosition = WF.FormStartPosition.Manual };
+                form = new WF.Form { Width = 640, Height = 480, StartPosition = WF.FormStartPosition.Manual, Tag = this };
                 form.Controls.Add(host);
                 form.FormClosed += (s, e) => Closed = true;
             }
         }
+
+        public static Window Of(WF.Form f) => f.Tag as Window;
 
         internal virtual bool IsSubform => false;
         internal bool Closed;
