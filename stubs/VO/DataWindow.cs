@@ -59,6 +59,13 @@ namespace VO
                 if (!(c is FixedText) && !(c is PushButton) && server.FieldPos(c.Name) > 0) c.Value = server.FIELDGET(c.Name);
         }
 
+        public override __Usual Show(params __Usual[] args)
+        {
+            base.Show(args);
+            Refresh();
+            return __Usual._NIL;
+        }
+
         public virtual __Usual FIELDGET(params __Usual[] args) => server == null ? __Usual._NIL : server.FIELDGET(args);
         public virtual __Usual FIELDPUT(params __Usual[] args) => server == null ? __Usual._NIL : server.FIELDPUT(args);
 
@@ -132,12 +139,16 @@ namespace VO
 
         internal DataBrowser(DataWindow owner)
         {
-            grid.CurrentCellChanged += (s, e) =>
-            {
-                if (moving || grid.CurrentCell == null || server == null) return;
-                currentColumn = grid.CurrentCell.ColumnIndex;
-                if (grid.CurrentCell.RowIndex + 1 != server.RecNo) server.GoTo(grid.CurrentCell.RowIndex + 1);
-            };
+            // the user's click or key moves the server to the grid's row
+            grid.CellClick += (s, e) => UserMoved();
+            grid.KeyUp += (s, e) => UserMoved();
+        }
+
+        private void UserMoved()
+        {
+            if (moving || grid.CurrentCell == null || server == null) return;
+            currentColumn = grid.CurrentCell.ColumnIndex;
+            if (grid.CurrentCell.RowIndex + 1 != server.RecNo) server.GoTo(grid.CurrentCell.RowIndex + 1);
         }
 
         internal void Fill(SQLSelect s)
