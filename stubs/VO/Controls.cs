@@ -105,7 +105,12 @@ namespace VO
             ((WF.CheckBox)ctl).CheckedChanged += (s, e) => { if (!setting && RT.IsMethod(owner, "PreValidate")) RT.Send(owner, "PreValidate"); };
         }
         public virtual bool Checked { get => ((WF.CheckBox)ctl).Checked; set { setting = true; ((WF.CheckBox)ctl).Checked = value; setting = false; } }
-        public override __Usual Value { get => Checked; set => Checked = (bool)value; }
+        // a logic, or the '.T.'/'.F.' text of a field
+        public override __Usual Value
+        {
+            get => Checked;
+            set => Checked = __Usual.ToObject(value) is string s ? s.Trim().ToUpperInvariant().TrimStart('.').StartsWith("T") : (bool)value;
+        }
     }
 
     public class PushButton : Control
