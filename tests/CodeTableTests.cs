@@ -32,15 +32,42 @@ public class CodeTableTests
         {
             Sql("delete from " + table);
             var w = TableWindowTests.FromList(table);
-            Assert.NotNull(w);
+            Send(w, "Rôzne_Oprava");
+            Assert.Contains("Oznam: Prázdny výber", Messages);
+
             var edit = Opened(() => Send(w, "Rôzne_Nová_veta"));
             Assert.Equal(1L, Count(table));
             edit.GetControl(control).Type("Prvá");
             Send(edit, "OK");
             Assert.Equal(1L, Count(table, column + "='Prvá'"));
 
-            w = Opened(() => Send(w, "Rôzne_Nová_veta")) == null ? w : w;
+            edit = Opened(() => Send(w, "Rôzne_Nová_veta"));
             Assert.Equal(2L, Count(table));
+            edit.GetControl(control).Type("Druhá");
+            Send(edit, "_Späť");
+            Assert.Equal(1L, Count(table, column + "='Druhá'"));
+            edit.GetControl(control).Type("Tretia");
+            Send(edit, "_Dopredu");
+            Assert.Equal(1L, Count(table, column + "='Tretia'"));
+            edit.GetControl(control).Type("Zmena");
+            Answers.Enqueue(IDNO);
+            Send(edit, "Opustiť");
+            Assert.False((bool)Get(edit, "Closed"));
+            Answers.Enqueue(IDYES);
+            Send(edit, "Opustiť");
+            Assert.True((bool)Get(edit, "Closed"));
+            Assert.Equal(0L, Count(table, column + "='Zmena'"));
+
+            Answers.Enqueue(IDNO);
+            Send(w, "Rôzne_Vymaž_vetu");
+            Assert.Equal(2L, Count(table));
+            Answers.Enqueue(IDYES);
+            Send(w, "Rôzne_Vymaž_vetu");
+            Assert.Equal(1L, Count(table));
+            Answers.Enqueue(IDYES);
+            Send(w, "Rôzne_Vymaž_vetu");
+            Assert.Equal(0L, Count(table));
+            Assert.EndsWith("Veta:0/0", (string)Get(w, "Caption"));
         });
     }
 }
