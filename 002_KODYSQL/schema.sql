@@ -14,7 +14,7 @@ CREATE TABLE cispristup (tmst char(24), program char(20), pristup char(20), popi
   format char(20), ksymbol char(10), datum_su char(10), spis int, blokuj char(3), predpis char(20), a_rok char(4),
   typ_ws char(10), reg_plan_id char(20), zrusene char(3));
 CREATE TABLE program (tmst char(24), program char(30));
-CREATE TABLE ksymbol (tmst char(24), ks char(5), popis char(60));
+CREATE TABLE ksymbol (tmst char(24), ks char(5), _popis char(60));
 CREATE TABLE cispokuta (tmst char(24), ks char(5), popis char(60));
 CREATE TABLE cispenale (tmst char(24), popis char(60), ks char(5));
 CREATE TABLE cisdoklady (tmst char(24), popis char(60), ks char(5));

@@ -71,3 +71,28 @@ public class CodeTableTests
         });
     }
 }
+
+public class GenericTableTests
+{
+    [Theory]
+    [InlineData("ksymbol", "insert into ksymbol values ('01 Mar 2025 10:00:00:001','09','Daň z nehnuteľností'),('01 Mar 2025 10:00:00:002','10','Psy')")]
+    [InlineData("cispokuta", "insert into cispokuta values ('01 Mar 2025 10:00:00:001','09','Pokuta A'),('01 Mar 2025 10:00:00:002','10','Pokuta B')")]
+    public void WindowWithoutSourceBrowsesWithGenericCommands(string table, string rows)
+    {
+        Run(() =>
+        {
+            Sql("delete from " + table);
+            Sql(rows);
+            var w = TableWindowTests.FromList(table);
+            Assert.EndsWith("Veta:1/2", (string)Get(w, "Caption"));
+            Send(w, "Rôzne_Dopredu");
+            Assert.EndsWith("Veta:2/2", (string)Get(w, "Caption"));
+            TableWindowTests.Column(w, "KS");
+            Dialog("btnHladaj", ("theComboBox1", "="), ("theSingleLineEdit1", "09"));
+            Send(w, "_Hľadaj");
+            Assert.EndsWith("Veta:1/2", (string)Get(w, "Caption"));
+            Send(w, "_Návrat");
+            Assert.True((bool)Get(w, "Closed"));
+        });
+    }
+}

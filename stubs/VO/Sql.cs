@@ -98,7 +98,7 @@ namespace VO
         internal static string Translate(string sql, Func<string> db = null)
         {
             string s = sql.Trim();
-            var m = Regex.Match(s, @"^sp_addlogin\s+'([^']*)'\s*,\s*'([^']*)'", RegexOptions.IgnoreCase);
+            var m = Regex.Match(s, @"^sp_addlogin\s+'([^']*)'(?:\s*,\s*'([^']*)')?", RegexOptions.IgnoreCase);
             if (m.Success) return $"CREATE USER '{m.Groups[1].Value}'@'%' IDENTIFIED BY '{m.Groups[2].Value}'";
             m = Regex.Match(s, @"^sp_adduser\s+'([^']*)'(\s*,\s*'([^']*)')?", RegexOptions.IgnoreCase);
             if (m.Success) return $"GRANT ALL PRIVILEGES ON `{Regex.Replace(db?.Invoke() ?? "", "[^A-Za-z0-9_]", "")}`.* TO '{m.Groups[1].Value}'@'%'";
