@@ -33,7 +33,6 @@ start_db() {
 Driver=MariaDB Unicode
 Server=127.0.0.1
 Port=$PORT
-Database=kody
 CharacterSet=utf8mb4
 INI
 }
