@@ -64,8 +64,9 @@ case "${1:-}" in
     mono "$RUNNER" "$ROOT/bin/KODY.Tests.dll" -noshadow -parallel none | tee "$RUN/test.log"
     rc=${PIPESTATUS[0]}
     set -e
-    grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$RUN/test.log" | tail -1 |
-      awk -F'[:,] *' '{ printf "%d passed, %d failed\n", $2-$6-$8, $6+$4 }'
+    summary=$(grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$RUN/test.log" | tail -1)
+    if [ -z "$summary" ]; then echo "0 passed, 1 failed"; exit 1; fi   # the runner ended before its summary
+    echo "$summary" | awk -F'[:,] *' '{ printf "%d passed, %d failed\n", $2-$6-$8, $6+$4 }'
     exit $rc ;;
   start)
     build
