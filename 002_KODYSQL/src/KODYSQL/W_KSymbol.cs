@@ -1,7 +1,7 @@
 using XSharp;
 using XSharp.Internal;
 
-/// <summary>Window over the table ksymbol: the generic commands of DataWindow_Extended.</summary>
+/// <summary>Window over a code table without a window of its own (ksymbol): the generic commands of DataWindow_Extended.</summary>
 public partial class W_KSymbol : DataWindow_Extended
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]

@@ -1,29 +1,12 @@
 using XSharp;
 using XSharp.Internal;
 
-/// <summary>Window over the table cispokuta: the generic commands of DataWindow_Extended.</summary>
-public partial class W_Pokuta : DataWindow_Extended
+/// <summary>Window over the table cispokuta: the generic commands, as W_KSymbol.</summary>
+public partial class W_Pokuta : W_KSymbol
 {
 	[ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
 	public W_Pokuta(params __Usual[] args) : base(args)
 	{
 		Caption = "[[Pokuta]";
-		PostInit(args);
-	}
-
-	[ClipperCallingConvention(new string[] { })]
-	public override __Usual PostInit(params __Usual[] args)
-	{
-		Menu = new Z_UPDATEMENU();
-		return __Usual._NIL;
-	}
-
-	[ClipperCallingConvention(new string[] { })]
-	public override __Usual _Návrat(params __Usual[] args)
-	{
-		KODYGlobal.Functions.SQL_BYORDER = "";
-		KODYGlobal.Functions.UnicavoFilter = "";
-		EndWindow();
-		return __Usual._NIL;
 	}
 }
