@@ -337,10 +337,10 @@ public partial class W_Doklady : DataWindow_Extended
 	{
 		oDBKS = new VO.DataColumn(this, "KS", "KS");
 		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
 		oDCks = new VO.SingleLineEdit(this, "ks");
 		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
 		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
 		Caption = "[[CisDoklady]";
 		PostInit(args);
 	}

@@ -361,10 +361,10 @@ public partial class W_Nazku : DataWindow_Extended
 	{
 		oDBNAZKU = new VO.DataColumn(this, "NAZKU", "NAZKU");
 		oDBCISLO = new VO.DataColumn(this, "CISLO", "CISLO");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Kataster:");
 		oDCnazku = new VO.SingleLineEdit(this, "nazku");
+		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Číslo:");
 		oDCcislo = new VO.SingleLineEdit(this, "cislo");
-		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
 		Caption = "[[CisKataster]";
 		PostInit(args);
 	}

@@ -302,10 +302,10 @@ public partial class W_CisPenale : DataWindow_Extended
 	{
 		oDBKS = new VO.DataColumn(this, "KS", "KS");
 		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
 		oDCks = new VO.SingleLineEdit(this, "ks");
+		oDCFixedText2 = new VO.FixedText(this, "FixedText2", "Popis:");
 		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
-		oDCFixedText2 = new VO.FixedText(this, "FixedText2", "2:");
 		Caption = "[[CisPenale]";
 		PostInit(args);
 	}

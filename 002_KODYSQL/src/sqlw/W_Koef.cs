@@ -506,12 +506,12 @@ public partial class W_Koef : DataWindow_Extended
 		oDCpObyv = new VO.SingleLineEdit(this, "pObyv");
 		oDCSC_pPerc = new VO.FixedText(this, "SC_pPerc", "PPerc:");
 		oDCpPerc = new VO.SingleLineEdit(this, "pPerc");
+		oDCFixedText8 = new VO.FixedText(this, "FixedText8", "Param1:");
 		oDCparam1 = new VO.SingleLineEdit(this, "param1");
+		oDCFixedText9 = new VO.FixedText(this, "FixedText9", "Param2:");
 		oDCparam2 = new VO.SingleLineEdit(this, "param2");
 		oDCSC_kataster = new VO.FixedText(this, "SC_kataster", "Kataster:");
 		oDCkataster = new VO.SingleLineEdit(this, "kataster");
-		oDCFixedText8 = new VO.FixedText(this, "FixedText8", "8:");
-		oDCFixedText9 = new VO.FixedText(this, "FixedText9", "9:");
 		Caption = "[[Koef]";
 		PostInit(args);
 	}

@@ -266,8 +266,8 @@ private static string SqlText(string cText) {
 	public CisVerej(params __Usual[] args) : base(args)
 	{
 		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Popis:");
 		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "1:");
 		Caption = "[[CisVerej]";
 		PostInit(args);
 	}
