@@ -188,6 +188,5 @@ namespace VO
 
         public virtual __Usual SetStandardStyle(params __Usual[] args) => __Usual._NIL;
         public virtual __Usual SetFocus(params __Usual[] args) { grid.Focus(); return __Usual._NIL; }
-        public virtual __Usual Refresh(params __Usual[] args) { Fill(server); return __Usual._NIL; }
     }
 }

@@ -13,13 +13,7 @@ namespace VO
     public class SQLErrorInfo : VObject
     {
         public string Description { get; }
-        public string ErrorMessage => Description;
-        public string SQLState { get; }
-        public SQLErrorInfo(Exception e)
-        {
-            Description = e.Message;
-            SQLState = (e as OdbcException)?.Errors.Count > 0 ? ((OdbcException)e).Errors[0].SQLState : "";
-        }
+        public SQLErrorInfo(Exception e) { Description = e.Message; }
     }
 
     public class SQLConnection : VObject
@@ -91,8 +85,6 @@ namespace VO
             try { Run(sql); ErrInfo = __Usual._NIL; return true; }
             catch (Exception e) { ErrInfo = new SQLErrorInfo(e); return false; }
         }
-
-        public virtual __Usual Disconnect(params __Usual[] args) { conn?.Dispose(); conn = null; return true; }
 
         // T-SQL → MariaDB, in one place
         internal static string Translate(string sql, Func<string> db = null)
@@ -274,13 +266,9 @@ namespace VO
         }
 
         public __Usual RecCount => Rows.Count;
-        public __Usual LastRec => Rows.Count;
         public int RecNo => Rows.Count == 0 ? 0 : pos;
         public __Usual BoF => bof;
         public __Usual EoF => eof;
-        public __Usual BOF => bof;
-        public __Usual EOF => eof;
-        public __Usual FCount => FieldNames.Length;
 
         private __Usual Moved(int p, bool atBof = false)
         {
@@ -311,7 +299,6 @@ namespace VO
 
         public virtual __Usual SuspendNotification(params __Usual[] args) { suspended = true; return __Usual._NIL; }
         public virtual __Usual ResetNotification(params __Usual[] args) { suspended = false; return __Usual._NIL; }
-        public virtual __Usual Notify(params __Usual[] args) { Moved(pos, bof); return __Usual._NIL; }
         public virtual __Usual Close(params __Usual[] args) { clients.Clear(); return true; }
 
         internal int FieldPos(string name)
@@ -365,14 +352,10 @@ namespace VO
             return fs;
         }
 
-        public virtual __Usual FieldName(params __Usual[] args) => FieldInfo(1, args[0]);
-
         public __Usual NoIVarGet(string name)
         {
             if (FieldPos(name) == 0) throw new MissingMemberException("SQLSelect", name);
             return FIELDGET(name);
         }
-
-        public void NoIVarPut(string name, __Usual v) => FIELDPUT(name, v);
     }
 }

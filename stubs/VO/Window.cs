@@ -191,7 +191,6 @@ namespace VO
         }
 
         public virtual __Usual DisplayTime(params __Usual[] args) { time.Text = XSharp.Core.Functions.Time(); return __Usual._NIL; }
-        public virtual __Usual SetText(params __Usual[] args) { text.Text = args.Length > 0 ? (string)args[0] : ""; return __Usual._NIL; }
     }
 
     // A menu: each item calls the window's method of its name; DisableItem/DeleteItem by id.
@@ -229,8 +228,6 @@ namespace VO
             w.form.MainMenuStrip = strip;
             w.form.Controls.Add(strip);
         }
-
-        public bool IsEnabled(int id) => items.Any(x => x.id == id) && !disabled.Contains(id);
 
         public virtual __Usual DisableItem(params __Usual[] args) => SetEnabled((int)args[0], false);
         public virtual __Usual EnableItem(params __Usual[] args) => SetEnabled((int)args[0], true);

@@ -35,7 +35,6 @@ namespace XSharp
         }
 
         public bool IsNil => Value == null;
-        internal static bool Nil(__Usual u) => u is null || u.Value == null;
         internal static object V(__Usual u) => u?.Value;
         internal bool IsNumber => Value is int || Value is long || Value is double;
         internal double Num => Value is int i ? i : Value is long l ? l : Value is double d ? d : 0;
@@ -213,7 +212,7 @@ namespace XSharp
         public static bool CompilerOptionVO13 { get; set; }
         public static bool CompilerOptionFox2 { get; set; }
         public static XSharpDialect Dialect { get; set; }
-        internal static bool Exact, Deleted;
+        internal static bool Deleted;
         internal static int Epoch = 1900, DateCountry = 1;
     }
 }
