@@ -97,12 +97,7 @@ namespace VO
     {
         public DataDialog(params __Usual[] args) : base(args) { form.StartPosition = WF.FormStartPosition.CenterScreen; }
 
-        public override __Usual Show(params __Usual[] args)
-        {
-            if (Modal.Hook != null) Modal.Hook(this);
-            else if (!Closed) form.ShowDialog();
-            return __Usual._NIL;
-        }
+        public override __Usual Show(params __Usual[] args) => ShowModal();
     }
 
     public class DataColumn : VObject

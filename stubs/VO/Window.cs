@@ -95,6 +95,14 @@ namespace VO
             return __Usual._NIL;
         }
 
+        // a modal window: answered by the test hook when one is set
+        internal __Usual ShowModal()
+        {
+            if (Modal.Hook != null) Modal.Hook(this);
+            else if (!Closed) form.ShowDialog();
+            return __Usual._NIL;
+        }
+
         public virtual __Usual Hide(params __Usual[] args)
         {
             if (form != null) form.Hide(); else host.Hide();
@@ -169,10 +177,7 @@ namespace VO
 
         public override __Usual Show(params __Usual[] args)
         {
-            if (!modal) return base.Show();
-            if (Modal.Hook != null) Modal.Hook(this);
-            else if (!Closed) form.ShowDialog();
-            return __Usual._NIL;
+            return modal ? ShowModal() : base.Show();
         }
 
         public virtual __Usual EndDialog(params __Usual[] args) => EndWindow();

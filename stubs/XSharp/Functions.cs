@@ -95,13 +95,17 @@ namespace XSharp.RT
 
         public static bool IsMethod(object o, string method) => o != null && FindMethod(Target(o).GetType(), method, 0) != null;
 
+        // the property of that name, case-insensitive, the exact spelling first
+        private static PropertyInfo FindProperty(Type t, string name)
+            => t.GetProperties(Any).Where(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) && x.GetIndexParameters().Length == 0)
+                .OrderBy(x => x.Name == name ? 0 : 1).FirstOrDefault();
+
         public static __Usual IVarGet(object o, string name)
         {
             o = Target(o);
             if (o == null) throw new InvalidOperationException("IVarGet '" + name + "' of NIL");
             var t = o.GetType();
-            var p = t.GetProperties(Any).Where(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) && x.GetIndexParameters().Length == 0)
-                .OrderBy(x => x.Name == name ? 0 : 1).FirstOrDefault();
+            var p = FindProperty(t, name);
             if (p != null && p.CanRead) return new __Usual(p.GetValue(o));
             var f = t.GetField(name, Any);
             if (f != null) return new __Usual(f.GetValue(o));
@@ -116,8 +120,7 @@ namespace XSharp.RT
         {
             o = Target(o);
             var t = o.GetType();
-            var p = t.GetProperties(Any).Where(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) && x.GetIndexParameters().Length == 0)
-                .OrderBy(x => x.Name == name ? 0 : 1).FirstOrDefault();
+            var p = FindProperty(t, name);
             if (p != null && p.CanWrite) { p.SetValue(o, ToType(value, p.PropertyType)); return; }
             var f = t.GetField(name, Any);
             if (f != null) { f.SetValue(o, ToType(value, f.FieldType)); return; }
