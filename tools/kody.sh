@@ -42,14 +42,14 @@ load_db() {   # load_db NAME: an empty database with the schema
   sql "$1" <"$ROOT/002_KODYSQL/schema.sql"
 }
 
-start_x() {
-  if [ -z "${DISPLAY:-}" ]; then
-    export DISPLAY=:99
-    if ! xdpyinfo >/dev/null 2>&1 && [ ! -e /tmp/.X11-unix/X99 ]; then
-      Xvfb :99 -screen 0 1280x1024x24 >"$RUN/xvfb.log" 2>&1 &
-      sleep 2
-    fi
-  fi
+start_x() {   # own Xvfb on a free display; "start" keeps a display that is given
+  [ "${1:-}" = keep ] && [ -n "${DISPLAY:-}" ] && return
+  rm -f "$RUN/xvfb.display"
+  Xvfb -displayfd 3 -screen 0 1280x1024x24 3>"$RUN/xvfb.display" >"$RUN/xvfb.log" 2>&1 &
+  trap "kill $! 2>/dev/null" EXIT
+  for _ in $(seq 60); do [ -s "$RUN/xvfb.display" ] && break; sleep 0.5; done
+  [ -s "$RUN/xvfb.display" ] || { cat "$RUN/xvfb.log" >&2; exit 1; }
+  export DISPLAY=:$(cat "$RUN/xvfb.display")
 }
 
 build() { dotnet build "$ROOT/tests/KODY.Tests.csproj" -nologo -v q -clp:ErrorsOnly; }
@@ -70,8 +70,8 @@ case "${1:-}" in
     exit $rc ;;
   start)
     build
-    start_db; start_x
+    start_db; start_x keep
     sql -e "SHOW DATABASES LIKE 'kody'" | grep -q kody || load_db kody
-    cd "$ROOT/001_EXE" && exec mono "$ROOT/bin/KODY.exe" ;;
+    cd "$ROOT/001_EXE" && mono "$ROOT/bin/KODY.exe" ;;
   *) echo "usage: $0 test|start" >&2; exit 2 ;;
 esac
