@@ -18,46 +18,64 @@ public class ExtrasTests
         return edit;
     }
 
-    private static void Focus(Window w, string control) => Send(w, "EditFocusChange", new EditFocusChangeEvent(w.GetControl(control), true));
+    private static void Click(Window w, string button) => ((PushButton)w.GetControl(button)).Click();
+
+    private static System.Windows.Forms.TextBox Box(Window w, string name)
+    {
+        foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+            if (Window.Of(f) == w) return (System.Windows.Forms.TextBox)f.Controls.Find(name, true)[0];
+        return null;
+    }
 
     [Fact]
-    public void PasswordIsStoredEncryptedAndShownDecrypted()
+    public void PasswordIsStoredEncryptedAndShownOnlyByZobrazHeslo()
     {
         Run(() =>
         {
             var edit = KodyEdit(out var list);
             edit.GetControl("KOD").Type("novy");
+            Assert.Throws<InvalidOperationException>(() => edit.GetControl("heslo").Type("x"));
+            Click(edit, "btnHeslo");
             edit.GetControl("heslo").Type("Tajne'1");
             Send(edit, "OK");
             string stored = ((string)Value("select heslo from kody where kod='novy'")).Trim();
             Assert.NotEqual("Tajne'1", stored);
             Assert.Equal(7, stored.Length);
             edit = Opened(() => Send(list, "Rôzne_Oprava"));
-            Assert.Equal("Tajne'1", (string)edit.GetControl("heslo").Value);
+            Assert.Throws<InvalidOperationException>(() => edit.GetControl("heslo").Type("x"));
+            Assert.Equal('*', Box(edit, "heslo").PasswordChar);
+            Assert.False((bool)edit.GetControl("txtZobrazHeslo").IsVisible());
+            Click(edit, "btnZobrazHeslo");
+            Assert.True((bool)edit.GetControl("txtZobrazHeslo").IsVisible());
             Assert.Equal("Tajne'1", (string)edit.GetControl("txtZobrazHeslo").Value);
+            Click(edit, "btnZobrazHeslo");
+            Assert.False((bool)edit.GetControl("txtZobrazHeslo").IsVisible());
         });
     }
 
     [Fact]
-    public void HesloAskesOldPasswordAndZobrazHesloToggles()
+    public void HesloAsksTheOldPasswordBeforeANewOne()
     {
         Run(() =>
         {
             var edit = KodyEdit(out var list);
+            Click(edit, "btnHeslo");
             edit.GetControl("heslo").Type("stare");
             Send(edit, "OK");
             edit = Opened(() => Send(list, "Rôzne_Oprava"));
-            edit.GetControl("hesloold").Hide();
-            Send(edit, "btnHeslo");
-            Assert.True((bool)edit.GetControl("hesloold").IsVisible());
-            Focus(edit, "hesloold");
+            Assert.False((bool)edit.GetControl("hesloold").IsVisible());
+            Click(edit, "btnHeslo");
             edit.GetControl("hesloold").Type("zle");
-            Assert.Contains("Upozornenie: Nesprávne zadané pôvodné heslo", Messages);
+            Assert.Equal(new[] { "Upozornenie: Nesprávne zadané pôvodné heslo" }, Messages);
+            Assert.Throws<InvalidOperationException>(() => edit.GetControl("heslo").Type("x"));
             edit.GetControl("hesloold").Type("stare");
+            Assert.Single(Messages);
             Assert.Equal("", (string)edit.GetControl("heslo").Value);
-            bool shown = (bool)edit.GetControl("txtZobrazHeslo").IsVisible();
-            Send(edit, "btnZobrazHeslo");
-            Assert.Equal(!shown, (bool)edit.GetControl("txtZobrazHeslo").IsVisible());
+            edit.GetControl("heslo").Type("nove");
+            Send(edit, "OK");
+            string stored = ((string)Value("select heslo from kody")).Trim();
+            Assert.NotEqual("nove", stored);
+            Assert.Equal("nove", (string)KODYSQL.Functions.Odkryptuj(stored));
         });
     }
 

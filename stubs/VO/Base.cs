@@ -144,7 +144,7 @@ namespace VOWin32APILibrary
 {
     public static class Functions
     {
-        public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDYES = 6, IDNO = 7, MB_YESNO = 4, MB_ICONQUESTION = 32;
+        public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDYES = 6, IDNO = 7, MB_YESNO = 4, MB_ICONQUESTION = 32, ES_PASSWORD = 32;
         public static void __n9f7b49565799606c48825301() { }
         public static void __n8d3551ed425ab232d0c4330b() { }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the VO controls on System.Windows.Forms. Each control is named (its HyperLabel name);
-// a PushButton calls its owner's method of that name; a user's edit calls the owner's PreValidate,
-// getting focus calls its EditFocusChange.
+// a PushButton calls its owner's method of that name; an edit getting focus calls the owner's EditFocusChange;
+// a user's edit calls its PreValidate once, when focus leaves the control or a menu item or button is chosen.
 using System;
 using XSharp;
 using WF = System.Windows.Forms;
@@ -12,6 +12,8 @@ namespace VO
     {
         internal WF.Control ctl;
         internal bool setting;
+        internal bool hidden;          // hidden by the program: the form view leaves it hidden
+        private static Control edited; // holds a user's edit that PreValidate has not seen
         public Window Owner { get; }
         public string Name { get; }
         public __Usual FieldSpec { get; set; } = __Usual._NIL;
@@ -20,9 +22,25 @@ namespace VO
         {
             Owner = owner; Name = name.ToUpperInvariant(); ctl = c;
             c.Name = name; c.Width = width; c.Height = height;
-            c.Enter += (s, e) => { if (RT.IsMethod(owner, "EditFocusChange")) RT.Send(owner, "EditFocusChange", new EditFocusChangeEvent(this, true)); };
-            c.TextChanged += (s, e) => { if (!setting && RT.IsMethod(owner, "PreValidate")) RT.Send(owner, "PreValidate"); };
+            c.Enter += (s, e) => Entered();
+            if (c is WF.TextBoxBase || c is WF.ComboBox) c.TextChanged += (s, e) => Edited();
+            c.Leave += (s, e) => Left();
             owner.Place(this);
+        }
+
+        // as in VO, only an edit control's focus is an EditFocusChange
+        private void Entered() { if (ctl is WF.TextBoxBase && RT.IsMethod(Owner, "EditFocusChange")) RT.Send(Owner, "EditFocusChange", new EditFocusChangeEvent(this, true)); }
+
+        internal void Edited() { if (!setting) edited = this; }
+
+        private void Left() { if (edited == this) ValidateEdit(); }
+
+        // the owner's PreValidate for the edit not yet validated
+        internal static void ValidateEdit()
+        {
+            var c = edited;
+            edited = null;
+            if (c != null && RT.IsMethod(c.Owner, "PreValidate")) RT.Send(c.Owner, "PreValidate");
         }
 
         public __Symbol NameSym => new __Symbol(Name);
@@ -53,15 +71,22 @@ namespace VO
         public virtual __Usual CurrentText { get => ctl.Text; set => Value = value; }
         public virtual __Usual Caption { get => ctl.Text; set => Value = value; }
 
-        public virtual __Usual Hide(params __Usual[] args) { ctl.Visible = false; return __Usual._NIL; }
-        public virtual __Usual Show(params __Usual[] args) { ctl.Visible = true; return __Usual._NIL; }
+        public virtual __Usual Hide(params __Usual[] args) { hidden = true; ctl.Visible = false; return __Usual._NIL; }
+        public virtual __Usual Show(params __Usual[] args) { hidden = false; ctl.Visible = true; return __Usual._NIL; }
         public virtual __Usual SetFocus(params __Usual[] args) { ctl.Focus(); return __Usual._NIL; }
         public virtual __Usual IsVisible(params __Usual[] args) => ctl.Visible;
         public virtual __Usual Disable(params __Usual[] args) { ctl.Enabled = false; return __Usual._NIL; }
         public virtual __Usual Enable(params __Usual[] args) { ctl.Enabled = true; return __Usual._NIL; }
 
-        // a user's typing: the text changes as the user's edit does
-        public void Type(string text) => ctl.Text = text;
+        // a user's typing: into the control, the old text selected and typed over key by key, then out of it
+        public void Type(string text)
+        {
+            if (!ctl.Enabled || !ctl.Visible) throw new InvalidOperationException(Name + " cannot be typed into");
+            Entered();
+            ctl.Text = "";
+            foreach (char k in text) ctl.Text += k;
+            Left();
+        }
     }
 
     public class EditFocusChangeEvent : VObject
@@ -80,6 +105,12 @@ namespace VO
     public class SingleLineEdit : Control
     {
         public SingleLineEdit(Window owner, string name, int width = 250) : base(owner, name, new WF.TextBox(), width) { }
+        // ES_PASSWORD: the characters typed show as '*'
+        public virtual __Usual SetStyle(params __Usual[] args)
+        {
+            if (((int)args[0] & VOWin32APILibrary.Functions.ES_PASSWORD) != 0) ((WF.TextBox)ctl).PasswordChar = '*';
+            return __Usual._NIL;
+        }
         public virtual bool ReadOnly { get => ((WF.TextBoxBase)ctl).ReadOnly; set => ((WF.TextBoxBase)ctl).ReadOnly = value; }
     }
 
@@ -102,7 +133,7 @@ namespace VO
         public CheckBox(Window owner, string name, string text, int width = 250) : base(owner, name, new WF.CheckBox(), width)
         {
             ctl.Text = text;
-            ((WF.CheckBox)ctl).CheckedChanged += (s, e) => { if (!setting && RT.IsMethod(owner, "PreValidate")) RT.Send(owner, "PreValidate"); };
+            ((WF.CheckBox)ctl).CheckedChanged += (s, e) => Edited();
         }
         public virtual bool Checked { get => ((WF.CheckBox)ctl).Checked; set { setting = true; ((WF.CheckBox)ctl).Checked = value; setting = false; } }
         // a logic, or the '.T.'/'.F.' text of a field
@@ -120,7 +151,7 @@ namespace VO
             ctl.Text = text;
             ctl.Click += (s, e) => Click();
         }
-        public void Click() { if (RT.IsMethod(Owner, Name)) RT.Send(Owner, Name); }
+        public void Click() { ValidateEdit(); if (RT.IsMethod(Owner, Name)) RT.Send(Owner, Name); }
     }
 
     public class GroupBox : Control

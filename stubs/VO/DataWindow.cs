@@ -34,7 +34,7 @@ namespace VO
         {
             view = (__Symbol)args[0] == browseView ? browseView : formView;
             browser.grid.Visible = view == browseView;
-            foreach (var c in controls) c.ctl.Visible = view != browseView;
+            foreach (var c in controls) c.ctl.Visible = view != browseView && !c.hidden;
             if (view == browseView) browser.grid.BringToFront();
             Refresh();
             return __Usual._NIL;

@@ -226,7 +226,7 @@ namespace VO
                 }
                 var item = new WF.ToolStripMenuItem(parts[parts.Length - 1]) { Enabled = !disabled.Contains(id) };
                 string m = method;
-                item.Click += (s, e) => { if (RT.IsMethod(w, m)) RT.Send(w, m); };
+                item.Click += (s, e) => { Control.ValidateEdit(); if (RT.IsMethod(w, m)) RT.Send(w, m); };
                 level.Add(item);
                 built[id] = item;
             }
