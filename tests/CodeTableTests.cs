@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using XSharp;
 using VO;
@@ -8,6 +9,19 @@ using static Kody;
 // Job 13: each code table window: Nová veta, Oprava (OK, Dopredu/Späť saving, Opustiť), Vymaž vetu
 public class CodeTableTests
 {
+    // the form as the user sees it: no control covers another, a field to type into stands beside a label
+    private static void EachFieldBesideItsLabel(Window w)
+    {
+        var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().First(f => Window.Of(f) == w);
+        var shown = form.Controls.OfType<System.Windows.Forms.Panel>().First().Controls.Cast<System.Windows.Forms.Control>().Where(c => c.Visible).ToList();
+        foreach (var c in shown)
+        {
+            Assert.False(shown.Any(o => o != c && o.Bounds.IntersectsWith(c.Bounds)), c.Name + " is covered");
+            if ((c is System.Windows.Forms.TextBox || c is System.Windows.Forms.ComboBox) && c.Enabled)
+                Assert.True(shown.Any(l => l is System.Windows.Forms.Label && l.Top == c.Top && l.Right <= c.Left), c.Name + " has no label");
+        }
+    }
+
     [Theory]
     [InlineData("kody", "KOD", "kod")]
     [InlineData("pristup", "POPIS", "popis")]
@@ -37,6 +51,7 @@ public class CodeTableTests
 
             var edit = Opened(() => Send(w, "Rôzne_Nová_veta"));
             Assert.Equal(1L, Count(table));
+            EachFieldBesideItsLabel(edit);
             edit.GetControl(control).Type("Prvá");
             Send(edit, "OK");
             Assert.Equal(1L, Count(table, column + "='Prvá'"));

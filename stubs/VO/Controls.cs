@@ -104,7 +104,8 @@ namespace VO
 
     public class SingleLineEdit : Control
     {
-        public SingleLineEdit(Window owner, string name, int width = 250) : base(owner, name, new WF.TextBox(), width) { }
+        public SingleLineEdit(Window owner, string name, int width = 250) : this(owner, name, new WF.TextBox(), width, 22) { }
+        protected SingleLineEdit(Window owner, string name, WF.TextBox box, int width, int height) : base(owner, name, box, width, height) { }
         // ES_PASSWORD: the characters typed show as '*'
         public virtual __Usual SetStyle(params __Usual[] args)
         {
@@ -116,10 +117,9 @@ namespace VO
 
     public class MultiLineEdit : SingleLineEdit
     {
-        public MultiLineEdit(Window owner, string name, int width = 400, int height = 60) : base(owner, name, width)
-        {
-            ((WF.TextBox)ctl).Multiline = true; ctl.Height = height;
-        }
+        // multi-line before it is placed: the layout moves down by its real height
+        public MultiLineEdit(Window owner, string name, int width = 400, int height = 60)
+            : base(owner, name, new WF.TextBox { Multiline = true }, width, height) { }
     }
 
     public class ComboBox : Control

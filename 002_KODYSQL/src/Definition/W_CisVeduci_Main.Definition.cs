@@ -512,6 +512,7 @@ public partial class W_CisVeduci : DataWindow_Extended
 		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
 		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
 		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
 		oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
 		oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
 		oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
@@ -519,7 +520,6 @@ public partial class W_CisVeduci : DataWindow_Extended
 		oDCMeno = new VO.MultiLineEdit(this, "Meno");
 		oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
 		oDCFunkcia = new VO.MultiLineEdit(this, "Funkcia");
-		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
 		Caption = "[[Číselník-Vedúci]";
 		PostInit(args);
 	}

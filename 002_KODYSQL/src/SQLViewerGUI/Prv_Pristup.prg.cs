@@ -437,8 +437,8 @@ public partial class W_Pristup : DataWindow_Extended
 		oDCPRISTUP = new VO.SingleLineEdit(this, "PRISTUP");
 		oDCSC_POPIS = new VO.FixedText(this, "SC_POPIS", "POPIS:");
 		oDCPOPIS = new VO.SingleLineEdit(this, "POPIS");
+		oDCSC_PRISTUP1 = new VO.FixedText(this, "SC_PRISTUP1", "SPIS:");
 		oDCSpis = new VO.SingleLineEdit(this, "Spis");
-		oDCSC_PRISTUP1 = new VO.FixedText(this, "SC_PRISTUP1", "PRISTUP1:");
 		Caption = "[[Prístup]";
 		PostInit(args);
 	}

@@ -506,19 +506,19 @@ public partial class W_CisPristup : DataWindow_Extended
 		oDCFORMAT = new VO.SingleLineEdit(this, "FORMAT");
 		oDCSC_KSYMBOL = new VO.FixedText(this, "SC_KSYMBOL", "KSYMBOL:");
 		oDCKSYMBOL = new VO.SingleLineEdit(this, "KSYMBOL");
+		oDCSC_KSYMBOL1 = new VO.FixedText(this, "SC_KSYMBOL1", "DATUM_SU:");
 		oDCdatum_su = new VO.SingleLineEdit(this, "datum_su");
+		oDCSC_KSYMBOL2 = new VO.FixedText(this, "SC_KSYMBOL2", "SPIS:");
 		oDCspis = new VO.SingleLineEdit(this, "spis");
 		oDCblokuj = new VO.CheckBox(this, "blokuj", "Blokuj");
+		oDCSC_KSYMBOL3 = new VO.FixedText(this, "SC_KSYMBOL3", "PREDPIS:");
 		oDCpredpis = new VO.SingleLineEdit(this, "predpis");
+		oDCSC_KSYMBOL4 = new VO.FixedText(this, "SC_KSYMBOL4", "A_ROK:");
 		oDCa_rok = new VO.SingleLineEdit(this, "a_rok");
+		oDCSC_KSYMBOL5 = new VO.FixedText(this, "SC_KSYMBOL5", "TYP_WS:");
 		oDCtyp_ws = new VO.SingleLineEdit(this, "typ_ws");
+		oDCSC_KSYMBOL6 = new VO.FixedText(this, "SC_KSYMBOL6", "REG_PLAN_ID:");
 		oDCreg_plan_id = new VO.SingleLineEdit(this, "reg_plan_id");
-		oDCSC_KSYMBOL1 = new VO.FixedText(this, "SC_KSYMBOL1", "KSYMBOL1:");
-		oDCSC_KSYMBOL2 = new VO.FixedText(this, "SC_KSYMBOL2", "KSYMBOL2:");
-		oDCSC_KSYMBOL4 = new VO.FixedText(this, "SC_KSYMBOL4", "KSYMBOL4:");
-		oDCSC_KSYMBOL3 = new VO.FixedText(this, "SC_KSYMBOL3", "KSYMBOL3:");
-		oDCSC_KSYMBOL5 = new VO.FixedText(this, "SC_KSYMBOL5", "KSYMBOL5:");
-		oDCSC_KSYMBOL6 = new VO.FixedText(this, "SC_KSYMBOL6", "KSYMBOL6:");
 		Caption = "[[Číselník-prístup]";
 		PostInit(args);
 	}

@@ -651,12 +651,12 @@ public partial class W_Kody : DataWindow_Extended
 		oDBemail = new VO.DataColumn(this, "email", "email");
 		oDCSC_KOD = new VO.FixedText(this, "SC_KOD", "KOD:");
 		oDCKOD = new VO.SingleLineEdit(this, "KOD");
+		oDCSC_KOD1 = new VO.FixedText(this, "SC_KOD1", "KOD_POSTA:");
 		oDCKOD_POSTA = new VO.SingleLineEdit(this, "KOD_POSTA");
 		oDCSC_KOMENTAR = new VO.FixedText(this, "SC_KOMENTAR", "KOMENTAR:");
 		oDCKOMENTAR = new VO.SingleLineEdit(this, "KOMENTAR");
+		oDCSC_KOMENTAR1 = new VO.FixedText(this, "SC_KOMENTAR1", "TELEFON:");
 		oDCtelefon = new VO.SingleLineEdit(this, "telefon");
-		oDCpriezvisko = new VO.SingleLineEdit(this, "priezvisko");
-		oDCemail = new VO.SingleLineEdit(this, "email");
 		oDCSC_PODMIENKA = new VO.FixedText(this, "SC_PODMIENKA", "PODMIENKA:");
 		oDCPodmienka = new VO.MultiLineEdit(this, "Podmienka");
 		oDCFyz = new VO.CheckBox(this, "Fyz", "Fyz");
@@ -665,8 +665,14 @@ public partial class W_Kody : DataWindow_Extended
 		oDCsystem = new VO.CheckBox(this, "system", "System");
 		oDCallpopl = new VO.CheckBox(this, "allpopl", "Allpopl");
 		oDCchkDZN = new VO.CheckBox(this, "chkDZN", "ChkDZN");
+		oDCFixedText4 = new VO.FixedText(this, "FixedText4", "ROZDEL:");
 		oDCrozdel = new VO.SingleLineEdit(this, "rozdel");
+		oDCFixedText5 = new VO.FixedText(this, "FixedText5", "SQLMENO:");
 		oDCsqlmeno = new VO.SingleLineEdit(this, "sqlmeno");
+		oDCSC_KOMENTAR2 = new VO.FixedText(this, "SC_KOMENTAR2", "PRIEZVISKO:");
+		oDCpriezvisko = new VO.SingleLineEdit(this, "priezvisko");
+		oDCSC_KOMENTAR3 = new VO.FixedText(this, "SC_KOMENTAR3", "EMAIL:");
+		oDCemail = new VO.SingleLineEdit(this, "email");
 		oDCtxtHesloOld = new VO.FixedText(this, "txtHesloOld", "HesloOld:");
 		oDCtxtHesloOld.Hide();
 		oDChesloold = new VO.SingleLineEdit(this, "hesloold");
@@ -695,14 +701,8 @@ public partial class W_Kody : DataWindow_Extended
 		oDCTxtSpisRozdel = new VO.FixedText(this, "TxtSpisRozdel", "SpisRozdel:");
 		oDCSpisRozdel = new VO.SingleLineEdit(this, "SpisRozdel");
 		oDCChkSpisSpravca = new VO.CheckBox(this, "ChkSpisSpravca", "ChkSpisSpravca");
-		oDCFixedText4 = new VO.FixedText(this, "FixedText4", "4:");
-		oDCFixedText5 = new VO.FixedText(this, "FixedText5", "5:");
-		oDCSC_KOD1 = new VO.FixedText(this, "SC_KOD1", "KOD1:");
 		oDCtxtZobrazHeslo = new VO.FixedText(this, "txtZobrazHeslo", "ZobrazHeslo:");
 		oDCtxtZobrazHeslo.Hide();
-		oDCSC_KOMENTAR1 = new VO.FixedText(this, "SC_KOMENTAR1", "KOMENTAR1:");
-		oDCSC_KOMENTAR2 = new VO.FixedText(this, "SC_KOMENTAR2", "KOMENTAR2:");
-		oDCSC_KOMENTAR3 = new VO.FixedText(this, "SC_KOMENTAR3", "KOMENTAR3:");
 		Caption = "[[Kódy]";
 		PostInit(args);
 	}

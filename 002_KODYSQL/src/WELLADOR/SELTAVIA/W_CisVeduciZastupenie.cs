@@ -619,10 +619,10 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
 		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
 		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
 		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
 		oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
 		oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
 		oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
-		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
 		Caption = "[[Číselník-Vedúci zastúpenie]";
 		PostInit(args);
 	}
