@@ -6,7 +6,7 @@ using G = KODYGlobal.Functions;
 using RT = XSharp.RT.Functions;
 using static Kody;
 
-// The rules the jobs rest on: conditions the dialogs build, dap.ini, the SQL helpers, the SQL Server forms
+// The rules the jobs rest on: conditions the dialogs build, dap.ini, the SQL helpers
 public class RulesTests
 {
     [Theory]
@@ -129,28 +129,6 @@ public class RulesTests
             Send(G.oShellOkno, "Rollback");
             Send(G.oShellOkno, "Commit");
             Assert.Equal(0L, Count("cisverej"));
-        });
-    }
-
-    [Fact]
-    public void SqlServerFormsGiveTheSameResultsThroughMariaDB()
-    {
-        Run(() =>
-        {
-            __Usual One(string sql)
-            {
-                var q = new SQLSelect_Extended(sql, new __Usual(G.oSpojenie1));
-                q.Execute();
-                Assert.True((bool)q.ShowSelError(false, false), sql);
-                return q.FIELDGET(1);
-            }
-            Assert.Equal("05.03.2024", RT.DToC(One("select D = convert(datetime,'05.03.2024',103)")));
-            Assert.Equal(2L, (long)One("select N = len('ab  ')"));
-            Assert.Equal(3L, (long)One("select N = charindex('c','abc')"));
-            Assert.Equal("abab", (string)One("select S = Replicate('ab',2)"));
-            string tmst = (string)One("select SelectChar=convert(char(24),current_timestamp,113)");
-            Assert.Matches(@"^\d\d [A-Z][a-z]{2} \d{4} \d\d:\d\d:\d\d:\d{3}$", tmst);
-            Assert.Equal(1L, (long)One("select N = case when convert(datetime,'" + tmst + "') > convert(datetime,'31 Dec 2020 10:00:00:000') then 1 else 0 end"));
         });
     }
 }

@@ -336,22 +336,22 @@ public partial class W_Pristup_OPBK : DataWindow_Extended
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_Pristup_OPBK(params __Usual[] args) : base(args)
-	{
-		oDBKOD = new VO.DataColumn(this, "KOD", "KOD");
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDBPRISTUP = new VO.DataColumn(this, "PRISTUP", "PRISTUP");
-		oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
-		oDCSC_KOD = new VO.FixedText(this, "SC_KOD", "KOD:");
-		oDCKOD = new VO.SingleLineEdit(this, "KOD");
-		oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
-		oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
-		oDCSC_PRISTUP = new VO.FixedText(this, "SC_PRISTUP", "PRISTUP:");
-		oDCPRISTUP = new VO.SingleLineEdit(this, "PRISTUP");
-		oDCSC_POPIS = new VO.FixedText(this, "SC_POPIS", "POPIS:");
-		oDCPOPIS = new VO.SingleLineEdit(this, "POPIS");
-		Caption = "[[Prístup]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_Pristup_OPBK(params __Usual[] args) : base(args)
+    {
+        oDBKOD = new VO.DataColumn(this, "KOD", "KOD");
+        oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+        oDBPRISTUP = new VO.DataColumn(this, "PRISTUP", "PRISTUP");
+        oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
+        oDCSC_KOD = new VO.FixedText(this, "SC_KOD", "KOD:");
+        oDCKOD = new VO.SingleLineEdit(this, "KOD");
+        oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
+        oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
+        oDCSC_PRISTUP = new VO.FixedText(this, "SC_PRISTUP", "PRISTUP:");
+        oDCPRISTUP = new VO.SingleLineEdit(this, "PRISTUP");
+        oDCSC_POPIS = new VO.FixedText(this, "SC_POPIS", "POPIS:");
+        oDCPOPIS = new VO.SingleLineEdit(this, "POPIS");
+        Caption = "[[Prístup]";
+        PostInit(args);
+    }
 }

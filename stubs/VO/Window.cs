@@ -1,5 +1,5 @@
-// Stand-in for the VO GUI classes on System.Windows.Forms: Window, ShellWindow, DialogWindow,
-// DataWindow (browse and form view bound to its server), DataDialog, menus and the status bar.
+// Stand-in for the VO GUI classes on System.Windows.Forms: Window, AppWindow, ShellWindow, DialogWindow,
+// the status bar and menus (DataWindow and DataDialog are in DataWindow.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

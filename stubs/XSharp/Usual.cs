@@ -1,6 +1,7 @@
-// Stand-in for the X# runtime (XSharp.RT / XSharp.Core): the USUAL type and the VO types the code uses.
-// Only what KODY calls. Semantics as ../../../shared/DESIGN.md describes: NIL is _NIL or null,
-// '=' on strings is VO's inexact compare (SetExact off), '==' is exact.
+// Stand-in for the X# runtime (XSharp.RT / XSharp.Core): the USUAL type (__Usual), __Symbol, __Date,
+// __Float, __Array, the runtime state and the calling-convention attribute. Only what KODY calls.
+// The decompiled code relies on __Usual being a reference type: it writes (__Usual)(object)null, so
+// null and _NIL both are NIL; '=' on strings is VO's inexact compare (SetExact off), '==' is exact.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -481,46 +481,47 @@ public partial class W_CisVeduci : DataWindow_Extended
         return cValue == null ? cValue : cValue.Replace("'", "''");
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_CisVeduci(params __Usual[] args) : base(args)
-	{
-		oDBID = new VO.DataColumn(this, "ID", "ID");
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
-		oDBKod = new VO.DataColumn(this, "Kod", "Kod");
-		oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
-		oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
-		oDBMeno = new VO.DataColumn(this, "Meno", "Meno");
-		oDBFunkcia = new VO.DataColumn(this, "Funkcia", "Funkcia");
-		oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
-		oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
-		oDBObrPodp = new VO.DataColumn(this, "ObrPodp", "ObrPodp");
-		oDBObrPecat = new VO.DataColumn(this, "ObrPecat", "ObrPecat");
-		oDCTxt_ID = new VO.FixedText(this, "Txt_ID", "ID:");
-		oDCID = new VO.SingleLineEdit(this, "ID");
-		oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
-		oDCKS = new VO.SingleLineEdit(this, "KS");
-		oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
-		oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
-		oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
-		oDCKod = new VO.SingleLineEdit(this, "Kod");
-		oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
-		oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
-		oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
-		oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
-		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
-		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
-		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
-		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
-		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
-		oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
-		oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
-		oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
-		oDCTXT_Meno = new VO.FixedText(this, "TXT_Meno", "Meno:");
-		oDCMeno = new VO.MultiLineEdit(this, "Meno");
-		oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
-		oDCFunkcia = new VO.MultiLineEdit(this, "Funkcia");
-		Caption = "[[Číselník-Vedúci]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_CisVeduci(params __Usual[] args) : base(args)
+    {
+        oDBID = new VO.DataColumn(this, "ID", "ID");
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
+        oDBKod = new VO.DataColumn(this, "Kod", "Kod");
+        oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
+        oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
+        oDBMeno = new VO.DataColumn(this, "Meno", "Meno");
+        oDBFunkcia = new VO.DataColumn(this, "Funkcia", "Funkcia");
+        oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
+        oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
+        oDBObrPodp = new VO.DataColumn(this, "ObrPodp", "ObrPodp");
+        oDBObrPecat = new VO.DataColumn(this, "ObrPecat", "ObrPecat");
+        oDCTxt_ID = new VO.FixedText(this, "Txt_ID", "ID:");
+        oDCID = new VO.SingleLineEdit(this, "ID");
+        oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
+        oDCKS = new VO.SingleLineEdit(this, "KS");
+        oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
+        oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
+        oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
+        oDCKod = new VO.SingleLineEdit(this, "Kod");
+        oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
+        oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
+        oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
+        oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
+        oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
+        oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+        oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
+        oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+        oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
+        oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
+        oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
+        oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
+        oDCTXT_Meno = new VO.FixedText(this, "TXT_Meno", "Meno:");
+        oDCMeno = new VO.MultiLineEdit(this, "Meno");
+        oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
+        oDCFunkcia = new VO.MultiLineEdit(this, "Funkcia");
+        Caption = "[[Číselník-Vedúci]";
+        PostInit(args);
+    }
 }
+#pragma warning restore 1591

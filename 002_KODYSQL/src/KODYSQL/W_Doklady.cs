@@ -332,16 +332,16 @@ public partial class W_Doklady : DataWindow_Extended
         return XSharp.__Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_Doklady(params __Usual[] args) : base(args)
-	{
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
-		oDCks = new VO.SingleLineEdit(this, "ks");
-		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
-		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		Caption = "[[CisDoklady]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_Doklady(params __Usual[] args) : base(args)
+    {
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+        oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
+        oDCks = new VO.SingleLineEdit(this, "ks");
+        oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
+        oDCpopis = new VO.SingleLineEdit(this, "popis");
+        Caption = "[[CisDoklady]";
+        PostInit(args);
+    }
 }

@@ -356,16 +356,16 @@ public partial class W_Nazku : DataWindow_Extended
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_Nazku(params __Usual[] args) : base(args)
-	{
-		oDBNAZKU = new VO.DataColumn(this, "NAZKU", "NAZKU");
-		oDBCISLO = new VO.DataColumn(this, "CISLO", "CISLO");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Kataster:");
-		oDCnazku = new VO.SingleLineEdit(this, "nazku");
-		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Číslo:");
-		oDCcislo = new VO.SingleLineEdit(this, "cislo");
-		Caption = "[[CisKataster]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_Nazku(params __Usual[] args) : base(args)
+    {
+        oDBNAZKU = new VO.DataColumn(this, "NAZKU", "NAZKU");
+        oDBCISLO = new VO.DataColumn(this, "CISLO", "CISLO");
+        oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Kataster:");
+        oDCnazku = new VO.SingleLineEdit(this, "nazku");
+        oDCSC_popis = new VO.FixedText(this, "SC_popis", "Číslo:");
+        oDCcislo = new VO.SingleLineEdit(this, "cislo");
+        Caption = "[[CisKataster]";
+        PostInit(args);
+    }
 }

@@ -297,16 +297,16 @@ public partial class W_CisPenale : DataWindow_Extended
         }
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_CisPenale(params __Usual[] args) : base(args)
-	{
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
-		oDCks = new VO.SingleLineEdit(this, "ks");
-		oDCFixedText2 = new VO.FixedText(this, "FixedText2", "Popis:");
-		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		Caption = "[[CisPenale]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_CisPenale(params __Usual[] args) : base(args)
+    {
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+        oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
+        oDCks = new VO.SingleLineEdit(this, "ks");
+        oDCFixedText2 = new VO.FixedText(this, "FixedText2", "Popis:");
+        oDCpopis = new VO.SingleLineEdit(this, "popis");
+        Caption = "[[CisPenale]";
+        PostInit(args);
+    }
 }

@@ -478,48 +478,48 @@ public partial class W_CisPristup : DataWindow_Extended
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_CisPristup(params __Usual[] args) : base(args)
-	{
-		oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
-		oDBPRISTUP = new VO.DataColumn(this, "PRISTUP", "PRISTUP");
-		oDBKSYMBOL = new VO.DataColumn(this, "KSYMBOL", "KSYMBOL");
-		oDBMENO = new VO.DataColumn(this, "MENO", "MENO");
-		oDBFORMAT = new VO.DataColumn(this, "FORMAT", "FORMAT");
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDBdatum_su = new VO.DataColumn(this, "datum_su", "datum_su");
-		oDBspis = new VO.DataColumn(this, "spis", "spis");
-		oDBblokuj = new VO.DataColumn(this, "blokuj", "blokuj");
-		oDBpredpis = new VO.DataColumn(this, "predpis", "predpis");
-		oDBa_rok = new VO.DataColumn(this, "a_rok", "a_rok");
-		oDBtyp_ws = new VO.DataColumn(this, "typ_ws", "typ_ws");
-		oDBreg_plan_id = new VO.DataColumn(this, "reg_plan_id", "reg_plan_id");
-		oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
-		oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
-		oDCSC_PRISTUP = new VO.FixedText(this, "SC_PRISTUP", "PRISTUP:");
-		oDCPRISTUP = new VO.SingleLineEdit(this, "PRISTUP");
-		oDCSC_POPIS = new VO.FixedText(this, "SC_POPIS", "POPIS:");
-		oDCPOPIS = new VO.SingleLineEdit(this, "POPIS");
-		oDCSC_MENO = new VO.FixedText(this, "SC_MENO", "MENO:");
-		oDCMENO = new VO.SingleLineEdit(this, "MENO");
-		oDCSC_FORMAT = new VO.FixedText(this, "SC_FORMAT", "FORMAT:");
-		oDCFORMAT = new VO.SingleLineEdit(this, "FORMAT");
-		oDCSC_KSYMBOL = new VO.FixedText(this, "SC_KSYMBOL", "KSYMBOL:");
-		oDCKSYMBOL = new VO.SingleLineEdit(this, "KSYMBOL");
-		oDCSC_KSYMBOL1 = new VO.FixedText(this, "SC_KSYMBOL1", "DATUM_SU:");
-		oDCdatum_su = new VO.SingleLineEdit(this, "datum_su");
-		oDCSC_KSYMBOL2 = new VO.FixedText(this, "SC_KSYMBOL2", "SPIS:");
-		oDCspis = new VO.SingleLineEdit(this, "spis");
-		oDCblokuj = new VO.CheckBox(this, "blokuj", "Blokuj");
-		oDCSC_KSYMBOL3 = new VO.FixedText(this, "SC_KSYMBOL3", "PREDPIS:");
-		oDCpredpis = new VO.SingleLineEdit(this, "predpis");
-		oDCSC_KSYMBOL4 = new VO.FixedText(this, "SC_KSYMBOL4", "A_ROK:");
-		oDCa_rok = new VO.SingleLineEdit(this, "a_rok");
-		oDCSC_KSYMBOL5 = new VO.FixedText(this, "SC_KSYMBOL5", "TYP_WS:");
-		oDCtyp_ws = new VO.SingleLineEdit(this, "typ_ws");
-		oDCSC_KSYMBOL6 = new VO.FixedText(this, "SC_KSYMBOL6", "REG_PLAN_ID:");
-		oDCreg_plan_id = new VO.SingleLineEdit(this, "reg_plan_id");
-		Caption = "[[Číselník-prístup]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_CisPristup(params __Usual[] args) : base(args)
+    {
+        oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
+        oDBPRISTUP = new VO.DataColumn(this, "PRISTUP", "PRISTUP");
+        oDBKSYMBOL = new VO.DataColumn(this, "KSYMBOL", "KSYMBOL");
+        oDBMENO = new VO.DataColumn(this, "MENO", "MENO");
+        oDBFORMAT = new VO.DataColumn(this, "FORMAT", "FORMAT");
+        oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+        oDBdatum_su = new VO.DataColumn(this, "datum_su", "datum_su");
+        oDBspis = new VO.DataColumn(this, "spis", "spis");
+        oDBblokuj = new VO.DataColumn(this, "blokuj", "blokuj");
+        oDBpredpis = new VO.DataColumn(this, "predpis", "predpis");
+        oDBa_rok = new VO.DataColumn(this, "a_rok", "a_rok");
+        oDBtyp_ws = new VO.DataColumn(this, "typ_ws", "typ_ws");
+        oDBreg_plan_id = new VO.DataColumn(this, "reg_plan_id", "reg_plan_id");
+        oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
+        oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
+        oDCSC_PRISTUP = new VO.FixedText(this, "SC_PRISTUP", "PRISTUP:");
+        oDCPRISTUP = new VO.SingleLineEdit(this, "PRISTUP");
+        oDCSC_POPIS = new VO.FixedText(this, "SC_POPIS", "POPIS:");
+        oDCPOPIS = new VO.SingleLineEdit(this, "POPIS");
+        oDCSC_MENO = new VO.FixedText(this, "SC_MENO", "MENO:");
+        oDCMENO = new VO.SingleLineEdit(this, "MENO");
+        oDCSC_FORMAT = new VO.FixedText(this, "SC_FORMAT", "FORMAT:");
+        oDCFORMAT = new VO.SingleLineEdit(this, "FORMAT");
+        oDCSC_KSYMBOL = new VO.FixedText(this, "SC_KSYMBOL", "KSYMBOL:");
+        oDCKSYMBOL = new VO.SingleLineEdit(this, "KSYMBOL");
+        oDCSC_KSYMBOL1 = new VO.FixedText(this, "SC_KSYMBOL1", "DATUM_SU:");
+        oDCdatum_su = new VO.SingleLineEdit(this, "datum_su");
+        oDCSC_KSYMBOL2 = new VO.FixedText(this, "SC_KSYMBOL2", "SPIS:");
+        oDCspis = new VO.SingleLineEdit(this, "spis");
+        oDCblokuj = new VO.CheckBox(this, "blokuj", "Blokuj");
+        oDCSC_KSYMBOL3 = new VO.FixedText(this, "SC_KSYMBOL3", "PREDPIS:");
+        oDCpredpis = new VO.SingleLineEdit(this, "predpis");
+        oDCSC_KSYMBOL4 = new VO.FixedText(this, "SC_KSYMBOL4", "A_ROK:");
+        oDCa_rok = new VO.SingleLineEdit(this, "a_rok");
+        oDCSC_KSYMBOL5 = new VO.FixedText(this, "SC_KSYMBOL5", "TYP_WS:");
+        oDCtyp_ws = new VO.SingleLineEdit(this, "typ_ws");
+        oDCSC_KSYMBOL6 = new VO.FixedText(this, "SC_KSYMBOL6", "REG_PLAN_ID:");
+        oDCreg_plan_id = new VO.SingleLineEdit(this, "reg_plan_id");
+        Caption = "[[Číselník-prístup]";
+        PostInit(args);
+    }
 }

@@ -264,13 +264,13 @@ public partial class W_Program : DataWindow_Extended {
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_Program(params __Usual[] args) : base(args)
-	{
-		oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
-		oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
-		oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
-		Caption = "[[Program]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_Program(params __Usual[] args) : base(args)
+    {
+        oDBPROGRAM = new VO.DataColumn(this, "PROGRAM", "PROGRAM");
+        oDCSC_PROGRAM = new VO.FixedText(this, "SC_PROGRAM", "PROGRAM:");
+        oDCPROGRAM = new VO.SingleLineEdit(this, "PROGRAM");
+        Caption = "[[Program]";
+        PostInit(args);
+    }
 }

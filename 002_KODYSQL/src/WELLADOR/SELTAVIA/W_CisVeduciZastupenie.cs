@@ -581,49 +581,49 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
         return text == null ? "" : text.Replace("'", "''");
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_CisVeduciZastupenie(params __Usual[] args) : base(args)
-	{
-		oDBID = new VO.DataColumn(this, "ID", "ID");
-		oDBID_CisVeduci = new VO.DataColumn(this, "ID_CisVeduci", "ID_CisVeduci");
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
-		oDBKod = new VO.DataColumn(this, "Kod", "Kod");
-		oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
-		oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
-		oDBMeno = new VO.DataColumn(this, "Meno", "Meno");
-		oDBFunkcia = new VO.DataColumn(this, "Funkcia", "Funkcia");
-		oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
-		oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
-		oDBObrPodp = new VO.DataColumn(this, "ObrPodp", "ObrPodp");
-		oDBObrPecat = new VO.DataColumn(this, "ObrPecat", "ObrPecat");
-		oDCTxt_ID = new VO.FixedText(this, "Txt_ID", "ID:");
-		oDCID = new VO.SingleLineEdit(this, "ID");
-		oDCTxt_ID_CisVeduci = new VO.FixedText(this, "Txt_ID_CisVeduci", "ID CisVeduci:");
-		oDCID_CisVeduci = new VO.SingleLineEdit(this, "ID_CisVeduci");
-		oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
-		oDCKS = new VO.SingleLineEdit(this, "KS");
-		oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
-		oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
-		oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
-		oDCKod = new VO.SingleLineEdit(this, "Kod");
-		oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
-		oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
-		oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
-		oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
-		oDCTXT_Meno = new VO.FixedText(this, "TXT_Meno", "Meno:");
-		oDCMeno = new VO.MultiLineEdit(this, "Meno");
-		oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
-		oDCFunkcia = new VO.MultiLineEdit(this, "Funkcia");
-		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
-		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
-		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
-		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
-		oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
-		oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
-		oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
-		oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
-		Caption = "[[Číselník-Vedúci zastúpenie]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_CisVeduciZastupenie(params __Usual[] args) : base(args)
+    {
+        oDBID = new VO.DataColumn(this, "ID", "ID");
+        oDBID_CisVeduci = new VO.DataColumn(this, "ID_CisVeduci", "ID_CisVeduci");
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
+        oDBKod = new VO.DataColumn(this, "Kod", "Kod");
+        oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
+        oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
+        oDBMeno = new VO.DataColumn(this, "Meno", "Meno");
+        oDBFunkcia = new VO.DataColumn(this, "Funkcia", "Funkcia");
+        oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
+        oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
+        oDBObrPodp = new VO.DataColumn(this, "ObrPodp", "ObrPodp");
+        oDBObrPecat = new VO.DataColumn(this, "ObrPecat", "ObrPecat");
+        oDCTxt_ID = new VO.FixedText(this, "Txt_ID", "ID:");
+        oDCID = new VO.SingleLineEdit(this, "ID");
+        oDCTxt_ID_CisVeduci = new VO.FixedText(this, "Txt_ID_CisVeduci", "ID CisVeduci:");
+        oDCID_CisVeduci = new VO.SingleLineEdit(this, "ID_CisVeduci");
+        oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
+        oDCKS = new VO.SingleLineEdit(this, "KS");
+        oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
+        oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
+        oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
+        oDCKod = new VO.SingleLineEdit(this, "Kod");
+        oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
+        oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
+        oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
+        oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
+        oDCTXT_Meno = new VO.FixedText(this, "TXT_Meno", "Meno:");
+        oDCMeno = new VO.MultiLineEdit(this, "Meno");
+        oDCTXT_Funkcia = new VO.FixedText(this, "TXT_Funkcia", "Funkcia:");
+        oDCFunkcia = new VO.MultiLineEdit(this, "Funkcia");
+        oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
+        oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+        oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
+        oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+        oDCTXT_ObrPodpis = new VO.FixedText(this, "TXT_ObrPodpis", "ObrPodpis:");
+        oDCObrPodp = new VO.SingleLineEdit(this, "ObrPodp");
+        oDCTXT_ObrPecat = new VO.FixedText(this, "TXT_ObrPecat", "ObrPecat:");
+        oDCObrPecat = new VO.SingleLineEdit(this, "ObrPecat");
+        Caption = "[[Číselník-Vedúci zastúpenie]";
+        PostInit(args);
+    }
 }

@@ -593,49 +593,49 @@ public partial class W_CisBanUcet : DataWindow_Extended
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_CisBanUcet(params __Usual[] args) : base(args)
-	{
-		oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
-		oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
-		oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBBIC = new VO.DataColumn(this, "BIC", "BIC");
-		oDBNazovBanky = new VO.DataColumn(this, "NazovBanky", "NazovBanky");
-		oDBPobockaBanky = new VO.DataColumn(this, "PobockaBanky", "PobockaBanky");
-		oDBUcet = new VO.DataColumn(this, "Ucet", "Ucet");
-		oDBIBAN = new VO.DataColumn(this, "IBAN", "IBAN");
-		oDBKonSym = new VO.DataColumn(this, "KonSym", "KonSym");
-		oDBKod = new VO.DataColumn(this, "Kod", "Kod");
-		oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
-		oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
-		oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
-		oDCKS = new VO.SingleLineEdit(this, "KS");
-		oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
-		oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
-		oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
-		oDCKod = new VO.SingleLineEdit(this, "Kod");
-		oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
-		oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
-		oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
-		oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
-		oDCTXT_Ucet = new VO.FixedText(this, "TXT_Ucet", "Ucet:");
-		oDCUcet = new VO.SingleLineEdit(this, "Ucet");
-		oDCTXT_IBAN = new VO.FixedText(this, "TXT_IBAN", "IBAN:");
-		oDCIBAN = new VO.SingleLineEdit(this, "IBAN");
-		oDCTXT_BIC = new VO.FixedText(this, "TXT_BIC", "BIC:");
-		oDCBIC = new VO.SingleLineEdit(this, "BIC");
-		oDCTXT_NazovBanky = new VO.FixedText(this, "TXT_NazovBanky", "NazovBanky:");
-		oDCNazovBanky = new VO.SingleLineEdit(this, "NazovBanky");
-		oDCTXT_PobockaBanky = new VO.FixedText(this, "TXT_PobockaBanky", "PobockaBanky:");
-		oDCPobockaBanky = new VO.SingleLineEdit(this, "PobockaBanky");
-		oDCTXT_KonSym = new VO.FixedText(this, "TXT_KonSym", "KonSym:");
-		oDCKonSym = new VO.SingleLineEdit(this, "KonSym");
-		oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
-		oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
-		oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
-		oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
-		Caption = "[[Číselník-Bankové účty]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_CisBanUcet(params __Usual[] args) : base(args)
+    {
+        oDBDatPlatDo = new VO.DataColumn(this, "DatPlatDo", "DatPlatDo");
+        oDBDatPlatOd = new VO.DataColumn(this, "DatPlatOd", "DatPlatOd");
+        oDBRozdel = new VO.DataColumn(this, "Rozdel", "Rozdel");
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBBIC = new VO.DataColumn(this, "BIC", "BIC");
+        oDBNazovBanky = new VO.DataColumn(this, "NazovBanky", "NazovBanky");
+        oDBPobockaBanky = new VO.DataColumn(this, "PobockaBanky", "PobockaBanky");
+        oDBUcet = new VO.DataColumn(this, "Ucet", "Ucet");
+        oDBIBAN = new VO.DataColumn(this, "IBAN", "IBAN");
+        oDBKonSym = new VO.DataColumn(this, "KonSym", "KonSym");
+        oDBKod = new VO.DataColumn(this, "Kod", "Kod");
+        oDBOsobaPrav = new VO.DataColumn(this, "OsobaPrav", "OsobaPrav");
+        oDBDruhDokladu = new VO.DataColumn(this, "DruhDokladu", "DruhDokladu");
+        oDCTXT_KS = new VO.FixedText(this, "TXT_KS", "KS:");
+        oDCKS = new VO.SingleLineEdit(this, "KS");
+        oDCTXT_Rozdel = new VO.FixedText(this, "TXT_Rozdel", "Rozdel:");
+        oDCRozdel = new VO.SingleLineEdit(this, "Rozdel");
+        oDCTXT_Kod = new VO.FixedText(this, "TXT_Kod", "Kod:");
+        oDCKod = new VO.SingleLineEdit(this, "Kod");
+        oDCTXT_OsobaPrav = new VO.FixedText(this, "TXT_OsobaPrav", "OsobaPrav:");
+        oDCOsobaPrav = new VO.SingleLineEdit(this, "OsobaPrav");
+        oDCTXT_DruhDokladu = new VO.FixedText(this, "TXT_DruhDokladu", "DruhDokladu:");
+        oDCDruhDokladu = new VO.SingleLineEdit(this, "DruhDokladu");
+        oDCTXT_Ucet = new VO.FixedText(this, "TXT_Ucet", "Ucet:");
+        oDCUcet = new VO.SingleLineEdit(this, "Ucet");
+        oDCTXT_IBAN = new VO.FixedText(this, "TXT_IBAN", "IBAN:");
+        oDCIBAN = new VO.SingleLineEdit(this, "IBAN");
+        oDCTXT_BIC = new VO.FixedText(this, "TXT_BIC", "BIC:");
+        oDCBIC = new VO.SingleLineEdit(this, "BIC");
+        oDCTXT_NazovBanky = new VO.FixedText(this, "TXT_NazovBanky", "NazovBanky:");
+        oDCNazovBanky = new VO.SingleLineEdit(this, "NazovBanky");
+        oDCTXT_PobockaBanky = new VO.FixedText(this, "TXT_PobockaBanky", "PobockaBanky:");
+        oDCPobockaBanky = new VO.SingleLineEdit(this, "PobockaBanky");
+        oDCTXT_KonSym = new VO.FixedText(this, "TXT_KonSym", "KonSym:");
+        oDCKonSym = new VO.SingleLineEdit(this, "KonSym");
+        oDCTXT_DatPlatOd = new VO.FixedText(this, "TXT_DatPlatOd", "DatPlatOd:");
+        oDCDatPlatOd = new VO.SingleLineEdit(this, "DatPlatOd");
+        oDCTXT_DatPlatDo = new VO.FixedText(this, "TXT_DatPlatDo", "DatPlatDo:");
+        oDCDatPlatDo = new VO.SingleLineEdit(this, "DatPlatDo");
+        Caption = "[[Číselník-Bankové účty]";
+        PostInit(args);
+    }
 }

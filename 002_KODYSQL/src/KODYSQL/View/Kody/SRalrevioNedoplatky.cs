@@ -320,16 +320,16 @@ public partial class W_Nedopl : DataWindow_Extended
         return __Usual._NIL;
     }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public W_Nedopl(params __Usual[] args) : base(args)
-	{
-		oDBKS = new VO.DataColumn(this, "KS", "KS");
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
-		oDCks = new VO.SingleLineEdit(this, "ks");
-		oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
-		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		Caption = "[[CisNedopl]";
-		PostInit(args);
-	}
+    [XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+    public W_Nedopl(params __Usual[] args) : base(args)
+    {
+        oDBKS = new VO.DataColumn(this, "KS", "KS");
+        oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+        oDCFixedText1 = new VO.FixedText(this, "FixedText1", "KS:");
+        oDCks = new VO.SingleLineEdit(this, "ks");
+        oDCSC_popis = new VO.FixedText(this, "SC_popis", "Popis:");
+        oDCpopis = new VO.SingleLineEdit(this, "popis");
+        Caption = "[[CisNedopl]";
+        PostInit(args);
+    }
 }

@@ -262,13 +262,13 @@ private static string SqlText(string cText) {
     return XSharp.__Usual._NIL;
 }
 
-	[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
-	public CisVerej(params __Usual[] args) : base(args)
-	{
-		oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
-		oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Popis:");
-		oDCpopis = new VO.SingleLineEdit(this, "popis");
-		Caption = "[[CisVerej]";
-		PostInit(args);
-	}
+[XSharp.Internal.ClipperCallingConvention(new string[] { "oOwner", "oSource", "nResourceID", "uExtra" })]
+public CisVerej(params __Usual[] args) : base(args)
+{
+    oDBPOPIS = new VO.DataColumn(this, "POPIS", "POPIS");
+    oDCFixedText1 = new VO.FixedText(this, "FixedText1", "Popis:");
+    oDCpopis = new VO.SingleLineEdit(this, "popis");
+    Caption = "[[CisVerej]";
+    PostInit(args);
+}
 }
