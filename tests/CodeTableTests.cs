@@ -12,8 +12,7 @@ public class CodeTableTests
     // the form as the user sees it: no control covers another, a field to type into stands beside a label
     private static void EachFieldBesideItsLabel(Window w)
     {
-        var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().First(f => Window.Of(f) == w);
-        var shown = form.Controls.OfType<System.Windows.Forms.Panel>().First().Controls.Cast<System.Windows.Forms.Control>().Where(c => c.Visible).ToList();
+        var shown = FormOf(w).Controls.OfType<System.Windows.Forms.Panel>().First().Controls.Cast<System.Windows.Forms.Control>().Where(c => c.Visible).ToList();
         foreach (var c in shown)
         {
             Assert.False(shown.Any(o => o != c && o.Bounds.IntersectsWith(c.Bounds)), c.Name + " is covered");

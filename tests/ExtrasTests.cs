@@ -20,13 +20,6 @@ public class ExtrasTests
 
     private static void Click(Window w, string button) => ((PushButton)w.GetControl(button)).Click();
 
-    private static System.Windows.Forms.TextBox Box(Window w, string name)
-    {
-        foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
-            if (Window.Of(f) == w) return (System.Windows.Forms.TextBox)f.Controls.Find(name, true)[0];
-        return null;
-    }
-
     [Fact]
     public void PasswordIsStoredEncryptedAndShownOnlyByZobrazHeslo()
     {
@@ -43,7 +36,7 @@ public class ExtrasTests
             Assert.Equal(7, stored.Length);
             edit = Opened(() => Send(list, "Rôzne_Oprava"));
             Assert.Throws<InvalidOperationException>(() => edit.GetControl("heslo").Type("x"));
-            Assert.Equal('*', Box(edit, "heslo").PasswordChar);
+            Assert.Equal('*', ((System.Windows.Forms.TextBox)FormOf(edit).Controls.Find("heslo", true)[0]).PasswordChar);
             Assert.False((bool)edit.GetControl("txtZobrazHeslo").IsVisible());
             Click(edit, "btnZobrazHeslo");
             Assert.True((bool)edit.GetControl("txtZobrazHeslo").IsVisible());

@@ -119,6 +119,13 @@ public static class Kody
     public static DataWindow Open(string table, bool browse = true)
         => Opened(() => RT.Send(G.oShellOkno, "OpenPomSQL", table, __Usual._NIL, __Usual._NIL, browse));
 
+    // the form a window is shown in
+    public static System.Windows.Forms.Form FormOf(Window w)
+    {
+        foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms) if (Window.Of(f) == w) return f;
+        return null;
+    }
+
     // the window that an action opened
     public static DataWindow Opened(Action action)
     {
