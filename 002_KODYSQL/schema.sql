@@ -36,7 +36,7 @@ CREATE TABLE cisveduci (id int AUTO_INCREMENT PRIMARY KEY, tmst char(24), ks cha
 CREATE TABLE cisveducizastupenie (id int AUTO_INCREMENT PRIMARY KEY, tmst char(24), id_cisveduci int, ks char(5),
   rozdel char(5), kod char(10), osobaprav char(3), druhdokladu char(10), meno varchar(100), funkcia varchar(100),
   datplatod char(10), datplatdo char(10), obrpodp char(100), obrpecat char(100));
-CREATE TABLE cisfinkon (tmst char(24), ks char(5), rozdel char(5), meno char(60), funkcia char(60),
+CREATE TABLE cisfinkon (tmst char(24), ks char(5), rozdel int, meno char(60), funkcia char(60),
   datplatod char(10), datplatdo char(10));
 CREATE TABLE sqfilter (tmst char(24), okno char(60), ks char(5), popis char(60), filter1 varchar(250), filter2 varchar(250));
 CREATE TABLE p_zurnal (tmstpov char(24), datum char(10), cas char(8), kod char(20), rodcis int, cinnost char(10),

@@ -63,6 +63,17 @@ public class CodeTableTests
             edit.GetControl(control).Type("Tretia");
             Send(edit, "_Dopredu");
             Assert.Equal(1L, Count(table, column + "='Tretia'"));
+            Send(edit, "_Dopredu");                                 // on the last row: it stays there
+            edit.GetControl(control).Type("Štvrtá");
+            Send(G.oShellOkno, "StmtExec", "set innodb_lock_wait_timeout=1");
+            Sql("start transaction"); Value("select count(*) from " + table + " for update");   // another user holds the rows
+            Send(edit, "_Späť");
+            Send(edit, "OK");
+            Assert.Equal("Štvrtá", ((string)edit.GetControl(control).Value).Trim());   // not saved: the form stays on its row
+            Assert.False((bool)Get(edit, "Closed"));
+            Sql("rollback");
+            Send(edit, "_Späť");
+            Assert.Equal(1L, Count(table, column + "='Štvrtá'"));
             edit.GetControl(control).Type("Zmena");
             Answers.Enqueue(IDNO);
             Send(edit, "Opustiť");
@@ -82,6 +93,24 @@ public class CodeTableTests
             Send(w, "Rôzne_Vymaž_vetu");
             Assert.Equal(0L, Count(table));
             Assert.EndsWith("Veta:0/0", (string)Get(w, "Caption"));
+        });
+    }
+}
+
+public class FinKonTests
+{
+    // Rozdel is a number there: a row with one is shown and copied into a new row
+    [Fact]
+    public void NewRowCopiesTheNumberInRozdel()
+    {
+        Run(() =>
+        {
+            Sql("delete from cisfinkon");
+            Sql("insert into cisfinkon values ('01 Mar 2025 10:00:00:001','09',5,'Jano','Starosta','01.01.2025','')");
+            var edit = Opened(() => Send(TableWindowTests.FromList("cisfinkon"), "Rôzne_Nová_veta"));
+            Assert.Equal("5", (string)edit.GetControl("Rozdel").Value);
+            Assert.Equal(2L, Count("cisfinkon", "rozdel=5"));
+            Send(edit, "OK");
         });
     }
 }

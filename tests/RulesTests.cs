@@ -12,10 +12,11 @@ public class RulesTests
     [Theory]
     [InlineData("C", "POPIS", "$", "ab", "POPIS LIKE '%ab%'")]
     [InlineData("C", "POPIS", "=", "ab", "POPIS LIKE 'ab%'")]
+    [InlineData("C", "POPIS", "=", "a=b", "POPIS LIKE 'a=b%'")]
     [InlineData("C", "POPIS", "!=", "ab", "POPIS NOT LIKE '%ab%'")]
     [InlineData("C", "POPIS", "==", "ab", "POPIS = 'ab  '")]
     [InlineData("C", "POPIS", ">", "o'k", "POPIS > 'o''k'")]
-    [InlineData("N", "P75", ">=", "2,5", "P75 >= 2.5")]
+    [InlineData("N", "P75", ">=", "2,5", "P75 >= '2.5'")]
     [InlineData("L", "LTOC(F)", "=", ".T.", "LTOC(F) = 'T'")]
     [InlineData("D", "convert(datetime,D,103)", "<", "01.02.2024", "convert(datetime,D,103) < convert(datetime,'01.02.2024',103)")]
     public void FilterOknoBuildsWhereClause(string type, string field, string op, string value, string expected)
@@ -96,6 +97,7 @@ public class RulesTests
             Assert.Equal("a=1", (string)Send(G.oShellOkno, "ZistiWhere", "select * from koef where a=1"));
             Assert.Equal("", (string)Send(G.oShellOkno, "ZistiWhere", "select * from koef order by c"));
             Assert.Equal("", (string)Send(G.oShellOkno, "ZistiOrder", "select * from koef"));
+            Assert.Equal("c", (string)Send(G.oShellOkno, "ZistiOrder", "select * from koef where druh='BYT' order by c"));
         });
     }
 

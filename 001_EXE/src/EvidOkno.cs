@@ -118,7 +118,10 @@ public partial class EvidOkno : DataWindow
 
         lCurView = (__Symbol)RT.IVarGet(ParentWindow, "CurrentView") == DialogSymbols._browseview;
 
-        oSFEvidOknoBr.UpdKniznica(cTmst);
+        if (!(bool)oSFEvidOknoBr.UpdKniznica(cTmst))     // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
 
         EndWindow(true);
         Globals.G_TLACOPRAVA = false;

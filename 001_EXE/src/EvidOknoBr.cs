@@ -88,12 +88,12 @@ public class EvidOknoBr : DataWindow
         if (!lUpdated)
         {
             RT.Send(Globals.oShellOkno, "Rollback");
-            return __Usual._NIL;
+            return lUpdated;
         }
 
         RT.Send(Globals.oShellOkno, "Commit");
 
-        return __Usual._NIL;
+        return lUpdated;
     }
 
     public virtual __Usual btnExportEvidpoplAdresar(params __Usual[] args)

@@ -70,11 +70,17 @@ public partial class W_Pristup_OPBK : DataWindow_Extended
             Send(Menu, "DisableItem", 191);
             Send(Owner, "Commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+            return __Usual._NIL;
+        }
         Send(IVarGet(oAktBrowser, "server"), "Skip");
         Send(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         if ((bool)IVarGet(AktServer(), "EOF"))
         {
             Tone(100, 3);
+            Send(IVarGet(oAktBrowser, "server"), "Skip", -1);
         }
         else
         {
@@ -100,6 +106,11 @@ public partial class W_Pristup_OPBK : DataWindow_Extended
             UpdateOkno();
             Send(Menu, "DisableItem", 192);
             Send(Owner, "Commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+            return __Usual._NIL;
         }
         Send(IVarGet(oAktBrowser, "server"), "Skip", -1);
         Send(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
@@ -178,6 +189,10 @@ public partial class W_Pristup_OPBK : DataWindow_Extended
         UpdateOkno();
         Send(Owner, "Commit");
         Send(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         EndWindow(true);
         Send(new __Usual(oAktBrowser), "ReOpen", __Usual._NIL, cOldValue);
         return __Usual._NIL;

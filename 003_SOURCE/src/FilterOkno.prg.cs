@@ -29,24 +29,24 @@ namespace TELNEREL
 			{
 				if (oDCComboBox1.TextValue == "$")
 				{
-					PodmFilter = PodmFilter + "'%" + udaj;
 					PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "$", "LIKE");
+					PodmFilter = PodmFilter + "'%" + udaj;
 					PodmFilter = PodmFilter + "%'";
 				}
 				else
 				{
 					if (oDCComboBox1.TextValue == "!=")
 					{
-						PodmFilter = PodmFilter + "'%" + udaj;
 						PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "!=", "NOT LIKE");
+						PodmFilter = PodmFilter + "'%" + udaj;
 						PodmFilter = PodmFilter + "%'";
 					}
 					else
 					{
 						if (oDCComboBox1.TextValue == "=")
 						{
-							PodmFilter = PodmFilter + "'" + udaj;
 							PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "=", "LIKE");
+							PodmFilter = PodmFilter + "'" + udaj;
 							PodmFilter = PodmFilter + "%'";
 						}
 						else
@@ -57,8 +57,8 @@ namespace TELNEREL
 								{
 									udaj = udaj + XSharp.Core.Functions.Space(SG_LEN - XSharp.Core.Functions.SLen(udaj));
 								}
-								PodmFilter = PodmFilter + "'" + udaj + "'";
 								PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "==", "=");
+								PodmFilter = PodmFilter + "'" + udaj + "'";
 							}
 							else
 							{
@@ -72,7 +72,7 @@ namespace TELNEREL
 			{
 				if (SG_TYPE == "N")
 				{
-					PodmFilter = PodmFilter + udaj;
+					PodmFilter = PodmFilter + "'" + udaj + "'";
 					PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, ",", ".");
 				}
 				else
@@ -111,24 +111,24 @@ namespace TELNEREL
 			{
 				if (oDCComboBox1.TextValue == "$")
 				{
-					PodmFilter = PodmFilter + "'%" + udaj;
 					PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "$", "LIKE");
+					PodmFilter = PodmFilter + "'%" + udaj;
 					PodmFilter = PodmFilter + "%'";
 				}
 				else
 				{
 					if (oDCComboBox1.TextValue == "!=")
 					{
-						PodmFilter = PodmFilter + "'%" + udaj;
 						PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "!=", "NOT LIKE");
+						PodmFilter = PodmFilter + "'%" + udaj;
 						PodmFilter = PodmFilter + "%'";
 					}
 					else
 					{
 						if (oDCComboBox1.TextValue == "=")
 						{
-							PodmFilter = PodmFilter + "'" + udaj;
 							PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "=", "LIKE");
+							PodmFilter = PodmFilter + "'" + udaj;
 							PodmFilter = PodmFilter + "%'";
 						}
 						else
@@ -139,8 +139,8 @@ namespace TELNEREL
 								{
 									udaj = udaj + XSharp.Core.Functions.Space(SG_LEN - XSharp.Core.Functions.SLen(udaj));
 								}
-								PodmFilter = PodmFilter + "'" + udaj + "'";
 								PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, "==", "=");
+								PodmFilter = PodmFilter + "'" + udaj + "'";
 							}
 							else
 							{
@@ -154,7 +154,7 @@ namespace TELNEREL
 			{
 				if (SG_TYPE == "N")
 				{
-					PodmFilter = PodmFilter + udaj;
+					PodmFilter = PodmFilter + "'" + udaj + "'";
 					PodmFilter = XSharp.RT.Functions.StrTran(PodmFilter, ",", ".");
 				}
 				else

@@ -41,8 +41,8 @@ namespace VO
                 conn?.Dispose();
                 conn = new OdbcConnection(cs);
                 conn.Open();
-                // SQL Server keeps char(n) padded and is lenient in conversions
-                Run("SET SESSION sql_mode='PAD_CHAR_TO_FULL_LENGTH'");
+                // SQL Server keeps char(n) padded, is lenient in conversions and has no backslash escapes
+                Run("SET SESSION sql_mode='PAD_CHAR_TO_FULL_LENGTH,NO_BACKSLASH_ESCAPES'");
                 if (!autoCommit) Run("SET autocommit=0");
                 UserID = Part(cs, "UID"); DataSource = Part(cs, "DSN"); Password = Part(cs, "PWD");
                 ErrInfo = __Usual._NIL;

@@ -56,11 +56,17 @@ public partial class W_CisVeduci : DataWindow_Extended
             RT.Send(((VO.Window)this).Menu, "DisableItem", 191);
             RT.Send(((VO.Window)this).Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
+        }
         RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip");
         RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "EOF"))
         {
             RT.Tone(100, 3);
+            RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip", -1);
         }
         else
         {
@@ -87,6 +93,11 @@ public partial class W_CisVeduci : DataWindow_Extended
             RT.Send(((VO.Window)this).Menu, "DisableItem", 192);
             RT.Send(((VO.Window)this).Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
+        }
         RT.Send(RT.IVarGet(oAktBrowser, "server"), "skip", -1);
         RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "BOF"))
@@ -110,6 +121,10 @@ public partial class W_CisVeduci : DataWindow_Extended
         TableUpdate();
         RT.Send(((VO.Window)this).Owner, "Commit");
         RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         ((VO.AppWindow)this).EndWindow(true);
         RT.Send(oAktBrowser, "ReOpen", __Usual._NIL, cRecNum);
         return __Usual._NIL;

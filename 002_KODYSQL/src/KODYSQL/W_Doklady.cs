@@ -81,11 +81,17 @@ public partial class W_Doklady : DataWindow_Extended
             LateSend(this.Menu, "DisableItem", 191);
             LateSend(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            LateSend(HodinyOkno, "Hide");
+            return XSharp.__Usual._NIL;
+        }
         LateSend(AktServer, "skip");
         LateSend(HodinyOkno, "Hide");
         if ((bool)LateGet(AktServer, "EOF"))
         {
             XSharp.RT.Functions.Tone(100, 3);
+            LateSend(AktServer, "skip", -1);
         }
         else
         {
@@ -113,6 +119,11 @@ public partial class W_Doklady : DataWindow_Extended
             UpdateOkno();
             LateSend(this.Menu, "DisableItem", 192);
             LateSend(this.Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            LateSend(HodinyOkno, "Hide");
+            return XSharp.__Usual._NIL;
         }
         LateSend(AktServer, "skip", -1);
         LateSend(HodinyOkno, "Hide");
@@ -179,6 +190,10 @@ public partial class W_Doklady : DataWindow_Extended
         UpdateOkno();
         LateSend(this.Owner, "Commit");
         LateSend(HodinyOkno, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return XSharp.__Usual._NIL;
+        }
         EndWindow(true);
         LateSend(ToUsual(oAktBrowser), "ReOpen", XSharp.__Usual._NIL, cTmst);
         return XSharp.__Usual._NIL;

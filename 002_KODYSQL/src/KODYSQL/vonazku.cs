@@ -89,11 +89,17 @@ public partial class W_Nazku : DataWindow_Extended
             SendTo(Menu, "DisableItem", 191);
             SendTo(Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            SendTo(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
+        }
         SendTo(AktServer(), "skip");
         SendTo(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)AktServerVar("EOF"))
         {
             XSharp.RT.Functions.Tone(100u, 3u);
+            SendTo(AktServer(), "skip", -1);
         }
         else
         {
@@ -121,6 +127,11 @@ public partial class W_Nazku : DataWindow_Extended
             UpdateOkno();
             SendTo(Menu, "DisableItem", 192);
             SendTo(Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            SendTo(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
         }
         SendTo(AktServer(), "skip", -1);
         SendTo(KODYGlobal.Functions.oHodinyOkno, "Hide");
@@ -188,6 +199,10 @@ public partial class W_Nazku : DataWindow_Extended
         UpdateOkno();
         SendTo(Owner, "Commit");
         SendTo(KODYGlobal.Functions.oHodinyOkno, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         EndWindow(true);
         SendTo(oAktBrowser, "ReOpen", __Usual._NIL, cTmst);
         return __Usual._NIL;

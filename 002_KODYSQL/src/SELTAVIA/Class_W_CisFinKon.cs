@@ -136,6 +136,11 @@ public partial class W_CisFinKon : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 191);
 			XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
+			return __Usual._NIL;
+		}
 
 		__Usual oServer = XSharp.RT.Functions.IVarGet(oAktBrowser, "server");
 		XSharp.RT.Functions.__InternalSend(oServer, "skip");
@@ -143,6 +148,7 @@ public partial class W_CisFinKon : DataWindow_Extended
 		if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(oServer), "EOF"))
 		{
 			XSharp.RT.Functions.Tone(100u, 3u);
+			XSharp.RT.Functions.__InternalSend(oServer, "skip", -1);
 			return __Usual._NIL;
 		}
 		else
@@ -173,6 +179,11 @@ public partial class W_CisFinKon : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 192);
 			XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
+			return __Usual._NIL;
+		}
 
 		__Usual oServer = XSharp.RT.Functions.IVarGet(oAktBrowser, "server");
 		XSharp.RT.Functions.__InternalSend(oServer, "skip", -1);
@@ -201,6 +212,10 @@ public partial class W_CisFinKon : DataWindow_Extended
 		this.TableUpdate();
 		XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
 		XSharp.RT.Functions.__InternalSend(new __Usual((object)KODYGlobal.Functions.oHodinyOkno), "Hide");
+		if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+		{
+			return __Usual._NIL;
+		}
 		this.EndWindow(true);
 		XSharp.RT.Functions.__InternalSend(new __Usual((object)oAktBrowser), "ReOpen", __Usual._NIL, oldStamp);
 		return __Usual._NIL;
@@ -306,7 +321,8 @@ public partial class W_CisFinKon : DataWindow_Extended
 
 		object oServer = __Usual.ToObject(this.Server);
 		string cKS = XSharp.Core.Functions.AllTrim((string)XSharp.RT.Functions.IVarGet(oServer, "KS"));
-		string cRozdel = XSharp.Core.Functions.AllTrim((string)XSharp.RT.Functions.IVarGet(oServer, "Rozdel"));
+		__Usual uRozdel = XSharp.RT.Functions.IVarGet(oServer, "Rozdel");
+		string cRozdel = __Usual.__InexactEquals(uRozdel, __Usual._NIL) ? "" : XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(uRozdel));
 		string cMeno = XSharp.Core.Functions.AllTrim((string)XSharp.RT.Functions.IVarGet(oServer, "Meno"));
 		string cFunkcia = XSharp.Core.Functions.AllTrim((string)XSharp.RT.Functions.IVarGet(oServer, "Funkcia"));
 		string cDatPlatOd = XSharp.RT.Functions.Date().ToString("dd.MM.yyyy");

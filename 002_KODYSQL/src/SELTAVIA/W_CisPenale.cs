@@ -47,11 +47,17 @@ public partial class W_CisPenale : DataWindow_Extended
             __InternalSend(Menu, "DisableItem", 191);
             __InternalSend(Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            __InternalSend(new __Usual(oHodinyOkno), "Hide");
+            return __Usual._NIL;
+        }
         __InternalSend(IVarGet(oAktBrowser, "server"), "skip");
         __InternalSend(new __Usual(oHodinyOkno), "Hide");
         if ((bool)IVarGet(__Usual.ToObject(IVarGet(oAktBrowser, "server")), "EOF"))
         {
             Tone(100, 3);
+            __InternalSend(IVarGet(oAktBrowser, "server"), "skip", -1);
         }
         else
         {
@@ -77,6 +83,11 @@ public partial class W_CisPenale : DataWindow_Extended
             UpdateOkno();
             __InternalSend(Menu, "DisableItem", 192);
             __InternalSend(Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            __InternalSend(new __Usual(oHodinyOkno), "Hide");
+            return __Usual._NIL;
         }
         __InternalSend(IVarGet(oAktBrowser, "server"), "skip", -1);
         __InternalSend(new __Usual(oHodinyOkno), "Hide");
@@ -135,6 +146,10 @@ public partial class W_CisPenale : DataWindow_Extended
         UpdateOkno();
         __InternalSend(Owner, "Commit");
         __InternalSend(new __Usual(oHodinyOkno), "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         EndWindow(true);
         __InternalSend(new __Usual(oAktBrowser), "ReOpen", __Usual._NIL, cTmst);
         return __Usual._NIL;

@@ -109,11 +109,17 @@ public partial class W_Pristup : DataWindow_Extended
 			Send(Menu, "DisableItem", 191);
 			Send(Owner, "commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			Send(oHodinyOkno, "Hide");
+			return __Usual._NIL;
+		}
 		Send(IVarGet(oAktBrowser, "server"), "skip");
 		Send(oHodinyOkno, "Hide");
 		if ((bool)IVarGet(__Usual.ToObject(IVarGet(oAktBrowser, "server")), "EOF"))
 		{
 			Tone(100, 3);
+			Send(IVarGet(oAktBrowser, "server"), "skip", -1);
 			return __Usual._NIL;
 		}
 		else
@@ -144,6 +150,11 @@ public partial class W_Pristup : DataWindow_Extended
 			this.UpdateOkno();
 			Send(Menu, "DisableItem", 192);
 			Send(Owner, "commit");
+		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			Send(oHodinyOkno, "Hide");
+			return __Usual._NIL;
 		}
 		Send(IVarGet(oAktBrowser, "server"), "skip", -1);
 		Send(oHodinyOkno, "Hide");
@@ -232,6 +243,10 @@ public partial class W_Pristup : DataWindow_Extended
 		this.UpdateOkno();
 		Send(Owner, "Commit");
 		Send(oHodinyOkno, "Hide");
+		if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+		{
+			return __Usual._NIL;
+		}
 		this.EndWindow(true);
 		Send(oAktBrowser, "ReOpen", __Usual._NIL, LTmst);
 		return __Usual._NIL;

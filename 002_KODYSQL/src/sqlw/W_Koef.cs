@@ -135,11 +135,17 @@ public partial class W_Koef : DataWindow_Extended
 			Send(Menu, "DisableItem", 191);
 			Send(Owner, "commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			Send(new __Usual(Globals.oHodinyOkno), "Hide");
+			return __Usual._NIL;
+		}
 		Send(IVarGet(oAktBrowser, "server"), "skip");
 		Send(new __Usual(Globals.oHodinyOkno), "Hide");
 		if ((bool)IVarGet(AktServer, "EOF"))
 		{
 			Tone(100, 3);
+			Send(IVarGet(oAktBrowser, "server"), "skip", -1);
 			return __Usual._NIL;
 		}
 		NaplnOkno();
@@ -171,6 +177,11 @@ public partial class W_Koef : DataWindow_Extended
 			UpdateOkno();
 			Send(Menu, "DisableItem", 192);
 			Send(Owner, "commit");
+		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			Send(new __Usual(Globals.oHodinyOkno), "Hide");
+			return __Usual._NIL;
 		}
 		Send(IVarGet(oAktBrowser, "server"), "skip", -1);
 		Send(new __Usual(Globals.oHodinyOkno), "Hide");
@@ -266,6 +277,10 @@ public partial class W_Koef : DataWindow_Extended
 		UpdateOkno();
 		Send(Owner, "Commit");
 		Send(new __Usual(Globals.oHodinyOkno), "Hide");
+		if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+		{
+			return __Usual._NIL;
+		}
 
 		EndWindow(true);
 

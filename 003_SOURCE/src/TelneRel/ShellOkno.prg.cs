@@ -418,7 +418,7 @@ public class ShellOkno : ShellWindow
 
         if (Core.At("ORDER BY", Core.Upper((string)SQL_STRING)) != 0u)
         {
-            s_Order = RT.SubStr(SQL_STRING, checked(Core.At("BY", Core.Upper((string)SQL_STRING)) + 3u));
+            s_Order = RT.SubStr(SQL_STRING, checked(Core.At("ORDER BY", Core.Upper((string)SQL_STRING)) + 9u));
         }
 
         return s_Order;

@@ -153,12 +153,18 @@ public partial class W_CisPristup : DataWindow_Extended
             Send(this.Menu, "DisableItem", 191);
             Send(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(new __Usual(oHodinyOkno), "Hide");
+            return __Usual._NIL;
+        }
         __Usual server = IVarGet(oAktBrowser, "server");
         Send(server, "skip");
         Send(new __Usual(oHodinyOkno), "Hide");
         if ((bool)IVar(server, "EOF"))
         {
             Tone(100u, 3u);
+            Send(server, "skip", -1);
         }
         else
         {
@@ -186,6 +192,11 @@ public partial class W_CisPristup : DataWindow_Extended
             UpdateOkno();
             Send(this.Menu, "DisableItem", 192);
             Send(this.Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(new __Usual(oHodinyOkno), "Hide");
+            return __Usual._NIL;
         }
         __Usual server = IVarGet(oAktBrowser, "server");
         Send(server, "skip", -1);
@@ -288,6 +299,10 @@ public partial class W_CisPristup : DataWindow_Extended
         UpdateOkno();
         Send(this.Owner, "Commit");
         Send(new __Usual(oHodinyOkno), "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         this.EndWindow(true);
         Send(new __Usual(oAktBrowser), "ReOpen", __Usual._NIL, uTmst);
         return __Usual._NIL;

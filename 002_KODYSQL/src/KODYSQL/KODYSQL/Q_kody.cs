@@ -132,6 +132,11 @@ public partial class W_Kody : DataWindow_Extended
             Send(this.Menu, "DisableItem", 191);
             Send(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(oHodinyOkno, "Hide");
+            return __Usual._NIL;
+        }
         Send(AktServer, "skip");
 
         Send(oHodinyOkno, "Hide");
@@ -139,6 +144,7 @@ public partial class W_Kody : DataWindow_Extended
         if ((bool)IVarGet(AktServer, "EOF"))
         {
             Tone(100, 3);
+            Send(AktServer, "skip", -1);
         }
         else
         {
@@ -167,6 +173,11 @@ public partial class W_Kody : DataWindow_Extended
             UpdateOkno();
             Send(this.Menu, "DisableItem", 192);
             Send(this.Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(oHodinyOkno, "Hide");
+            return __Usual._NIL;
         }
         Send(AktServer, "skip", -1);
 
@@ -379,6 +390,10 @@ public partial class W_Kody : DataWindow_Extended
         Send(this.Owner, "Commit");
 
         Send(oHodinyOkno, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
 
         this.EndWindow(true);
         Send(oAktBrowser, "ReOpen", __Usual._NIL, xDRec);

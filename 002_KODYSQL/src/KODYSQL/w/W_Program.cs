@@ -50,10 +50,15 @@ public partial class W_Program : DataWindow_Extended {
             RT.__InternalSend(Menu, "DisableItem", new __Usual[] { 191 });
             RT.__InternalSend(Owner, "commit", new __Usual[0]);
         }
+        if (BolaZmena) {  // zmena sa nezapisala: ostava na vete
+            RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide", new __Usual[0]);
+            return __Usual._NIL;
+        }
         RT.__InternalSend(RT.IVarGet(oAktBrowser, "server"), "skip", new __Usual[0]);
         RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide", new __Usual[0]);
         if ((bool)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "EOF")) {
             RT.Tone(100u, 3u);
+            RT.__InternalSend(RT.IVarGet(oAktBrowser, "server"), "skip", new __Usual[] { -1 });
         } else {
             NaplnOkno();
             this.StavRiadok(new __Usual(oAktBrowser));
@@ -76,6 +81,10 @@ public partial class W_Program : DataWindow_Extended {
             UpdateOkno();
             RT.__InternalSend(Menu, "DisableItem", new __Usual[] { 192 });
             RT.__InternalSend(Owner, "commit", new __Usual[0]);
+        }
+        if (BolaZmena) {  // zmena sa nezapisala: ostava na vete
+            RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide", new __Usual[0]);
+            return __Usual._NIL;
         }
         RT.__InternalSend(RT.IVarGet(oAktBrowser, "server"), "skip", new __Usual[] { -1 });
         RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide", new __Usual[0]);
@@ -131,6 +140,9 @@ public partial class W_Program : DataWindow_Extended {
         UpdateOkno();
         RT.__InternalSend(Owner, "Commit", new __Usual[0]);
         RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide", new __Usual[0]);
+        if (BolaZmena) {  // zmena sa nezapisala: okno ostava otvorene
+            return __Usual._NIL;
+        }
         this.EndWindow(true);
 
         RT.__InternalSend(new __Usual(oAktBrowser), "ReOpen", new __Usual[] { __Usual._NIL, cTmst });

@@ -218,11 +218,17 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
             XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 191);
             XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
         }
+        if (this.BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+            return __Usual._NIL;
+        }
         XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server"), "skip");
         XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "EOF"))
         {
             XSharp.RT.Functions.Tone(100u, 3u);
+            XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server"), "skip", -1);
             return __Usual._NIL;
         }
         else
@@ -248,6 +254,11 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
             XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 192);
             XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
         }
+        if (this.BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+            return __Usual._NIL;
+        }
         XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server"), "skip", -1);
         XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
         if ((bool)XSharp.RT.Functions.IVarGet(__Usual.ToObject(XSharp.RT.Functions.IVarGet(this.oAktBrowser, "server")), "BOF"))
@@ -269,6 +280,10 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
         this.TableUpdate();
         XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
         XSharp.RT.Functions.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Hide");
+        if (this.BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         this.EndWindow(true);
         XSharp.RT.Functions.__InternalSend(new __Usual(this.oAktBrowser), "ReOpen", __Usual._NIL, uTmst);
         return __Usual._NIL;

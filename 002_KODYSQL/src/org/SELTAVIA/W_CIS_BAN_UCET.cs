@@ -154,11 +154,17 @@ public partial class W_CisBanUcet : DataWindow_Extended
             LateSend(this.Menu, "DisableItem", 191);
             LateSend(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            LateSend(Hodiny, "Hide");
+            return __Usual._NIL;
+        }
         LateSend(BrowserServer, "skip");
         LateSend(Hodiny, "Hide");
         if ((bool)AktField("EOF"))
         {
             XSharp.RT.Functions.Tone(100u, 3u);
+            LateSend(BrowserServer, "skip", -1);
         }
         else
         {
@@ -188,6 +194,11 @@ public partial class W_CisBanUcet : DataWindow_Extended
             LateSend(this.Menu, "DisableItem", 192);
             LateSend(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            LateSend(Hodiny, "Hide");
+            return __Usual._NIL;
+        }
         LateSend(BrowserServer, "skip", -1);
         LateSend(Hodiny, "Hide");
         if ((bool)AktField("BOF"))
@@ -211,6 +222,10 @@ public partial class W_CisBanUcet : DataWindow_Extended
         TableUpdate();
         LateSend(this.Owner, "Commit");
         LateSend(Hodiny, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         this.EndWindow(true);
         LateSend(new __Usual(oAktBrowser), "ReOpen", __Usual._NIL, cId);
 

@@ -43,11 +43,17 @@ public partial class W_Nedopl : DataWindow_Extended
             Send(this.Menu, "DisableItem", 191);
             Send(this.Owner, "commit");
         }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
+        }
         Send(IVarGet(oAktBrowser, "server"), "skip");
         Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if ((bool)IVarGet(__Usual.ToObject(IVarGet(oAktBrowser, "server")), "EOF"))
         {
             Tone(100, 3);
+            Send(IVarGet(oAktBrowser, "server"), "skip", -1);
         }
         else
         {
@@ -73,6 +79,11 @@ public partial class W_Nedopl : DataWindow_Extended
             UpdateOkno();
             Send(this.Menu, "DisableItem", 192);
             Send(this.Owner, "commit");
+        }
+        if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+        {
+            Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+            return __Usual._NIL;
         }
         Send(IVarGet(oAktBrowser, "server"), "skip", -1);
         Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
@@ -142,6 +153,10 @@ public partial class W_Nedopl : DataWindow_Extended
         UpdateOkno();
         Send(this.Owner, "Commit");
         Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
+        if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+        {
+            return __Usual._NIL;
+        }
         base.EndWindow(true);
         Send(oAktBrowser, "ReOpen", __Usual._NIL, cTmstamp);
 

@@ -46,10 +46,15 @@ private static string SqlText(string cText) {
         Functions.__InternalSend(base.Menu, "DisableItem", 191);
         Functions.__InternalSend(base.Owner, "commit");
     }
+    if ((bool)BolaZmena) {  // zmena sa nezapisala: ostava na vete
+        Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+        return XSharp.__Usual._NIL;
+    }
     Functions.__InternalSend(Functions.IVarGet(oAktBrowser, "server"), "skip");
     Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
     if ((bool)Functions.IVarGet(XSharp.__Usual.ToObject(Functions.IVarGet(oAktBrowser, "server")), "EOF")) {
         Functions.Tone(100, 3);
+        Functions.__InternalSend(Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
     }
     else {
         NaplnOkno();
@@ -71,6 +76,10 @@ private static string SqlText(string cText) {
         UpdateOkno();
         Functions.__InternalSend(base.Menu, "DisableItem", 192);
         Functions.__InternalSend(base.Owner, "commit");
+    }
+    if ((bool)BolaZmena) {  // zmena sa nezapisala: ostava na vete
+        Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+        return XSharp.__Usual._NIL;
     }
     Functions.__InternalSend(Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
     Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
@@ -122,6 +131,9 @@ private static string SqlText(string cText) {
     UpdateOkno();
     Functions.__InternalSend(base.Owner, "Commit");
     Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+    if ((bool)BolaZmena) {  // zmena sa nezapisala: okno ostava otvorene
+        return XSharp.__Usual._NIL;
+    }
     base.EndWindow(true);
     Functions.__InternalSend(oAktBrowser, "ReOpen", XSharp.__Usual._NIL, tmst);
     return XSharp.__Usual._NIL;

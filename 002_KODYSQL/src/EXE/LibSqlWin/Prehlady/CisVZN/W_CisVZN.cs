@@ -137,11 +137,17 @@ public partial class W_CisVZN : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 191);
 			XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+			return __Usual._NIL;
+		}
 		XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"), "skip");
 		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
 		if ((bool)AktServerVar("EOF"))
 		{
 			XSharp.RT.Functions.Tone(100, 3);
+			XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
 		}
 		else
 		{
@@ -170,6 +176,11 @@ public partial class W_CisVZN : DataWindow_Extended
 			XSharp.RT.Functions.__InternalSend(this.Menu, "DisableItem", 192);
 			XSharp.RT.Functions.__InternalSend(this.Owner, "commit");
 		}
+		if (BolaZmena)  // zmena sa nezapisala: ostava na vete
+		{
+			XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+			return __Usual._NIL;
+		}
 		XSharp.RT.Functions.__InternalSend(XSharp.RT.Functions.IVarGet(oAktBrowser, "server"), "skip", -1);
 		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
 		if ((bool)AktServerVar("BOF"))
@@ -192,6 +203,10 @@ public partial class W_CisVZN : DataWindow_Extended
 		TableUpdate();
 		XSharp.RT.Functions.__InternalSend(this.Owner, "Commit");
 		XSharp.RT.Functions.__InternalSend(KODYGlobal.Functions.oHodinyOkno, "Hide");
+		if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
+		{
+			return __Usual._NIL;
+		}
 		this.EndWindow(true);
 		XSharp.RT.Functions.__InternalSend(oAktBrowser, "ReOpen", __Usual._NIL, cTmpStamp);
 		return __Usual._NIL;
