@@ -130,6 +130,8 @@ public class GenericTableTests
             Assert.EndsWith("Veta:1/2", (string)Get(w, "Caption"));
             Send(w, "Rôzne_Dopredu");
             Assert.EndsWith("Veta:2/2", (string)Get(w, "Caption"));
+            Send(w, "Rôzne_Dopredu");                               // on the last row: it stays there
+            Assert.EndsWith("Veta:2/2", (string)Get(w, "Caption"));
             TableWindowTests.Column(w, "KS");
             Dialog("btnHladaj", ("theComboBox1", "="), ("theSingleLineEdit1", "09"));
             Send(w, "_Hľadaj");

@@ -856,6 +856,10 @@ public class DataWindow_Extended : VO.DataWindow
 	public virtual __Usual Rôzne_Dopredu(params __Usual[] h)
 	{
 		Send(Server, "Skip");
+		if ((bool)Get(Server, "EOF"))
+		{
+			Send(Server, "Skip", -1);     // za koncom ostava na poslednej vete
+		}
 
 		StavRiadok();                // scroluje
 		if (IsBrowseView)

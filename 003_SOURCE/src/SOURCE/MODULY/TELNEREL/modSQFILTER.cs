@@ -68,6 +68,7 @@ namespace TELNEREL
 			if ((bool)RT.IVarGet(__Usual.ToObject(this.Server), "EOF"))
 			{
 				RT.Tone(100, 3);
+				RT.Send(this.Server, "skip", -1);
 				return __Usual._NIL;
 			}
 			return __Usual._NIL;
