@@ -65,8 +65,7 @@ public class CodeTableTests
             Assert.Equal(1L, Count(table, column + "='Tretia'"));
             Send(edit, "_Dopredu");                                 // on the last row: it stays there
             edit.GetControl(control).Type("Štvrtá");
-            Send(G.oShellOkno, "StmtExec", "set innodb_lock_wait_timeout=1");
-            Sql("start transaction"); Value("select count(*) from " + table + " for update");   // another user holds the rows
+            HoldRows(table);
             Send(edit, "_Späť");
             Send(edit, "OK");
             Assert.Equal("Štvrtá", ((string)edit.GetControl(control).Value).Trim());   // not saved: the form stays on its row

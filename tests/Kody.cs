@@ -110,6 +110,13 @@ public static class Kody
 
     public static object Value(string sql) { using (var c = new OdbcCommand(sql, Db)) return c.ExecuteScalar(); }
 
+    // another user holds the table's rows (until Sql("rollback")): the program's writes to them fail after a second
+    public static void HoldRows(string table)
+    {
+        RT.Send(G.oShellOkno, "StmtExec", "set innodb_lock_wait_timeout=1");
+        Sql("start transaction"); Value("select count(*) from " + table + " for update");
+    }
+
     public static long Count(string table, string where = "1=1") => Convert.ToInt64(Value("select count(*) from " + table + " where " + where));
 
     public static __Usual Send(object o, string method, params __Usual[] args) => RT.Send(o, method, args);

@@ -69,8 +69,7 @@ public class ListTests
             var br = (Window)__Usual.ToObject(Get(edit, "oSFEvidOknoBr"));
             br.GetControl("TABULKA").Type("nova");
             br.GetControl("PODMIENKA").Type("ks='09'");
-            Send(G.oShellOkno, "StmtExec", "set innodb_lock_wait_timeout=1");
-            Sql("start transaction"); Value("select count(*) from kniznica for update");   // another user holds the rows
+            HoldRows("kniznica");
             Send(edit, "OK");
             Assert.False((bool)Get(edit, "Closed"));                 // not saved: the form stays
             Sql("rollback");
