@@ -113,10 +113,10 @@ public class ExtrasTests
             var button = (PushButton)G.oEvidOknoBr.GetControl("btnExportEvidpoplAdresar");
             button.Click();
             Assert.Empty(Messages);
-            var lib = G.Gvs2012LibFenrevia;
-            G.Gvs2012LibFenrevia = null;
+            var lib = G.Gvs2012LibTrimel;
+            G.Gvs2012LibTrimel = null;
             try { button.Click(); }
-            finally { G.Gvs2012LibFenrevia = lib; }
+            finally { G.Gvs2012LibTrimel = lib; }
             Assert.Contains(Messages, m => m.StartsWith("Chyba: "));
         });
     }

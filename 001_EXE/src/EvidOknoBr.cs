@@ -100,7 +100,7 @@ public class EvidOknoBr : DataWindow
     {
         try
         {
-            Globals.Gvs2012LibFenrevia.O_DaP.ExportEvidpoplDoAdresar();
+            Globals.Gvs2012LibTrimel.O_DaP.ExportEvidpoplDoAdresar();
         }
         catch (Exception loErr)
         {

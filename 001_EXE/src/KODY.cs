@@ -16,17 +16,17 @@ internal static class Module1
             RuntimeState.CompilerOptionVO13 = true;
             RuntimeState.CompilerOptionFox2 = false;
             RuntimeState.Dialect = XSharpDialect.VO;
-            TELNEREL.Functions.__n9f7b49565799606c48825301();
-            KODYSQL.Functions.__n9f7b49565799606c48825301();
-            KODYGlobal.Functions.__n9f7b49565799606c48825301();
-            XSharp.RT.Functions.__n9f7b49565799606c48825301();
-            XSharp.VO.Functions.__n9f7b49565799606c48825301();
-            VOGUIClasses.Functions.__n9f7b49565799606c48825301();
-            VOSystemClasses.Functions.__n9f7b49565799606c48825301();
-            VOSQLClasses.Functions.__n9f7b49565799606c48825301();
-            VOReportClasses.Functions.__n9f7b49565799606c48825301();
-            VORDDClasses.Functions.__n9f7b49565799606c48825301();
-            VOWin32APILibrary.Functions.__n9f7b49565799606c48825301();
+            TELNEREL.Functions.Init1();
+            KODYSQL.Functions.Init1();
+            KODYGlobal.Functions.Init1();
+            XSharp.RT.Functions.Init1();
+            XSharp.VO.Functions.Init1();
+            VOGUIClasses.Functions.Init1();
+            VOSystemClasses.Functions.Init1();
+            VOSQLClasses.Functions.Init1();
+            VOReportClasses.Functions.Init1();
+            VORDDClasses.Functions.Init1();
+            VOWin32APILibrary.Functions.Init1();
             KODY.Exe.Functions.InitialHookStub();
             VOGUIClasses.Functions.__nb48c829099b42095ad405f29();
         }
@@ -38,17 +38,17 @@ internal static class Module1
 
     internal static void RunExitProcedures()
     {
-        TELNEREL.Functions.__n8d3551ed425ab232d0c4330b();
-        KODYSQL.Functions.__n8d3551ed425ab232d0c4330b();
-        KODYGlobal.Functions.__n8d3551ed425ab232d0c4330b();
-        XSharp.RT.Functions.__n8d3551ed425ab232d0c4330b();
-        XSharp.VO.Functions.__n8d3551ed425ab232d0c4330b();
-        VOGUIClasses.Functions.__n8d3551ed425ab232d0c4330b();
-        VOSystemClasses.Functions.__n8d3551ed425ab232d0c4330b();
-        VOSQLClasses.Functions.__n8d3551ed425ab232d0c4330b();
-        VOReportClasses.Functions.__n8d3551ed425ab232d0c4330b();
-        VORDDClasses.Functions.__n8d3551ed425ab232d0c4330b();
-        VOWin32APILibrary.Functions.__n8d3551ed425ab232d0c4330b();
+        TELNEREL.Functions.Exit();
+        KODYSQL.Functions.Exit();
+        KODYGlobal.Functions.Exit();
+        XSharp.RT.Functions.Exit();
+        XSharp.VO.Functions.Exit();
+        VOGUIClasses.Functions.Exit();
+        VOSystemClasses.Functions.Exit();
+        VOSQLClasses.Functions.Exit();
+        VOReportClasses.Functions.Exit();
+        VORDDClasses.Functions.Exit();
+        VOWin32APILibrary.Functions.Exit();
         KODY.Exe.Functions.FinalHookStub();
     }
 }

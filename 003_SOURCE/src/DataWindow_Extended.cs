@@ -31,7 +31,7 @@ public class DataWindow_Extended : VO.DataWindow
 
 	private static __Usual Obj(object o) => new __Usual(o);
 
-	private static __Usual Send(__Usual target, string method, params __Usual[] args) => RT.__InternalSend(target, method, args);
+	private static __Usual Send(__Usual target, string method, params __Usual[] args) => RT.Send(target, method, args);
 
 	private static __Usual Get(__Usual target, string name) => RT.IVarGet(__Usual.ToObject(target), name);
 
@@ -797,7 +797,7 @@ public class DataWindow_Extended : VO.DataWindow
 
 		Send(Obj(uSpec), "SetLength", Send(Server, "FIELDInfo", DBS_LEN, PodmSuma) + 1);
 		zClause1 = "select PoplSuma = SUM(" + fld + ") from ";
-		zClause1 = (string)((__Usual)zClause1 + Get(Server, "NAME"));
+		zClause1 = (string)(zClause1 + Get(Server, "NAME"));
 
 		zString = (string)Send(Owner, "ZistiWhere", Get(Server, "SQLString"));
 		Send(Owner, "ZistiOrder", Get(Server, "SQLString"));
@@ -917,16 +917,16 @@ public class DataWindow_Extended : VO.DataWindow
 		string pMenoDBFPridan = "";
 		string qStr = "";						// finalny string
 		bool lIsBrowse = IsBrowseView;
-		string sss = "";
+		string hodnota = "";
 		__Usual sqlString = Get(Server, "SQLString");
 		string wher = "";
-		__Usual adbfold = Caption;
+		__Usual cCaption = Caption;
 
 		pMenoDBFPridan = (string)TELNEREL.Functions.ZistiMenoPola(Obj(this));
 
 		if (Eq(Get(Server, "Name"), "UHRADY"))
 		{
-			TELNEREL.Functions.OZT(pMenoDBFPridan, (__Usual)"Tabuľku " + Get(Server, "Name") + " nie je možné meniť príkazom Vyplň");
+			TELNEREL.Functions.OZT(pMenoDBFPridan, "Tabuľku " + Get(Server, "Name") + " nie je možné meniť príkazom Vyplň");
 			return NIL;
 		}
 		if (pMenoDBFPridan == "RODCIS" || pMenoDBFPridan == "PRIEZVISKO" ||
@@ -937,7 +937,7 @@ public class DataWindow_Extended : VO.DataWindow
 			return NIL;
 		}
 
-		if (RT.__StringEquals(Core.Lower(RT.SubStr(adbfold, 1, 22)), "[[evidencia sťažností]"))
+		if (RT.__StringEquals(Core.Lower(RT.SubStr(cCaption, 1, 22)), "[[evidencia sťažností]"))
 		{
 			if (pMenoDBFPridan == "RODCIS" || pMenoDBFPridan == "PRIEZVISKO" ||
 				pMenoDBFPridan == "CISLO_STA" ||
@@ -962,36 +962,36 @@ public class DataWindow_Extended : VO.DataWindow
 
 		if (RT.SubStr(PodmVypln, 1, 1) == "&")
 		{
-			sss = (string)RT.Evaluate(RT.SubStr(PodmVypln, 2));
+			hodnota = (string)RT.Evaluate(RT.SubStr(PodmVypln, 2));
 		}
 		else if (RT.SubStr(PodmVypln, 1, 1) == "(")
 		{
-			sss = RT.SubStr(PodmVypln, 2, checked(Core.At(")", PodmVypln) - 2u));
+			hodnota = RT.SubStr(PodmVypln, 2, checked(Core.At(")", PodmVypln) - 2u));
 		}
 		else
 		{
-			sss = PodmVypln;
+			hodnota = PodmVypln;
 		}
 
-		__Usual oMessageBox = Obj(new VO.TextBox(Obj(oShellOkno), "Vyplnenie poľa výrazom " + sss, "Pokračovať ?"));
+		__Usual oMessageBox = Obj(new VO.TextBox(Obj(oShellOkno), "Vyplnenie poľa výrazom " + hodnota, "Pokračovať ?"));
 		RT.IVarPut(__Usual.ToObject(oMessageBox), "Type", MB_YESNO + MB_ICONQUESTION);
 		if (!Eq(Send(oMessageBox, "show"), IDYES))
 		{
 			return NIL;
 		}
 
-		string sqlst = (string)((__Usual)"UPDATE " + Get(Server, "NAME") + " set ");
+		string sqlst = (string)("UPDATE " + Get(Server, "NAME") + " set ");
 		sqlst += pMenoDBFPridan;
 		sqlst += "=";
 		if (Eq(typevalue, "C"))
 		{
 			sqlst += "'";
-			sqlst += sss?.Replace("'", "''");
+			sqlst += hodnota?.Replace("'", "''");
 			sqlst += "'";
 		}
 		else
 		{
-			sqlst += sss;
+			sqlst += hodnota;
 		}
 		sqlst += " ";
 
@@ -1004,7 +1004,7 @@ public class DataWindow_Extended : VO.DataWindow
 		{
 			qStr = qStr + "where " + wher;
 		}
-		Send(Obj(oInfoOkno), "info", "Vyplň:" + pMenoDBFPridan, sss);
+		Send(Obj(oInfoOkno), "info", "Vyplň:" + pMenoDBFPridan, hodnota);
 		bool lOk = (bool)Send(Owner, "StmtExec", qStr, false);
 
 		Send(Obj(oInfoOkno), "hide");
@@ -1018,11 +1018,11 @@ public class DataWindow_Extended : VO.DataWindow
 		Send(Owner, "Commit");
 		Send(Obj(oInfoOkno), "hide");
 
-		if (!RT.Empty(Send(Owner, "JePomocna", adbfold)))
+		if (!RT.Empty(Send(Owner, "JePomocna", cCaption)))
 		{
 			Send(Owner, "ReopenOkno", Obj(this), Get(Server, "rodcis"));
 		}
-		else if (RT.__StringEquals(UpperPrefix(adbfold, 2), "[["))                    // zmaze aj okno
+		else if (RT.__StringEquals(UpperPrefix(cCaption, 2), "[["))                    // zmaze aj okno
 		{
 			EndWindow(true);
 			Send(Owner, "OpenPomSQL", FORMATNAME);
@@ -1062,18 +1062,18 @@ public class DataWindow_Extended : VO.DataWindow
 	public virtual __Usual StavRiadok(params __Usual[] h)
 	{
 		__Usual ppointer = Arg(h, 0);
-		__Usual cTok = !(ppointer == NIL) ? ppointer : Obj(this);
-		__Usual dc = Core.At("[", (string)Get(cTok, "Caption"));
-		__Usual pc = Core.At("]", (string)Get(cTok, "Caption"));
+		__Usual oOkno = !(ppointer == NIL) ? ppointer : Obj(this);
+		__Usual dc = Core.At("[", (string)Get(oOkno, "Caption"));
+		__Usual pc = Core.At("]", (string)Get(oOkno, "Caption"));
 		if (dc == 0 || pc == 0)
 		{
-			Send(Obj(oShellOkno), "WarningMessage", "StavRiadok", Get(cTok, "Caption") + "-caption nemá tvar [...]");
+			Send(Obj(oShellOkno), "WarningMessage", "StavRiadok", Get(oOkno, "Caption") + "-caption nemá tvar [...]");
 			return NIL;
 		}
-		__Usual l = RT.SubStr(Get(cTok, "Caption"), dc, pc - dc + 1);
-		l = l + ("  Veta:" + Core.AllTrim(RT.Str(Get(Get(cTok, "Server"), "RecNo"), 5)));
+		__Usual l = RT.SubStr(Get(oOkno, "Caption"), dc, pc - dc + 1);
+		l = l + ("  Veta:" + Core.AllTrim(RT.Str(Get(Get(oOkno, "Server"), "RecNo"), 5)));
 		l = l + "/";
-		l = l + Core.AllTrim(RT.Str(Get(Get(cTok, "server"), "RecCount"), 5));
+		l = l + Core.AllTrim(RT.Str(Get(Get(oOkno, "server"), "RecCount"), 5));
 		if (RT.Len(UnicavoFilter) != 0)
 		{
 			l = l + (" Filter:" + UnicavoFilter);
@@ -1082,7 +1082,7 @@ public class DataWindow_Extended : VO.DataWindow
 		{
 			l = l + (" Index:" + SQL_BYORDER);
 		}
-		RT.IVarPut(__Usual.ToObject(cTok), "Caption", l);
+		RT.IVarPut(__Usual.ToObject(oOkno), "Caption", l);
 		return NIL;
 	}
 

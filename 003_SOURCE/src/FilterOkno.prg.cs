@@ -190,18 +190,18 @@ namespace TELNEREL
 		public virtual XSharp.__Usual btnoprava(params XSharp.__Usual[] args)
 		{
 			XSharp.__Usual oquery = new XSharp.__Usual(new SQLSelect_Extended("select * from sqfilter" + " order by convert(datetime,tmst)", new XSharp.__Usual(oSpojenie1)));
-			XSharp.RT.Functions.__InternalSend(oquery, "execute", new XSharp.__Usual[0]);
-			if ((bool)!XSharp.RT.Functions.__InternalSend(oquery, "ShowSelError", new XSharp.__Usual[] { false, false }))
+			XSharp.RT.Functions.Send(oquery, "execute");
+			if (!XSharp.RT.Functions.Send(oquery, "ShowSelError", false, false))
 			{
-				XSharp.RT.Functions.__InternalSend(Owner, "Rollback", new XSharp.__Usual[0]);
+				XSharp.RT.Functions.Send(Owner, "Rollback");
 				return XSharp.__Usual._NIL;
 			}
 
 			XSharp.__Usual oOKNO = new XSharp.__Usual(new sqfilter(Owner, XSharp.__Usual._NIL, XSharp.__Usual._NIL, "oprava"));
-			XSharp.RT.Functions.__InternalSend(oOKNO, "Use", new XSharp.__Usual[] { oquery });
+			XSharp.RT.Functions.Send(oOKNO, "Use", oquery);
 			EndDialog();
-			XSharp.RT.Functions.__InternalSend(oOKNO, "ViewAs", new XSharp.__Usual[] { browseview });
-			XSharp.RT.Functions.__InternalSend(oOKNO, "show", new XSharp.__Usual[0]);
+			XSharp.RT.Functions.Send(oOKNO, "ViewAs", browseview);
+			XSharp.RT.Functions.Send(oOKNO, "show");
 			return XSharp.__Usual._NIL;
 		}
 
@@ -225,8 +225,8 @@ namespace TELNEREL
 				}
 			}
 			XSharp.__Usual oOKNO = new XSharp.__Usual(new sqfilter(Owner, XSharp.__Usual._NIL, XSharp.__Usual._NIL, "ulož"));
-			XSharp.RT.Functions.__InternalSend(oOKNO, "NaplnOkno", new XSharp.__Usual[] { fcaption, G_INDKS[0], "xxxxx", udaj, "", "" });
-			XSharp.RT.Functions.__InternalSend(oOKNO, "show", new XSharp.__Usual[0]);
+			XSharp.RT.Functions.Send(oOKNO, "NaplnOkno", fcaption, G_INDKS[0], "xxxxx", udaj, "", "");
+			XSharp.RT.Functions.Send(oOKNO, "show");
 			EndDialog();
 			return new XSharp.__Usual(this);
 		}
@@ -239,17 +239,17 @@ namespace TELNEREL
 				+ " and okno='" + fcaption.Replace("'", "''") + "'"
 				+ " order by convert(datetime,tmst)";
 			XSharp.__Usual oquery = new XSharp.__Usual(new SQLSelect_Extended(prikaz, new XSharp.__Usual(oSpojenie1)));
-			XSharp.RT.Functions.__InternalSend(oquery, "execute", new XSharp.__Usual[0]);
-			if ((bool)!XSharp.RT.Functions.__InternalSend(oquery, "ShowSelError", new XSharp.__Usual[] { false, false }))
+			XSharp.RT.Functions.Send(oquery, "execute");
+			if (!XSharp.RT.Functions.Send(oquery, "ShowSelError", false, false))
 			{
-				XSharp.RT.Functions.__InternalSend(Owner, "Rollback", new XSharp.__Usual[0]);
+				XSharp.RT.Functions.Send(Owner, "Rollback");
 				return XSharp.__Usual._NIL;
 			}
 
 			XSharp.__Usual oOKNO = new XSharp.__Usual(new sqfilter(Owner, XSharp.__Usual._NIL, XSharp.__Usual._NIL, "výber"));
-			XSharp.RT.Functions.__InternalSend(oOKNO, "Use", new XSharp.__Usual[] { oquery });
-			XSharp.RT.Functions.__InternalSend(oOKNO, "ViewAs", new XSharp.__Usual[] { browseview });
-			XSharp.RT.Functions.__InternalSend(oOKNO, "show", new XSharp.__Usual[0]);
+			XSharp.RT.Functions.Send(oOKNO, "Use", oquery);
+			XSharp.RT.Functions.Send(oOKNO, "ViewAs", browseview);
+			XSharp.RT.Functions.Send(oOKNO, "show");
 			EndDialog();
 			return new XSharp.__Usual(this);
 		}
@@ -258,17 +258,17 @@ namespace TELNEREL
 		public virtual XSharp.__Usual btnvymaz(params XSharp.__Usual[] args)
 		{
 			XSharp.__Usual oquery = new XSharp.__Usual(new SQLSelect_Extended("select * from sqfilter" + " order by convert(datetime,tmst)", new XSharp.__Usual(oSpojenie1)));
-			XSharp.RT.Functions.__InternalSend(oquery, "execute", new XSharp.__Usual[0]);
-			if ((bool)!XSharp.RT.Functions.__InternalSend(oquery, "ShowSelError", new XSharp.__Usual[] { false, false }))
+			XSharp.RT.Functions.Send(oquery, "execute");
+			if (!XSharp.RT.Functions.Send(oquery, "ShowSelError", false, false))
 			{
-				XSharp.RT.Functions.__InternalSend(Owner, "Rollback", new XSharp.__Usual[0]);
+				XSharp.RT.Functions.Send(Owner, "Rollback");
 				return XSharp.__Usual._NIL;
 			}
 
 			osqfilter = new sqfilter(Owner, XSharp.__Usual._NIL, XSharp.__Usual._NIL, "vymaž");
-			XSharp.RT.Functions.__InternalSend(new XSharp.__Usual(osqfilter), "Use", new XSharp.__Usual[] { oquery });
-			XSharp.RT.Functions.__InternalSend(new XSharp.__Usual(osqfilter), "ViewAs", new XSharp.__Usual[] { browseview });
-			XSharp.RT.Functions.__InternalSend(new XSharp.__Usual(osqfilter), "show", new XSharp.__Usual[0]);
+			XSharp.RT.Functions.Send(osqfilter, "Use", oquery);
+			XSharp.RT.Functions.Send(osqfilter, "ViewAs", browseview);
+			XSharp.RT.Functions.Send(osqfilter, "show");
 			EndDialog();
 			return new XSharp.__Usual(this);
 		}

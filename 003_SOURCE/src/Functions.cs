@@ -17,12 +17,12 @@ namespace TELNEREL
 		private const int IDYES = 6;
 
 		// init procedure of TELNEREL
-		public static void __n9f7b49565799606c48825301() => Module1.RunInitProcs();
-		public static void __n8d3551ed425ab232d0c4330b() { }
+		public static void Init1() => Module1.RunInitProcs();
+		public static void Exit() { }
 
 		// INIT PROCEDURE: globals of TELNEREL that the start does not set
 		[ClipperCallingConvention(new string[] { })]
-		public static __Usual f(params __Usual[] args)
+		public static __Usual InitGlobals(params __Usual[] args)
 		{
 			G.VymercFilter = "";
 			G.SQL_VYMERORDER = "";

@@ -13,7 +13,7 @@ public class HladajOkno : DialogWindow
     [ClipperCallingConvention(new string[] { })]
     public virtual __Usual btnHladaj(params __Usual[] h)
     {
-        __Usual retval = "UPPER(" + KODYGlobal.Functions.PodmHladaj + ")";
+        __Usual cPoleUpper = "UPPER(" + KODYGlobal.Functions.PodmHladaj + ")";
         __Usual cPolObsah = XSharp.Core.Functions.AllTrim((string)oDCtheSingleLineEdit1.TextValue);
         KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + " " + oDCtheComboBox1.TextValue + " "); // kompletizacia podmienky
         if (__Usual.__InexactEquals(oDCtheComboBox1.TextValue, "=="))
@@ -25,7 +25,7 @@ public class HladajOkno : DialogWindow
         {
             if (__Usual.__InexactEquals(oDCtheComboBox1.TextValue, "$"))
             {
-                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + retval);
+                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + cPoleUpper);
             }
             else
             {
@@ -36,7 +36,7 @@ public class HladajOkno : DialogWindow
         {
             if (__Usual.__InexactEquals(oDCtheComboBox1.TextValue, "$"))
             {
-                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + retval);
+                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + cPoleUpper);
             }
             else
             {

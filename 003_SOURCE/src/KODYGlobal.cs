@@ -6,8 +6,8 @@ namespace KODYGlobal
 	/// <summary>The globals of the three parts.</summary>
 	public static class Functions
 	{
-		public static void __n9f7b49565799606c48825301() { }
-		public static void __n8d3551ed425ab232d0c4330b() { }
+		public static void Init1() { }
+		public static void Exit() { }
 
 		public static ShellOkno oShellOkno;
 		public static InfOznam oInfoOkno;
@@ -21,7 +21,7 @@ namespace KODYGlobal
 		public static object oListWindow, oAktOkno, oAktualneOkno, oVymerOkno, dbtlac;
 		public static SQLSelect_Extended dbevidpopl;
 		public static SQLConnection oSpojenie, oSpojenie1;
-		public static vs2012lib.Trimel.Trimel Gvs2012LibFenrevia;
+		public static vs2012lib.Trimel.Trimel Gvs2012LibTrimel;
 		public static Dimension G_POPL_SIZE;
 		public static Point G_POPL_POINT;
 

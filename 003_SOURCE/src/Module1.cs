@@ -2,5 +2,5 @@ using System.Runtime.CompilerServices;
 
 internal static class Module1
 {
-    public static void RunInitProcs() => TELNEREL.Functions.f();
+    public static void RunInitProcs() => TELNEREL.Functions.InitGlobals();
 }

@@ -20,18 +20,18 @@ public class SQLSelect_Extended : SQLSelect
         {
             if (__Usual.__InexactEquals(lZobraz, __Usual._NIL))
             {
-                lZobraz = (__Usual)true;
+                lZobraz = true;
             }
             if (__Usual.__InexactEquals(lPrazdnyVyber, __Usual._NIL))
             {
-                lPrazdnyVyber = (__Usual)true;
+                lPrazdnyVyber = true;
             }
 
             if (KODYGlobal.Functions.G_MONITOR)
             {
-                TextBox oDlg = new TextBox(__Usual._NIL, (__Usual)"ShowSelError", SQLString);
-                oDlg.Type = (__Usual)(MB_ICONQUESTION | MB_YESNO);
-                if (oDlg.Show() == (__Usual)IDABORT)
+                TextBox oDlg = new TextBox(__Usual._NIL, "ShowSelError", SQLString);
+                oDlg.Type = MB_ICONQUESTION | MB_YESNO;
+                if (oDlg.Show() == IDABORT)
                 {
                     KODYGlobal.Functions.G_MONITOR = false;
                     KODYGlobal.Functions.G_MONITOR1 = false;
@@ -40,8 +40,8 @@ public class SQLSelect_Extended : SQLSelect
 
             if (__Usual.__InexactNotEquals(Status, (__Usual)(object)null))
             {
-                TELNEREL.Functions.OZT((__Usual)"SQLSelect", XSharp.RT.Functions.IVarGet((object)Status, "description"));
-                return (__Usual)false;
+                TELNEREL.Functions.OZT("SQLSelect", XSharp.RT.Functions.IVarGet((object)Status, "description"));
+                return false;
             }
 
             GoTop();
@@ -50,15 +50,15 @@ public class SQLSelect_Extended : SQLSelect
             {
                 if ((bool)lZobraz)
                 {
-                    TELNEREL.Functions.OZT(Name + (__Usual)":Prázdny výber", SQLString);
+                    TELNEREL.Functions.OZT(Name + ":Prázdny výber", SQLString);
                 }
                 if ((bool)lPrazdnyVyber)
                 {
-                    return (__Usual)false;
+                    return false;
                 }
             }
 
-            result = (__Usual)true;
+            result = true;
         }
         finally
         {

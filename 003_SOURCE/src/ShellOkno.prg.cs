@@ -18,9 +18,8 @@ public class ShellOkno : ShellWindow
         SQLStatement oMySQLStmt;
 
         oMySQLStmt = new SQLStatement(__Usual._NIL, new __Usual(KODYGlobal.Functions.oSpojenie));
-        __Usual committed = RT.__InternalSend(oMySQLStmt.Connection, "Commit");
 
-        if (!(bool)committed)
+        if (!(bool)RT.Send(oMySQLStmt.Connection, "Commit"))
         {
             TELNEREL.Functions.OZT("SQLStatement", "Chyba pri Commit");
         }
@@ -37,7 +36,7 @@ public class ShellOkno : ShellWindow
     public override __Usual PostInit(params __Usual[] args)
     {
         this.EnableStatusBar(true);
-        RT.__InternalSend(this.StatusBar, "DisplayTime");
+        RT.Send(this.StatusBar, "DisplayTime");
 
         this.Origin = new __Usual(new Point(1, 1));
         return new __Usual(this);
@@ -163,7 +162,7 @@ public class ShellOkno : ShellWindow
 
         KODYGlobal.Functions.G_CISELNIK = new __Array();
 
-        cmText = (string)((__Usual)"select * from " + pmeno + (__Usual)" where (ks IS NULL or Len(ks)=0 or ks='" + SqlText(KODYGlobal.Functions.G_INDKS[0]) + (__Usual)"')");
+        cmText = (string)("select * from " + pmeno + " where (ks IS NULL or Len(ks)=0 or ks='" + SqlText(KODYGlobal.Functions.G_INDKS[0]) + "')");
 
         cmText += " order by convert(datetime,tmst,103),substring(tmst,13,12)";
 
@@ -236,7 +235,7 @@ public class ShellOkno : ShellWindow
         if (__Usual.__InexactEquals(cinnost, "Š") && __Usual.__InexactEquals(skupina, "Š"))
         {
             cmText1 = "select SelectInt=max(saldo) from p_zurnal";
-            cmText1 = (string)((__Usual)cmText1 + ((__Usual)" where kod='" + SqlText(kod) + (__Usual)"' and cinnost='Š' and skupina='Š'"));
+            cmText1 = (string)(cmText1 + (" where kod='" + SqlText(kod) + "' and cinnost='Š' and skupina='Š'"));
             oDA = new SQLSelect_Extended(cmText1, new __Usual(KODYGlobal.Functions.oSpojenie1));
             oDA.Execute();
             if ((bool)oDA.ShowSelError(false, false))
@@ -254,11 +253,11 @@ public class ShellOkno : ShellWindow
         }
 
         cmText = "insert into p_zurnal Values ('";
-        cmText = (string)((__Usual)cmText + (SqlText(tmstpov) + (__Usual)"','"));
+        cmText = (string)(cmText + (SqlText(tmstpov) + "','"));
         cmText = cmText + RT.DToC(RT.Today()) + "','" + Core.Time() + "','";
-        cmText = (string)((__Usual)cmText + (SqlText(kod) + (__Usual)"',"));
+        cmText = (string)(cmText + (SqlText(kod) + "',"));
         cmText = cmText + Core.AllTrim(RT.Str(rodcis, 5)) + ",'";
-        cmText = (string)((__Usual)cmText + (SqlText(cinnost) + (__Usual)"','" + SqlText(skupina) + (__Usual)"','" + SqlText(objekt) + (__Usual)"',"));
+        cmText = (string)(cmText + (SqlText(cinnost) + "','" + SqlText(skupina) + "','" + SqlText(objekt) + "',"));
 
         if (__Usual.__InexactEquals(cinnost, "Š") && __Usual.__InexactEquals(skupina, "Š"))
         {
@@ -271,11 +270,11 @@ public class ShellOkno : ShellWindow
 
         if (ks == __Usual._NIL)
         {
-            cmText = (string)((__Usual)cmText + ((__Usual)",'" + SqlText(KODYGlobal.Functions.G_INDKS[0]) + (__Usual)"')"));
+            cmText = (string)(cmText + (",'" + SqlText(KODYGlobal.Functions.G_INDKS[0]) + "')"));
         }
         else
         {
-            cmText = (string)((__Usual)cmText + ((__Usual)",'" + SqlText(ks) + (__Usual)"')"));
+            cmText = (string)(cmText + (",'" + SqlText(ks) + "')"));
         }
 
         if (!(bool)this.StmtExec(cmText))
@@ -296,7 +295,7 @@ public class ShellOkno : ShellWindow
         SQLStatement oMySQLStmt;
 
         oMySQLStmt = new SQLStatement(__Usual._NIL, new __Usual(KODYGlobal.Functions.oSpojenie));
-        RT.__InternalSend(oMySQLStmt.Connection, "Rollback");
+        RT.Send(oMySQLStmt.Connection, "Rollback");
 
         if (!RT.IsNil(oMySQLStmt.Status))
         {

@@ -95,8 +95,8 @@ namespace VOGUIClasses
     public static class Functions
     {
         public const int BUTTONYESNO = 4, BUTTONOKAY = 0, BOXICONQUESTIONMARK = 32, BOXICONEXCLAMATION = 48;
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
         public static void __nb48c829099b42095ad405f29() { }
         public static void Enable3dControls() { }
     }
@@ -106,8 +106,8 @@ namespace VOSystemClasses
 {
     public static class Functions
     {
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
     }
 }
 
@@ -116,8 +116,8 @@ namespace VOSQLClasses
     public static class Functions
     {
         internal static bool ConnectErrorMsg = true;
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
         public static void SQLConnectErrorMsg(bool show) { ConnectErrorMsg = show; }
     }
 }
@@ -126,8 +126,8 @@ namespace VOReportClasses
 {
     public static class Functions
     {
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
     }
 }
 
@@ -135,8 +135,8 @@ namespace VORDDClasses
 {
     public static class Functions
     {
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
     }
 }
 
@@ -145,7 +145,7 @@ namespace VOWin32APILibrary
     public static class Functions
     {
         public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDYES = 6, IDNO = 7, MB_YESNO = 4, MB_ICONQUESTION = 32, ES_PASSWORD = 32;
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
     }
 }

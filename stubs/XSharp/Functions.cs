@@ -12,8 +12,8 @@ namespace XSharp.RT
 {
     public static class Functions
     {
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
 
         // ---- late binding: names case-insensitive ----
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.IgnoreCase;
@@ -282,8 +282,8 @@ namespace XSharp.VO
 {
     public static class Functions
     {
-        public static void __n9f7b49565799606c48825301() { }
-        public static void __n8d3551ed425ab232d0c4330b() { }
+        public static void Init1() { }
+        public static void Exit() { }
 
         public static void ErrorDialog(Exception e)
         {

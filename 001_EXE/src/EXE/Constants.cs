@@ -148,16 +148,16 @@ namespace KODY.Exe
 		[ClipperCallingConvention(new string[] { })]
 		public static __Usual Hookvs2012lib(params __Usual[] args)
 		{
-			KODYGlobal.Functions.Gvs2012LibFenrevia = new vs2012lib.Trimel.Trimel();
+			KODYGlobal.Functions.Gvs2012LibTrimel = new vs2012lib.Trimel.Trimel();
 
 			vs2012lib.Trimel.Sql.Databazy oDat = new vs2012lib.Trimel.Sql.Databazy();
 			XSharp.RT.Functions.Send(new __Usual(oDat), "Pridaj", (__Usual)"DaP", (__Usual)KODYGlobal.Functions.SQL_DATABAZA);
 
-			KODYGlobal.Functions.Gvs2012LibFenrevia.NastavPrihlasovacieudaje(KODYGlobal.Functions.GSQLServerName, "SQL_USER_PLACEHOLDER", "SQL_PASSWORD_PLACEHOLDER", oDat);
+			KODYGlobal.Functions.Gvs2012LibTrimel.NastavPrihlasovacieudaje(KODYGlobal.Functions.GSQLServerName, "SQL_USER_PLACEHOLDER", "SQL_PASSWORD_PLACEHOLDER", oDat);
 
-			((vs2012lib.Trimel.Triedy.ISSAMOModule)KODYGlobal.Functions.Gvs2012LibFenrevia).Uzivatel = "appuser";
+			((vs2012lib.Trimel.Triedy.ISSAMOModule)KODYGlobal.Functions.Gvs2012LibTrimel).Uzivatel = "appuser";
 
-			KODYGlobal.Functions.Gvs2012LibFenrevia.O_DaP.NastavDatabazuSamoneur();
+			KODYGlobal.Functions.Gvs2012LibTrimel.O_DaP.NastavDatabazuSamoneur();
 
 			return __Usual._NIL;
 		}

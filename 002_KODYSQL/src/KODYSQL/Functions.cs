@@ -9,8 +9,8 @@ namespace KODYSQL
 	public static class Functions
 	{
 		// init procedure of KODYSQL
-		public static void __n9f7b49565799606c48825301() => Module1.RunInitProcs();
-		public static void __n8d3551ed425ab232d0c4330b() { }
+		public static void Init1() => Module1.RunInitProcs();
+		public static void Exit() { }
 
 		// INIT PROCEDURE: SQL podmienky a triedenie okien su na zaciatku prazdne
 		[ClipperCallingConvention(new string[] { })]

@@ -623,7 +623,7 @@ public partial class W_Kody : DataWindow_Extended
     public virtual __Usual NastavSpis(params __Usual[] args)
     {
         vs2012lib.ResponseHandling.Response Res;
-        Res = Gvs2012LibFenrevia.O_DaP.CAVO_VratTypRegistratury();
+        Res = Gvs2012LibTrimel.O_DaP.CAVO_VratTypRegistratury();
         if (Res.ErrorCode != 0)
         {
             OZT("Chyba Gvs2012LibFenrevia:O_DaP:CAVO_VratTypRegistratury()", "oResponse:ErrorMessage:" + AllTrim(Res.ErrorMessage));
@@ -632,11 +632,11 @@ public partial class W_Kody : DataWindow_Extended
         {
             if ((bool)oDCChkSpisSpravca.Value)
             {
-                Res = Gvs2012LibFenrevia.O_DaP.CAVO_Registratura_VyberSpis(Gvs2012LibFenrevia.Uzivatel, null, null, null);
+                Res = Gvs2012LibTrimel.O_DaP.CAVO_Registratura_VyberSpis(Gvs2012LibTrimel.Uzivatel, null, null, null);
             }
             else
             {
-                Res = Gvs2012LibFenrevia.O_DaP.CAVO_Registratura_VyberSpis(oDCKOD_POSTA.Value.ToString().Trim(),
+                Res = Gvs2012LibTrimel.O_DaP.CAVO_Registratura_VyberSpis(oDCKOD_POSTA.Value.ToString().Trim(),
                                                                        (int?)(int)Val((string)oDCSpisRok.Value),
                                                                        (string)oDCSpisKS.Value,
                                                                        (int?)(int)Val((string)oDCSpisRozdel.Value));
