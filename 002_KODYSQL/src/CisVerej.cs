@@ -6,11 +6,6 @@ using XSharp;
 using XSharp.Internal;
  
 using Functions = XSharp.RT.Functions;
-using VOBCL_WINDOW = VO.Window;
-using VOBCL_TEXTBOX = VO.TextBox;
-using VOBCL_FIXEDTEXT = VO.FixedText;
-using VOBCL_SINGLELINEEDIT = VO.SingleLineEdit;
-using VOBCL_DATACOLUMN = VO.DataColumn;
 
 public partial class CisVerej : DataWindow_Extended
 {
@@ -19,9 +14,9 @@ private const int BUTTONYESNO = 4;
 private const int BOXICONQUESTIONMARK = 32;
 private const int BOXREPLYYES = 6;
 
-protected VOBCL_DATACOLUMN oDBPOPIS;
-protected VOBCL_SINGLELINEEDIT oDCpopis;
-protected VOBCL_FIXEDTEXT oDCFixedText1;
+protected VO.DataColumn oDBPOPIS;
+protected VO.SingleLineEdit oDCpopis;
+protected VO.FixedText oDCFixedText1;
 protected object oAktBrowser;
 protected bool BolaZmena;
 
@@ -140,10 +135,10 @@ private static string SqlText(string cText) {
 }
 
 [ClipperCallingConvention(new string[] { })] public virtual XSharp.__Usual Opustiť([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
-    VOBCL_TEXTBOX oDlg;
+    VO.TextBox oDlg;
     if ((bool)BolaZmena)
     {
-        oDlg = new VOBCL_TEXTBOX(base.Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
+        oDlg = new VO.TextBox(base.Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
         oDlg.Type = BUTTONYESNO + BOXICONQUESTIONMARK;
         if (oDlg.Show() == BOXREPLYYES)
         {
@@ -208,7 +203,7 @@ private static string SqlText(string cText) {
 }
 
 [ClipperCallingConvention(new string[] { })] public virtual XSharp.__Usual Rôzne_Oprava([System.Runtime.CompilerServices.CompilerGenerated] params XSharp.__Usual[] w) {
-    VOBCL_WINDOW oCC_CisVerej;
+    VO.Window oCC_CisVerej;
     if ((bool)Functions.IVarGet(XSharp.__Usual.ToObject(this.Server), "BOF") && (bool)Functions.IVarGet(XSharp.__Usual.ToObject(this.Server), "EOF"))
     {
         TELNEREL.Functions.OZT("Oznam", "Prázdny výber");
@@ -226,8 +221,8 @@ private static string SqlText(string cText) {
     string cStmt = "";
     string tmst = "";
     string cPom = "";
-    VOBCL_TEXTBOX oDlg;
-    oDlg = new VOBCL_TEXTBOX(base.Owner, "Vymazanie", "Skutocne chceš vymazať ?");
+    VO.TextBox oDlg;
+    oDlg = new VO.TextBox(base.Owner, "Vymazanie", "Skutocne chceš vymazať ?");
     oDlg.Type = BUTTONYESNO + BOXICONQUESTIONMARK;
     if (XSharp.__Usual.__InexactNotEquals(oDlg.Show(), BOXREPLYYES))
     {

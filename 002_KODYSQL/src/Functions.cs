@@ -46,7 +46,3 @@ namespace KODYSQL
 		}
 	}
 }
-
-namespace SELTAVIA
-{
-}

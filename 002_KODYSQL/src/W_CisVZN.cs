@@ -6,14 +6,14 @@ using System.Runtime.CompilerServices;
 using XSharp;
 
 using KODYGlobal;
-using SELTAVIA;
 using TELNEREL;
 
 public partial class W_CisVZN : DataWindow_Extended
 {
 	// Yes/No buttons with a question mark icon
-	private const int BoxYesNoQuestion = 36;
-	private const int IdYes = 6;
+	private const int MB_YESNO = 4;
+	private const int MB_ICONQUESTION = 32;
+	private const int IDYES = 6;
 
 	protected VO.DataColumn oDBKS;
 	protected VO.DataColumn oDBRozdel;
@@ -219,8 +219,8 @@ public partial class W_CisVZN : DataWindow_Extended
 		if (BolaZmena)
 		{
 			oTb = new VO.TextBox(this.Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
-			oTb.Type = BoxYesNoQuestion;
-			if (oTb.Show() == IdYes)
+			oTb.Type = MB_YESNO + MB_ICONQUESTION;
+			if (oTb.Show() == IDYES)
 			{
 				XSharp.RT.Functions.__InternalSend(this.Owner, "Rollback");
 			}
@@ -491,8 +491,8 @@ public partial class W_CisVZN : DataWindow_Extended
 		VO.TextBox oTb;
 
 		oTb = new VO.TextBox(this.Owner, "Vymazanie", "Skutocne chceš vymazať ?");
-		oTb.Type = BoxYesNoQuestion;
-		if (oTb.Show() != IdYes)
+		oTb.Type = MB_YESNO + MB_ICONQUESTION;
+		if (oTb.Show() != IDYES)
 		{
 			return __Usual._NIL;
 		}

@@ -6,9 +6,9 @@ using Core = XSharp.Core.Functions;
 #pragma warning disable 1591
 public partial class W_CisVeduci : DataWindow_Extended
 {
-    private const int TextBoxButtonYesNo = 4;
-    private const int TextBoxIconQuestion = 32;
-    private const int TextBoxResultYes = 6;
+    private const int MB_YESNO = 4;
+    private const int MB_ICONQUESTION = 32;
+    private const int IDYES = 6;
 
     protected string NazovTabulky;
     protected object oAktBrowser;
@@ -22,15 +22,15 @@ public partial class W_CisVeduci : DataWindow_Extended
 
         if (__Usual.__InexactEquals(uExtra, __Usual._NIL))    //kladie otazku a predvela Browse
         {
-            ((VO.Window)this).Menu = new Z_UPDATEMENU();
+            this.Menu = new Z_UPDATEMENU();
             RT.Send(this.Browser, "SetStandardStyle", 0);
         }
         else                  //prikaze Edit
         {
             oAktBrowser = __Usual.ToObject(uExtra);
             this.ViewAs(new __Symbol("FORMVIEW"));
-            ((VO.Window)this).Menu = new UHRMENU();
-            ((VO.Window)this).Caption = "[[Číselník-Vedúci-oprava]";
+            this.Menu = new UHRMENU();
+            this.Caption = "[[Číselník-Vedúci-oprava]";
             NaplnOkno();
         }
 
@@ -40,7 +40,7 @@ public partial class W_CisVeduci : DataWindow_Extended
     public override __Usual PreValidate(params __Usual[] args)
     {
         base.PreValidate();
-        if (__Usual.__InexactEquals(((VO.Window)this).Caption, "[[Číselník-Vedúci-oprava]"))
+        if (__Usual.__InexactEquals(this.Caption, "[[Číselník-Vedúci-oprava]"))
         {
             BolaZmena = true;
         }
@@ -53,8 +53,8 @@ public partial class W_CisVeduci : DataWindow_Extended
         if (BolaZmena)
         {
             TableUpdate();
-            RT.Send(((VO.Window)this).Menu, "DisableItem", 191);
-            RT.Send(((VO.Window)this).Owner, "commit");
+            RT.Send(this.Menu, "DisableItem", 191);
+            RT.Send(this.Owner, "commit");
         }
         if (BolaZmena)  // zmena sa nezapisala: ostava na vete
         {
@@ -80,7 +80,7 @@ public partial class W_CisVeduci : DataWindow_Extended
     {
         KODYGlobal.Functions.SQL_BYORDER = "";
         KODYGlobal.Functions.UnicavoFilter = "";
-        ((VO.AppWindow)this).EndWindow();
+        this.EndWindow();
         return __Usual._NIL;
     }
 
@@ -90,8 +90,8 @@ public partial class W_CisVeduci : DataWindow_Extended
         if (BolaZmena)
         {
             TableUpdate();
-            RT.Send(((VO.Window)this).Menu, "DisableItem", 192);
-            RT.Send(((VO.Window)this).Owner, "commit");
+            RT.Send(this.Menu, "DisableItem", 192);
+            RT.Send(this.Owner, "commit");
         }
         if (BolaZmena)  // zmena sa nezapisala: ostava na vete
         {
@@ -119,13 +119,13 @@ public partial class W_CisVeduci : DataWindow_Extended
         cRecNum = RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "tmst");
         RT.Send(KODYGlobal.Functions.oHodinyOkno, "Info", "OK", RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "Name"));
         TableUpdate();
-        RT.Send(((VO.Window)this).Owner, "Commit");
+        RT.Send(this.Owner, "Commit");
         RT.Send(KODYGlobal.Functions.oHodinyOkno, "Hide");
         if (BolaZmena)  // zmena sa nezapisala: okno ostava otvorene
         {
             return __Usual._NIL;
         }
-        ((VO.AppWindow)this).EndWindow(true);
+        this.EndWindow(true);
         RT.Send(oAktBrowser, "ReOpen", __Usual._NIL, cRecNum);
         return __Usual._NIL;
     }
@@ -135,18 +135,18 @@ public partial class W_CisVeduci : DataWindow_Extended
         if (BolaZmena)
         {
             VO.TextBox oYesNo;
-            oYesNo = new VO.TextBox(((VO.Window)this).Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
-            oYesNo.Type = TextBoxButtonYesNo + TextBoxIconQuestion;
-            if (oYesNo.Show() == TextBoxResultYes)
+            oYesNo = new VO.TextBox(this.Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
+            oYesNo.Type = MB_YESNO + MB_ICONQUESTION;
+            if (oYesNo.Show() == IDYES)
             {
-                RT.Send(((VO.Window)this).Owner, "Rollback");
+                RT.Send(this.Owner, "Rollback");
             }
             else
             {
                 return __Usual._NIL;
             }
         }
-        ((VO.AppWindow)this).EndWindow();
+        this.EndWindow();
         RT.Send(oAktBrowser, "show");
         return this;
     }
@@ -159,12 +159,12 @@ public partial class W_CisVeduci : DataWindow_Extended
 
         if (RT.Len(cMaxTmst) == 0)  //vlozenie nepovedenek
         {
-            RT.Send(((VO.Window)this).Owner, "Rollback");
+            RT.Send(this.Owner, "Rollback");
             return __Usual._NIL;
         }
         else
         {
-            RT.Send(((VO.Window)this).Owner, "Commit");
+            RT.Send(this.Owner, "Commit");
             this.ReOpen(__Usual._NIL, cMaxTmst);
             Rôzne_Oprava();
         }
@@ -179,17 +179,17 @@ public partial class W_CisVeduci : DataWindow_Extended
             return __Usual._NIL;
         }
 
-        W_CisVeduci ooWin;
+        W_CisVeduci oWin;
 
-        ooWin = new W_CisVeduci(((VO.Window)this).Owner, __Usual._NIL, __Usual._NIL, this);
-        KODYGlobal.Functions.oAktualneOkno = ooWin;
+        oWin = new W_CisVeduci(this.Owner, __Usual._NIL, __Usual._NIL, this);
+        KODYGlobal.Functions.oAktualneOkno = oWin;
 
         //for windows 2000,XP rendering font depence on setting windows (normal font - 8 pt)
-        RT.IVarPut(ooWin, "Size", KODYGlobal.Functions.G_POPL_SIZE);
-        RT.IVarPut(ooWin, "Origin", KODYGlobal.Functions.G_POPL_POINT);
+        RT.IVarPut(oWin, "Size", KODYGlobal.Functions.G_POPL_SIZE);
+        RT.IVarPut(oWin, "Origin", KODYGlobal.Functions.G_POPL_POINT);
 
-        ooWin.EnableControls();
-        ooWin.Show();
+        oWin.EnableControls();
+        oWin.Show();
 
         return this;
     }
@@ -295,7 +295,7 @@ public partial class W_CisVeduci : DataWindow_Extended
             cDruhDokladu = "'" + cDruhDokladu + "'";
         }
 
-        cTmpTmst = (string)RT.Send(((VO.Window)this).Owner, "ZistiTimeStamp");
+        cTmpTmst = (string)RT.Send(this.Owner, "ZistiTimeStamp");
 
         cQuery = "INSERT into " + NazovTabulky + " Values (";
         if (RT.Len(cTmpTmst) != 0)
@@ -310,10 +310,10 @@ public partial class W_CisVeduci : DataWindow_Extended
         cQuery = cQuery + cKS + "," + cRozdel + "," + cKod + "," + cOsobaPrav + "," + cDruhDokladu + ",'" + cMeno + "','" + cFunkcia + "','" + cDatPlatOd + "','" +
             cDatPlatDo + "','" + cObrPodp + "','" + cObrPecat + "'" + ")";
 
-        lResult = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        lResult = (bool)RT.Send(this.Owner, "StmtExec", cQuery);
         if (!lResult)
         {
-            RT.Send(((VO.Window)this).Owner, "Rollback");
+            RT.Send(this.Owner, "Rollback");
             return "";
         }
         return cTmpTmst;
@@ -406,15 +406,15 @@ public partial class W_CisVeduci : DataWindow_Extended
         cQuery = cQuery + ",ObrPecat='" + cObrPecat + "'";
 
         cQuery = cQuery + " WHERE tmst='" + EscapeSql((string)RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "Server")), "tmst")) + "'";
-        lResult = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        lResult = (bool)RT.Send(this.Owner, "StmtExec", cQuery);
         if (!lResult)
         {
-            RT.Send(((VO.Window)this).Owner, "Rollback");
+            RT.Send(this.Owner, "Rollback");
             return __Usual._NIL;
         }
         else
         {
-            RT.Send(((VO.Window)this).Owner, "Commit");
+            RT.Send(this.Owner, "Commit");
             BolaZmena = false;
         }
         return __Usual._NIL;
@@ -429,10 +429,10 @@ public partial class W_CisVeduci : DataWindow_Extended
 
         VO.TextBox oYesNo;
 
-        oYesNo = new VO.TextBox(((VO.Window)this).Owner, "Vymazanie", "Skutocne chceš vymazať ?");
-        oYesNo.Type = TextBoxButtonYesNo + TextBoxIconQuestion;
+        oYesNo = new VO.TextBox(this.Owner, "Vymazanie", "Skutocne chceš vymazať ?");
+        oYesNo.Type = MB_YESNO + MB_ICONQUESTION;
 
-        if (oYesNo.Show() != TextBoxResultYes)
+        if (oYesNo.Show() != IDYES)
         {
             return __Usual._NIL;
         }
@@ -451,15 +451,15 @@ public partial class W_CisVeduci : DataWindow_Extended
         }
 
         cQuery = "DELETE from " + NazovTabulky + " where tmst='" + EscapeSql(cPovodnyTmst) + "'";
-        lOK = (bool)RT.Send(((VO.Window)this).Owner, "StmtExec", cQuery);
+        lOK = (bool)RT.Send(this.Owner, "StmtExec", cQuery);
         if (!lOK)
         {
-            RT.Send(((VO.Window)this).Owner, "Rollback");
+            RT.Send(this.Owner, "Rollback");
             return __Usual._NIL;
         }
         else
         {
-            RT.Send(((VO.Window)this).Owner, "Commit");
+            RT.Send(this.Owner, "Commit");
         }
 
         if (RT.IVarGet(__Usual.ToObject(this.Server), "RecCount") == 0)

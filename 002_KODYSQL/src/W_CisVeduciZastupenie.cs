@@ -46,134 +46,115 @@ public partial class W_CisVeduciZastupenie : DataWindow_Extended
     public virtual __Usual DatPlatDo {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("DATPLATDO"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DATPLATDO"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DATPLATDO"), value);
         }
     }
     public virtual __Usual DatPlatOd {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("DATPLATOD"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DATPLATOD"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DATPLATOD"), value);
         }
     }
     public virtual __Usual KonSym {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("KONSYM"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KONSYM"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KONSYM"), value);
         }
     }
     public virtual __Usual PobockaBanky {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("POBOCKABANKY"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("POBOCKABANKY"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("POBOCKABANKY"), value);
         }
     }
     public virtual __Usual NazovBanky {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("NAZOVBANKY"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("NAZOVBANKY"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("NAZOVBANKY"), value);
         }
     }
     public virtual __Usual BIC {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("BIC"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("BIC"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("BIC"), value);
         }
     }
     public virtual __Usual IBAN {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("IBAN"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("IBAN"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("IBAN"), value);
         }
     }
     public virtual __Usual Ucet {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("UCET"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("UCET"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("UCET"), value);
         }
     }
     public virtual __Usual Rozdel {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("ROZDEL"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ROZDEL"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ROZDEL"), value);
         }
     }
     public virtual __Usual KS {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("KS"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KS"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KS"), value);
         }
     }
     public virtual __Usual ObrPecat {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("OBRPECAT"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OBRPECAT"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OBRPECAT"), value);
         }
     }
     public virtual __Usual ObrPodp {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("OBRPODP"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OBRPODP"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OBRPODP"), value);
         }
     }
     public virtual __Usual Funkcia {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("FUNKCIA"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("FUNKCIA"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("FUNKCIA"), value);
         }
     }
     public virtual __Usual Meno {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("MENO"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("MENO"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("MENO"), value);
         }
     }
     public virtual __Usual DruhDokladu {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("DRUHDOKLADU"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DRUHDOKLADU"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("DRUHDOKLADU"), value);
         }
     }
     public virtual __Usual OsobaPrav {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("OSOBAPRAV"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OSOBAPRAV"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("OSOBAPRAV"), value);
         }
     }
     public virtual __Usual Kod {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("KOD"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KOD"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("KOD"), value);
         }
     }
     public virtual __Usual ID {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("ID"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ID"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ID"), value);
         }
     }
     public virtual __Usual ID_CisVeduci {
         get => this.FIELDGET(XSharp.RT.Functions.String2Symbol("ID_CISVEDUCI"));
         set {
-            var val = value;
-            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ID_CISVEDUCI"), val);
+            this.FIELDPUT(XSharp.RT.Functions.String2Symbol("ID_CISVEDUCI"), value);
         }
     }
     public override __Usual PostInit(params __Usual[] w)

@@ -376,7 +376,7 @@ public partial class W_Kody : DataWindow_Extended
     [ClipperCallingConvention(new string[] { })]
     public override __Usual OK(params __Usual[] args)
     {
-        __Usual xDRec = IVarGet(AktServer, "tmst");
+        __Usual uTmst = IVarGet(AktServer, "tmst");
         if (!Empty(AllTrim((string)oDChesloold.CurrentText)) &&
             Empty(AllTrim((string)oDCheslo.CurrentText)))
         {
@@ -396,7 +396,7 @@ public partial class W_Kody : DataWindow_Extended
         }
 
         this.EndWindow(true);
-        Send(oAktBrowser, "ReOpen", __Usual._NIL, xDRec);
+        Send(oAktBrowser, "ReOpen", __Usual._NIL, uTmst);
         return __Usual._NIL;
     }
 

@@ -4,8 +4,9 @@ using XSharp.Internal;
 
 public partial class W_Nazku : DataWindow_Extended
 {
-    private const int ButtonYesNo = 36;     // MB_YESNO | MB_ICONQUESTION
-    private const int BoxReplyYes = 6;      // IDYES
+    private const int MB_YESNO = 4;
+    private const int MB_ICONQUESTION = 32;
+    private const int IDYES = 6;
 
     protected DataColumn oDBNAZKU;
     protected DataColumn oDBCISLO;
@@ -21,11 +22,11 @@ public partial class W_Nazku : DataWindow_Extended
     {
         get
         {
-            return FIELDGET((__Usual)new __Symbol("CISLO"));
+            return FIELDGET(new __Symbol("CISLO"));
         }
         set
         {
-            FIELDPUT((__Usual)new __Symbol("CISLO"), value);
+            FIELDPUT(new __Symbol("CISLO"), value);
         }
     }
 
@@ -33,11 +34,11 @@ public partial class W_Nazku : DataWindow_Extended
     {
         get
         {
-            return FIELDGET((__Usual)new __Symbol("NAZKU"));
+            return FIELDGET(new __Symbol("NAZKU"));
         }
         set
         {
-            FIELDPUT((__Usual)new __Symbol("NAZKU"), value);
+            FIELDPUT(new __Symbol("NAZKU"), value);
         }
     }
 
@@ -45,7 +46,7 @@ public partial class W_Nazku : DataWindow_Extended
     {
         get
         {
-            return FIELDGET((__Usual)new __Symbol("POPIS"));
+            return FIELDGET(new __Symbol("POPIS"));
         }
     }
 
@@ -214,8 +215,8 @@ public partial class W_Nazku : DataWindow_Extended
         if (BolaZmena)
         {
             TextBox oTextBox = new TextBox(Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
-            oTextBox.Type = ButtonYesNo;
-            if (oTextBox.Show() == (__Usual)BoxReplyYes)
+            oTextBox.Type = MB_YESNO + MB_ICONQUESTION;
+            if (oTextBox.Show() == IDYES)
             {
                 SendTo(Owner, "Rollback");
             }
@@ -242,7 +243,7 @@ public partial class W_Nazku : DataWindow_Extended
         else
         {
             oAktBrowser = __Usual.ToObject(uExtra);
-            ViewAs((__Usual)new __Symbol("FORMVIEW"));
+            ViewAs(new __Symbol("FORMVIEW"));
             Menu = new __Usual(new UHRMENU());
             Caption = "[[CisKataster-oprava]";
 
@@ -310,8 +311,8 @@ public partial class W_Nazku : DataWindow_Extended
         bool lOk;
 
         TextBox oTextBox = new TextBox(Owner, "Vymazanie", "Skutocne chceš vymazať ?");
-        oTextBox.Type = ButtonYesNo;
-        if (oTextBox.Show() != (__Usual)BoxReplyYes)
+        oTextBox.Type = MB_YESNO + MB_ICONQUESTION;
+        if (oTextBox.Show() != IDYES)
         {
             return __Usual._NIL;
         }

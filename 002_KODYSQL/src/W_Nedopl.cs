@@ -4,8 +4,9 @@ using static XSharp.RT.Functions;
 
 public partial class W_Nedopl : DataWindow_Extended
 {
-    private const int TextBoxYesNo = 36;
-    private const int TextBoxReplyYes = 6;
+    private const int MB_YESNO = 4;
+    private const int MB_ICONQUESTION = 32;
+    private const int IDYES = 6;
 
     protected DataColumn oDBKS;
     protected DataColumn oDBPOPIS;
@@ -18,14 +19,14 @@ public partial class W_Nedopl : DataWindow_Extended
 
     public virtual __Usual ks
     {
-        get { return FIELDGET((__Usual)new __Symbol("ks")); }
-        set { FIELDPUT((__Usual)new __Symbol("ks"), value); }
+        get { return FIELDGET(new __Symbol("ks")); }
+        set { FIELDPUT(new __Symbol("ks"), value); }
     }
 
     public virtual __Usual popis
     {
-        get { return FIELDGET((__Usual)new __Symbol("popis")); }
-        set { FIELDPUT((__Usual)new __Symbol("popis"), value); }
+        get { return FIELDGET(new __Symbol("popis")); }
+        set { FIELDPUT(new __Symbol("popis"), value); }
     }
 
     private static string SqlText(string value)
@@ -171,8 +172,8 @@ public partial class W_Nedopl : DataWindow_Extended
         if (BolaZmena)
         {
             oMB = new TextBox(this.Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
-            oMB.Type = TextBoxYesNo;
-            lPom = oMB.Show() == TextBoxReplyYes;
+            oMB.Type = MB_YESNO + MB_ICONQUESTION;
+            lPom = oMB.Show() == IDYES;
             if (lPom)
             {
                 Send(this.Owner, "Rollback");
@@ -265,8 +266,8 @@ public partial class W_Nedopl : DataWindow_Extended
         bool lPom;
 
         oMB = new TextBox(this.Owner, "Vymazanie", "Skutocne chceš vymazať ?");
-        oMB.Type = TextBoxYesNo;
-        if (oMB.Show() != TextBoxReplyYes)
+        oMB.Type = MB_YESNO + MB_ICONQUESTION;
+        if (oMB.Show() != IDYES)
         {
             return __Usual._NIL;
         }

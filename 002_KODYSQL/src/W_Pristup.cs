@@ -345,7 +345,7 @@ public partial class W_Pristup : DataWindow_Extended
 	[ClipperCallingConvention(new string[] { })]
 	public virtual __Usual Rôzne_Oprava(params __Usual[] args)
 	{
-		__Usual Ldopl=__Usual._NIL;
+		__Usual oWin=__Usual._NIL;
 		if ((bool)IVarGet(__Usual.ToObject(Server), "BOF") && (bool)IVarGet(__Usual.ToObject(Server), "EOF"))
 		{
 			TELNEREL.Functions.OZT("Oznam", "Prázdny výber");
@@ -353,12 +353,12 @@ public partial class W_Pristup : DataWindow_Extended
 		}
 		else
 		{
-			Ldopl = new W_Pristup(Owner, __Usual._NIL, __Usual._NIL, this);
-			KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(Ldopl);
-			IVarPut(__Usual.ToObject(Ldopl), "Size", KODYGlobal.Functions.G_POPL_SIZE);
-			IVarPut(__Usual.ToObject(Ldopl), "Origin", KODYGlobal.Functions.G_POPL_POINT);
-			Send(Ldopl, "EnablePristup");
-			Send(Ldopl, "show");
+			oWin = new W_Pristup(Owner, __Usual._NIL, __Usual._NIL, this);
+			KODYGlobal.Functions.oAktualneOkno = __Usual.ToObject(oWin);
+			IVarPut(__Usual.ToObject(oWin), "Size", KODYGlobal.Functions.G_POPL_SIZE);
+			IVarPut(__Usual.ToObject(oWin), "Origin", KODYGlobal.Functions.G_POPL_POINT);
+			Send(oWin, "EnablePristup");
+			Send(oWin, "show");
 			return this;
 		}
 	}

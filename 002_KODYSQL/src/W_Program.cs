@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using XSharp;
-using Vulcan = XSharp;
 using RT = XSharp.RT.Functions;
 
 #pragma warning disable 108
@@ -25,13 +24,12 @@ public partial class W_Program : DataWindow_Extended {
 
     protected bool BolaZmena;
 
-    public virtual Vulcan.__Usual PROGRAM {
+    public virtual __Usual PROGRAM {
         get {
             return this.FIELDGET(SymProgram);
         }
         set {
-            var val = value;
-            this.FIELDPUT(SymProgram, val);
+            this.FIELDPUT(SymProgram, value);
         }
     }
 
@@ -43,7 +41,7 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual _Dopredu(params Vulcan.__Usual[] w) {
+    public virtual __Usual _Dopredu(params __Usual[] w) {
         RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Info", new __Usual[] { "     >>", " " });
         if (BolaZmena) {
             UpdateOkno();
@@ -67,7 +65,7 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public override Vulcan.__Usual _Návrat(params Vulcan.__Usual[] w) {
+    public override __Usual _Návrat(params __Usual[] w) {
         KODYGlobal.Functions.SQL_BYORDER = "";
         KODYGlobal.Functions.UnicavoFilter = "";
         this.EndWindow();
@@ -75,7 +73,7 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual _Späť(params Vulcan.__Usual[] w) {
+    public virtual __Usual _Späť(params __Usual[] w) {
         RT.__InternalSend(new __Usual(KODYGlobal.Functions.oHodinyOkno), "Info", new __Usual[] { "     <<", " " });
         if (BolaZmena) {
             UpdateOkno();
@@ -98,13 +96,13 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual EnableProgram(params Vulcan.__Usual[] w) {
+    public virtual __Usual EnableProgram(params __Usual[] w) {
         oDCPROGRAM.ReadOnly = false;
         return __Usual._NIL;
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual InsProgramOkno(params Vulcan.__Usual[] w) {
+    public virtual __Usual InsProgramOkno(params __Usual[] w) {
         __Usual cTmst;
         __Usual cSql;
 
@@ -124,13 +122,13 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual NaplnOkno(params Vulcan.__Usual[] w) {
+    public virtual __Usual NaplnOkno(params __Usual[] w) {
         oDCPROGRAM.Value = RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "program");
         return __Usual._NIL;
     }
 
     /// <param name="w">Array of parameters</param>
-    public override Vulcan.__Usual OK(params Vulcan.__Usual[] w) {
+    public override __Usual OK(params __Usual[] w) {
         __Usual cTmst;
 
         cTmst = RT.IVarGet(__Usual.ToObject(RT.IVarGet(oAktBrowser, "server")), "tmst");
@@ -150,12 +148,12 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public virtual Vulcan.__Usual Opustiť(params Vulcan.__Usual[] w) {
+    public virtual __Usual Opustiť(params __Usual[] w) {
         if (BolaZmena) {
-            VO.TextBox oTestTextBox;
-            oTestTextBox = new VO.TextBox(Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
-            oTestTextBox.Type = MB_YESNO + MB_ICONQUESTION;
-            if (oTestTextBox.Show() == IDYES) {
+            VO.TextBox oTextBox;
+            oTextBox = new VO.TextBox(Owner, "Varovanie", "Chceš skutočne návrat bez zápisu ?");
+            oTextBox.Type = MB_YESNO + MB_ICONQUESTION;
+            if (oTextBox.Show() == IDYES) {
                 RT.__InternalSend(Owner, "Rollback", new __Usual[0]);
             } else {
                 return __Usual._NIL;
@@ -167,7 +165,7 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public override Vulcan.__Usual PostInit(params Vulcan.__Usual[] w) {
+    public override __Usual PostInit(params __Usual[] w) {
         __Usual uExtra = (w != null && w.Length >= 4) ? w[3] : __Usual._NIL;
         if (RT.IsNil(uExtra)) {
             Menu = new __Usual(new Z_UPDATEMENU());
@@ -183,7 +181,7 @@ public partial class W_Program : DataWindow_Extended {
     }
 
     /// <param name="w">Array of parameters</param>
-    public override Vulcan.__Usual PreValidate(params Vulcan.__Usual[] w) {
+    public override __Usual PreValidate(params __Usual[] w) {
         base.PreValidate();
         if (__Usual.__InexactEquals(Caption, "[[Program-oprava]")) {
             BolaZmena = true;
@@ -191,7 +189,7 @@ public partial class W_Program : DataWindow_Extended {
         return __Usual._NIL;
     }
 
-    public virtual Vulcan.__Usual Rôzne_Nová_veta(params Vulcan.__Usual[] w) {
+    public virtual __Usual Rôzne_Nová_veta(params __Usual[] w) {
         string cNewTmst;
 
         cNewTmst = (string)InsProgramOkno();
@@ -205,7 +203,7 @@ public partial class W_Program : DataWindow_Extended {
         return new __Usual(this);
     }
 
-    public virtual Vulcan.__Usual Rôzne_Oprava(params Vulcan.__Usual[] w) {
+    public virtual __Usual Rôzne_Oprava(params __Usual[] w) {
         __Usual oWin;
         if ((bool)RT.IVarGet(__Usual.ToObject(Server), "BOF") && (bool)RT.IVarGet(__Usual.ToObject(Server), "EOF")) {
             TELNEREL.Functions.OZT("Oznam", "Prázdny výber");
@@ -220,16 +218,16 @@ public partial class W_Program : DataWindow_Extended {
         return new __Usual(this);
     }
 
-    public virtual Vulcan.__Usual Rôzne_Vymaž_vetu(params Vulcan.__Usual[] w) {
+    public virtual __Usual Rôzne_Vymaž_vetu(params __Usual[] w) {
         string cSql = "";
         string cAkt = "";
         string cPom = "";
         bool lOK;
 
-        VO.TextBox oTestTextBox;
-        oTestTextBox = new VO.TextBox(Owner, "Vymazanie", "Skutocne chceš vymazať ?");
-        oTestTextBox.Type = MB_YESNO + MB_ICONQUESTION;
-        if (oTestTextBox.Show() != IDYES) {
+        VO.TextBox oTextBox;
+        oTextBox = new VO.TextBox(Owner, "Vymazanie", "Skutocne chceš vymazať ?");
+        oTextBox.Type = MB_YESNO + MB_ICONQUESTION;
+        if (oTextBox.Show() != IDYES) {
             return __Usual._NIL;
         }
 
@@ -261,7 +259,7 @@ public partial class W_Program : DataWindow_Extended {
         return __Usual._NIL;
     }
 
-    public virtual Vulcan.__Usual UpdateOkno(params Vulcan.__Usual[] w) {
+    public virtual __Usual UpdateOkno(params __Usual[] w) {
         string cSql;
         bool lOK;
         cSql = "update program set program='" + SqlText(XSharp.Core.Functions.AllTrim((string)oDCPROGRAM.CurrentText));
