@@ -10,7 +10,7 @@ public partial class EvidOkno : DataWindow
 {
     private const int BUTTONYESNO = 4;
     private const int BOXICONQUESTIONMARK = 32;
-    private const int YESBUTTON = 6;
+    private const int BOXREPLYYES = 6;
 
     protected EvidOknoBr oSFEvidOknoBr;
     protected object ParentWindow;
@@ -234,7 +234,7 @@ public partial class EvidOkno : DataWindow
         oTextBox = new TextBox(Owner, "Vymazanie", "Skutocne chceš vymazať ?");
 
         oTextBox.Type = BOXICONQUESTIONMARK + BUTTONYESNO;
-        if (oTextBox.Show() != YESBUTTON)
+        if (oTextBox.Show() != BOXREPLYYES)
         {
             return __Usual._NIL;
         }

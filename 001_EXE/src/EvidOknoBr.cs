@@ -47,9 +47,7 @@ public class EvidOknoBr : DataWindow
 
     public virtual __Usual NaplnKniznica(params __Usual[] args)
     {
-        __Usual oSercis = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
-        __Usual oSer;
-        oSer = oSercis;
+        __Usual oSer = args != null && args.Length >= 1 ? args[0] : __Usual._NIL;
         oDCTABULKA.Value = Core.AllTrim((string)RT.IVarGet(__Usual.ToObject(oSer), "tabulka"));
         ConditionEdit.Value = Core.AllTrim((string)RT.IVarGet(__Usual.ToObject(oSer), "podmienka"));
 

@@ -28,7 +28,7 @@ internal static class Module1
             VORDDClasses.Functions.Init1();
             VOWin32APILibrary.Functions.Init1();
             KODY.Exe.Functions.InitialHookStub();
-            VOGUIClasses.Functions.__nb48c829099b42095ad405f29();
+            VOGUIClasses.Functions.Init3();
         }
         catch (Exception ex)
         {
@@ -191,8 +191,7 @@ public class XApp : App
         VOSQLClasses.Functions.SQLConnectErrorMsg(false);
         KODYGlobal.Functions.oSpojenie = new SQLConnection();
         KODYGlobal.Functions.oSpojenie1 = new SQLConnection();
-        bool p1 = XSharp.RT.Functions.Send(KODYGlobal.Functions.oShellOkno, "SQL_CONNECT_POPL");
-        if (!p1)
+        if (!(bool)XSharp.RT.Functions.Send(KODYGlobal.Functions.oShellOkno, "SQL_CONNECT_POPL"))
         {
             XSharp.RT.Functions.Send(KODYGlobal.Functions.oShellOkno, "EndWindow");
             Quit();

@@ -18,36 +18,36 @@ public class ShellOkno_Extended : ShellOkno
     {
         string cConn = "";
         DialogWindow odlg;
-        string dpCesta = "";
+        string dpText = "";
         string SQLPrikaz = "";
         SQLStatement oStmt;
 
         if (Core.File("dap.ini"))
-            dpCesta = Core.MemoRead("dap.ini");
+            dpText = Core.MemoRead("dap.ini");
         else
-            dpCesta = Core.MemoRead("c:\\dap.ini");
+            dpText = Core.MemoRead("c:\\dap.ini");
 
         // Global do konzole
-        G.G_OZT_KILL = (string)U.VYB_PARAM("G_OZT_KILL", dpCesta);
+        G.G_OZT_KILL = (string)U.VYB_PARAM("G_OZT_KILL", dpText);
 
-        // Nacitaj udaje pre dialog wazybu
-        G.G_IDMENO = (string)U.VYB_PARAM("MENO", dpCesta);
-        G.G_TELEFON = (string)U.VYB_PARAM("TELEFON", dpCesta);
-        G.G_ID1 = (string)U.VYB_PARAM("ID1", dpCesta);
-        G.G_ID2 = (string)U.VYB_PARAM("ID2", dpCesta);
-        G.G_TlacVzor = (string)U.VYB_PARAM("TlacVzor", dpCesta);
-        G.G_TlacProgram = (string)U.VYB_PARAM("TlacProgram", dpCesta);
-        G.G_KodObce = (string)U.VYB_PARAM("KodObce", dpCesta);
-        G.G_AutoStart = (string)U.VYB_PARAM("AutoStart", dpCesta);
-        G.G_NazovProgramu = (string)U.VYB_PARAM("NazovProgramu", dpCesta);
+        // Nacitaj udaje pre prihlasovaci dialog
+        G.G_IDMENO = (string)U.VYB_PARAM("MENO", dpText);
+        G.G_TELEFON = (string)U.VYB_PARAM("TELEFON", dpText);
+        G.G_ID1 = (string)U.VYB_PARAM("ID1", dpText);
+        G.G_ID2 = (string)U.VYB_PARAM("ID2", dpText);
+        G.G_TlacVzor = (string)U.VYB_PARAM("TlacVzor", dpText);
+        G.G_TlacProgram = (string)U.VYB_PARAM("TlacProgram", dpText);
+        G.G_KodObce = (string)U.VYB_PARAM("KodObce", dpText);
+        G.G_AutoStart = (string)U.VYB_PARAM("AutoStart", dpText);
+        G.G_NazovProgramu = (string)U.VYB_PARAM("NazovProgramu", dpText);
         if (RT.__StringEquals(G.G_VERSION, "KODY"))
             G.SQL_KOD = "sa";
         else
-            G.SQL_KOD = (string)U.VYB_PARAM("SQL_KOD", dpCesta);
-        G.SQL_HESLO = (string)U.VYB_PARAM("SQL_HESLO", dpCesta);
-        G.SQL_ODBC_ZDROJ = (string)U.VYB_PARAM("SQL_ODBC_ZDROJ", dpCesta);
-        G.SQL_DATABAZA = (string)U.VYB_PARAM("SQL_DATABAZA", dpCesta);
-        G.G_Pocet_IbaJeden = (int)RT.Val((string)U.VYB_PARAM("IbaJeden", dpCesta));
+            G.SQL_KOD = (string)U.VYB_PARAM("SQL_KOD", dpText);
+        G.SQL_HESLO = (string)U.VYB_PARAM("SQL_HESLO", dpText);
+        G.SQL_ODBC_ZDROJ = (string)U.VYB_PARAM("SQL_ODBC_ZDROJ", dpText);
+        G.SQL_DATABAZA = (string)U.VYB_PARAM("SQL_DATABAZA", dpText);
+        G.G_Pocet_IbaJeden = (int)RT.Val((string)U.VYB_PARAM("IbaJeden", dpText));
 
         odlg = new SQL_LOGIN(new __Usual(this));
         odlg.Show();

@@ -97,7 +97,7 @@ namespace VOGUIClasses
         public const int BUTTONYESNO = 4, BUTTONOKAY = 0, BOXICONQUESTIONMARK = 32, BOXICONEXCLAMATION = 48;
         public static void Init1() { }
         public static void Exit() { }
-        public static void __nb48c829099b42095ad405f29() { }
+        public static void Init3() { }
         public static void Enable3dControls() { }
     }
 }

@@ -64,13 +64,13 @@ namespace KODY.Exe
 			__Usual par1 = count >= 1 ? args[0] : __Usual._NIL;
 			__Usual pocet = count >= 2 ? args[1] : __Usual._NIL;
 
-			if ((__Usual)XSharp.RT.Functions.Len(par1) >= pocet)
+			if (XSharp.RT.Functions.Len(par1) >= pocet)
 			{
-				return (__Usual)XSharp.RT.Functions.SubStr(par1, 1, pocet);
+				return XSharp.RT.Functions.SubStr(par1, 1, pocet);
 			}
 			else
 			{
-				return par1 + (__Usual)XSharp.Core.Functions.Space((uint)(pocet - (__Usual)XSharp.RT.Functions.Len(par1)));
+				return par1 + XSharp.Core.Functions.Space((uint)(pocet - XSharp.RT.Functions.Len(par1)));
 			}
 		}
 
@@ -83,26 +83,26 @@ namespace KODY.Exe
 			__Usual par1 = count >= 1 ? args[0] : __Usual._NIL;
 			__Usual pocet = count >= 2 ? args[1] : __Usual._NIL;
 
-			if ((string)XSharp.RT.Functions.ValType(par1) == "N")
+			if (XSharp.RT.Functions.ValType(par1) == "N")
 			{
-				par1 = (__Usual)XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(par1));
+				par1 = XSharp.Core.Functions.AllTrim(XSharp.RT.Functions.Str(par1));
 			}
 			else
 			{
-				par1 = (__Usual)XSharp.Core.Functions.AllTrim((string)par1);
+				par1 = XSharp.Core.Functions.AllTrim((string)par1);
 			}
 
-			if ((__Usual)XSharp.RT.Functions.Len(par1) == pocet)
+			if (XSharp.RT.Functions.Len(par1) == pocet)
 			{
 				return par1;
 			}
-			else if ((__Usual)XSharp.RT.Functions.Len(par1) > pocet)
+			else if (XSharp.RT.Functions.Len(par1) > pocet)
 			{
-				return (__Usual)XSharp.RT.Functions.SubStr(par1, 1, pocet);
+				return XSharp.RT.Functions.SubStr(par1, 1, pocet);
 			}
 			else
 			{
-				return (__Usual)XSharp.Core.Functions.Replicate("0", (uint)(pocet - (__Usual)XSharp.RT.Functions.Len(par1))) + par1;
+				return XSharp.Core.Functions.Replicate("0", (uint)(pocet - XSharp.RT.Functions.Len(par1))) + par1;
 			}
 		}
 
@@ -116,11 +116,11 @@ namespace KODY.Exe
 
 			if (KODYGlobal.Functions.CINNOST.Contains((string)variab))
 			{
-				return (__Usual)true;
+				return true;
 			}
 			else
 			{
-				return (__Usual)false;
+				return false;
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace KODY.Exe
 
 			if (XSharp.RT.Functions.Str(XSharp.RT.Functions.Integer(par1), 15, 2) != XSharp.RT.Functions.Str(par1, 15, 2))
 			{
-				return XSharp.RT.Functions.Integer(par1) + (__Usual)1;
+				return XSharp.RT.Functions.Integer(par1) + 1;
 			}
 
 			return par1;
@@ -151,7 +151,7 @@ namespace KODY.Exe
 			KODYGlobal.Functions.Gvs2012LibTrimel = new vs2012lib.Trimel.Trimel();
 
 			vs2012lib.Trimel.Sql.Databazy oDat = new vs2012lib.Trimel.Sql.Databazy();
-			XSharp.RT.Functions.Send(new __Usual(oDat), "Pridaj", (__Usual)"DaP", (__Usual)KODYGlobal.Functions.SQL_DATABAZA);
+			XSharp.RT.Functions.Send(oDat, "Pridaj", "DaP", KODYGlobal.Functions.SQL_DATABAZA);
 
 			KODYGlobal.Functions.Gvs2012LibTrimel.NastavPrihlasovacieudaje(KODYGlobal.Functions.GSQLServerName, "SQL_USER_PLACEHOLDER", "SQL_PASSWORD_PLACEHOLDER", oDat);
 
