@@ -53,6 +53,10 @@ public class ListTests
             Dialog("btnHladaj", ("theComboBox1", "="), ("theSingleLineEdit1", "zzz"));
             Send(list, "_Hľadaj");
             Assert.Contains(Messages, m => m.Contains("Veta sa nenašla"));
+            Send(Get(G.oEvidOknoBr, "Server"), "GoBottom");         // on the last row: told once, it stays there
+            Send(list, "_Pokračuj");
+            Assert.Single(Messages, m => m.Contains("Ďaľšia veta sa nenašla"));
+            Assert.Equal("cisfinkon", ((string)Get(Get(G.oEvidOknoBr, "Server"), "tabulka")).Trim());
         });
     }
 

@@ -102,7 +102,7 @@ public class RulesTests
     }
 
     [Fact]
-    public void WrongPasswordIsReportedAndConnectFails()
+    public void WrongPasswordOrDatabaseIsReportedAndConnectFails()
     {
         Run(() =>
         {
@@ -113,8 +113,12 @@ public class RulesTests
                 Login("zle");
                 Assert.False((bool)Send(G.oShellOkno, "SQL_CONNECT_POPL"));
                 Assert.Contains("Chyba pripojenia oSpojenie: DSN=KODY;UID=kody;PWD=***", Messages);
+                G.oSpojenie = new SQLConnection(); G.oSpojenie1 = new SQLConnection(); Messages.Clear();
+                Dialog("btnOK", ("kod", "kody"), ("heslo", "kody2025"), ("zdroj", "KODY"), ("databaza", "nie_je"));
+                Assert.False((bool)Send(G.oShellOkno, "SQL_CONNECT_POPL"));
+                Assert.Equal("Chyba: use nie_je", Messages[Messages.Count - 1]);     // stops at the first failed "use"
             }
-            finally { (G.oSpojenie, G.oSpojenie1, G.SQL_KOD) = (s, s1, kod); }
+            finally { (G.oSpojenie, G.oSpojenie1, G.SQL_KOD, G.SQL_ODBC_ZDROJ, G.SQL_DATABAZA) = (s, s1, kod, "KODY", "kody_test"); }
         });
     }
 

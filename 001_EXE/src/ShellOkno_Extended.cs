@@ -90,6 +90,7 @@ public class ShellOkno_Extended : ShellOkno
             {
                 RT.Send(new __Usual(G.oShellOkno), "Rollback");
                 U.OZT("Chyba", SQLPrikaz);
+                return false;
             }
 
             RT.Send(new __Usual(G.oShellOkno), "commit");
@@ -444,6 +445,8 @@ public class ShellOkno_Extended : ShellOkno
         {
             RT.Send(new __Usual(G.oShellOkno), "WarningMessage", G.PodmHladaj, "Ďaľšia veta sa nenašla");
             RT.Send(oSQLEvid, "GoTo", MemRek);
+            RT.Send(new __Usual(G.oInfoOkno), "Hide");
+            return new __Usual(this);
         }
 
         while (!(bool)RT.IVarGet(__Usual.ToObject(oSQLEvid), "EOF"))
@@ -594,6 +597,7 @@ public class ShellOkno_Extended : ShellOkno
         else
         {
             U.OZT(meno, "Neexistujúca tabuľka");
+            RT.Send(new __Usual(dbPom), "Close");
             return __Usual._NIL;
         }
 

@@ -134,7 +134,7 @@ namespace KODY.Exe
 
 			if (XSharp.RT.Functions.Str(XSharp.RT.Functions.Integer(par1), 15, 2) != XSharp.RT.Functions.Str(par1, 15, 2))
 			{
-				return XSharp.RT.Functions.Integer(par1) + 1;
+				return XSharp.RT.Functions.Integer(par1) + (par1 > 0 ? 1 : 0);
 			}
 
 			return par1;
