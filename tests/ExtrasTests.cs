@@ -100,7 +100,7 @@ public class ExtrasTests
             Assert.Contains("Rôzne: Zruš blokovanie nedoplatku\nZmluvy cez KS\n", Messages);
             Send(edit, "NastavSpis");
             Assert.Contains(Messages, m => m.StartsWith("Chyba Gvs2012LibFenrevia:O_DaP:CAVO_VratTypRegistratury(): oResponse:ErrorMessage:"));
-            Assert.Contains(Messages, m => m.StartsWith("Vyber spis: ") && m.Contains("nie je k dispozícii"));
+            Assert.DoesNotContain(Messages, m => m.StartsWith("Vyber spis: "));   // no registry type: no file is chosen
         });
     }
 

@@ -627,6 +627,7 @@ public partial class W_Kody : DataWindow_Extended
         if (Res.ErrorCode != 0)
         {
             OZT("Chyba Gvs2012LibFenrevia:O_DaP:CAVO_VratTypRegistratury()", "oResponse:ErrorMessage:" + AllTrim(Res.ErrorMessage));
+            return __Usual._NIL;
         }
         if (Upper(Res.Result_String) != "ISSAMO")
         {
