@@ -47,6 +47,7 @@ public class RulesTests
     [InlineData("C", "==", "ab", "abc   ", "KOD == 'ab    '", false)]
     [InlineData("C", "==", "abc", "abc   ", "KOD == 'abc   '", true)]
     [InlineData("C", "!=", "ab", "abc", "KOD != 'ab'", false)]
+    [InlineData("C", "=", "o'k", "o'kay", "KOD = \"o'k\"", true)]
     [InlineData("N", "=", "2,5", 2.5, "KOD = 2.5", true)]
     public void HladajOknoBuildsConditionThatEvaluates(string type, string op, string value, object field, string expected, bool found)
     {

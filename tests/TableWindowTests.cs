@@ -188,6 +188,11 @@ public class TableWindowTests
             Answers.Enqueue(IDYES);
             w = Opened(() => Send(w, "Rôzne_Vyplň"));
             Assert.Equal(14.0, Convert.ToDouble(Value("select sum(p75) from koef")));
+            Column(w, "P75");
+            Dialog("btnVypln", ("vyraz", "(p75+1"));                 // no ")": to the end
+            Answers.Enqueue(IDYES);
+            w = Opened(() => Send(w, "Rôzne_Vyplň"));
+            Assert.Equal(17.0, Convert.ToDouble(Value("select sum(p75) from koef")));
             Column(w, "POPIS");
             Dialog("btnVypln", ("vyraz", "&'Nový'"));
             Answers.Enqueue(IDNO);

@@ -966,7 +966,7 @@ public class DataWindow_Extended : VO.DataWindow
 		}
 		else if (RT.SubStr(PodmVypln, 1, 1) == "(")
 		{
-			hodnota = RT.SubStr(PodmVypln, 2, checked(Core.At(")", PodmVypln) - 2u));
+			hodnota = RT.SubStr(PodmVypln, 2, checked(Core.At(")", PodmVypln + ")") - 2u));	// bez ")" po koniec
 		}
 		else
 		{

@@ -25,22 +25,22 @@ public class HladajOkno : DialogWindow
         {
             if (__Usual.__InexactEquals(oDCtheComboBox1.TextValue, "$"))
             {
-                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + cPoleUpper);
+                KODYGlobal.Functions.PodmHladaj = (string)(Retazec(XSharp.Core.Functions.Upper((string)cPolObsah)) + "$" + cPoleUpper);
             }
             else
             {
-                KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + "'" + cPolObsah + "'");
+                KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + Retazec(cPolObsah));
             }
         }
         else if (KODYGlobal.Functions.SG_TYPE == "D")
         {
             if (__Usual.__InexactEquals(oDCtheComboBox1.TextValue, "$"))
             {
-                KODYGlobal.Functions.PodmHladaj = (string)("'" + XSharp.Core.Functions.Upper((string)cPolObsah) + "'$" + cPoleUpper);
+                KODYGlobal.Functions.PodmHladaj = (string)(Retazec(XSharp.Core.Functions.Upper((string)cPolObsah)) + "$" + cPoleUpper);
             }
             else
             {
-                KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + "'" + cPolObsah + "'");
+                KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + Retazec(cPolObsah));
             }
             if (!XSharp.Core.Functions.IsDigit((string)cPolObsah))
             {
@@ -62,13 +62,20 @@ public class HladajOkno : DialogWindow
         }
         else if (KODYGlobal.Functions.SG_TYPE == "L")
         {
-            KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + "'" + cPolObsah + "'");
+            KODYGlobal.Functions.PodmHladaj = (string)(KODYGlobal.Functions.PodmHladaj + Retazec(cPolObsah));
             KODYGlobal.Functions.PodmHladaj = XSharp.RT.Functions.StrTran(KODYGlobal.Functions.PodmHladaj, ".", "");
         }
         KODYGlobal.Functions.G_BUTTON = "";
         EndDialog();
 
         return __Usual._NIL;
+    }
+
+    // hladany text ako retazec podmienky: v oddelovacoch, ktore v nom nie su
+    private static string Retazec(__Usual cText)
+    {
+        string c = (string)cText;
+        return !c.Contains("'") ? "'" + c + "'" : !c.Contains("\"") ? "\"" + c + "\"" : "[" + c + "]";
     }
 
     [ClipperCallingConvention(new string[] { "obsah_pola" })]

@@ -80,9 +80,9 @@ namespace XSharp.RT
             if (p >= s.Length) throw Error("missing operand");
             char c = s[p];
             if (c == '(') { p++; __Usual v = Comparison(); if (!Take(")")) throw Error("missing )"); return v; }
-            if (c == '\'' || c == '"')
+            if (c == '\'' || c == '"' || c == '[')
             {
-                int end = s.IndexOf(c, p + 1);
+                int end = s.IndexOf(c == '[' ? ']' : c, p + 1);
                 if (end < 0) throw Error("unterminated string");
                 string str = s.Substring(p + 1, end - p - 1);
                 p = end + 1;
