@@ -50,8 +50,8 @@ public static class Kody
             if (button != null) RT.Send(w, button);
         }));
 
-    public static void Login(string password)
-        => Dialog("btnOK", ("kod", "kody"), ("heslo", password), ("zdroj", "KODY"), ("databaza", "kody_test"));
+    public static void Login(string password, string databaza = "kody_test")
+        => Dialog("btnOK", ("kod", "kody"), ("heslo", password), ("zdroj", "KODY"), ("databaza", databaza));
 
     private static bool started;
 

@@ -115,7 +115,7 @@ public class RulesTests
                 Assert.False((bool)Send(G.oShellOkno, "SQL_CONNECT_POPL"));
                 Assert.Contains("Chyba pripojenia oSpojenie: DSN=KODY;UID=kody;PWD=***", Messages);
                 G.oSpojenie = new SQLConnection(); G.oSpojenie1 = new SQLConnection(); Messages.Clear();
-                Dialog("btnOK", ("kod", "kody"), ("heslo", "kody2025"), ("zdroj", "KODY"), ("databaza", "nie_je"));
+                Login("kody2025", "nie_je");
                 Assert.False((bool)Send(G.oShellOkno, "SQL_CONNECT_POPL"));
                 Assert.Equal("Chyba: use nie_je", Messages[Messages.Count - 1]);     // stops at the first failed "use"
             }
