@@ -61,13 +61,12 @@ case "${1:-}" in
     load_db kody_test
     RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
     set +e
-    mono "$RUNNER" "$ROOT/bin/KODY.Tests.dll" -noshadow -parallel none | tee "$RUN/test.log"
-    rc=${PIPESTATUS[0]}
+    # one app domain: mono can hang unloading a second one after the tests; the timeout bounds any hang
+    timeout -k 10 900 mono "$RUNNER" "$ROOT/bin/KODY.Tests.dll" -noshadow -parallel none -appdomains denied | tee "$RUN/test.log"
     set -e
     summary=$(grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$RUN/test.log" | tail -1)
     if [ -z "$summary" ]; then echo "0 passed, 1 failed"; exit 1; fi   # the runner ended before its summary
-    echo "$summary" | awk -F'[:,] *' '{ printf "%d passed, %d failed\n", $2-$6-$8, $6+$4 }'
-    exit $rc ;;
+    echo "$summary" | awk -F'[:,] *' '{ printf "%d passed, %d failed\n", $2-$6-$8, $6+$4; exit ($6+$4 > 0) }' ;;
   start)
     build
     start_db; start_x keep
