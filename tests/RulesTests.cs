@@ -107,7 +107,7 @@ public class RulesTests
     {
         Run(() =>
         {
-            var (s, s1, kod) = (G.oSpojenie, G.oSpojenie1, G.SQL_KOD);
+            var (s, s1, kod, zdroj, databaza) = (G.oSpojenie, G.oSpojenie1, G.SQL_KOD, G.SQL_ODBC_ZDROJ, G.SQL_DATABAZA);
             try
             {
                 G.oSpojenie = new SQLConnection(); G.oSpojenie1 = new SQLConnection();
@@ -119,7 +119,7 @@ public class RulesTests
                 Assert.False((bool)Send(G.oShellOkno, "SQL_CONNECT_POPL"));
                 Assert.Equal("Chyba: use nie_je", Messages[Messages.Count - 1]);     // stops at the first failed "use"
             }
-            finally { (G.oSpojenie, G.oSpojenie1, G.SQL_KOD, G.SQL_ODBC_ZDROJ, G.SQL_DATABAZA) = (s, s1, kod, "KODY", "kody_test"); }
+            finally { (G.oSpojenie, G.oSpojenie1, G.SQL_KOD, G.SQL_ODBC_ZDROJ, G.SQL_DATABAZA) = (s, s1, kod, zdroj, databaza); }
         });
     }
 
